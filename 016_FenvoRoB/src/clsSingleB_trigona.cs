@@ -1,0 +1,121 @@
+using System;
+using Ruler.Excel;
+using Project;
+using App;
+using App.Forms;
+using App.Measure;
+using FenvoRo.Quantity;
+using FenvoRo.JSData;
+using UseFiles;
+using Model;
+
+namespace FenvoRo.B
+{
+	public class clsSingleB_trigona
+	{
+		public int M_X1;
+		public int M_X2;
+		public int M_X3;
+		public int M_X4;
+		public int M_X;
+		public int M_Y1;
+		public int M_Y2;
+		public int M_Y;
+		public int M_H;
+		public int M_Hc;
+		public string M_BKind="";
+
+		public clsSingleB_trigona()
+		{
+		}
+
+		/// <summary>
+		/// Triangle volume is x × y / 2 × thickness, in metres.
+		/// </summary>
+		public string GetWffs_V()
+		{
+			string s_wffs="";
+			double d_x,d_y,d_h;
+			d_x=M_X/1000.0;
+			d_y=M_Y/1000.0;
+			d_h=M_H/1000.0;
+			if(M_BKind.Length>0 && M_BKind.Substring(0,1)=="1")
+			{
+				d_x+=M_X1/1000.0;
+			}
+			// Flag 1 extends x by X4. When flag 0 is also on, y is also extended by X1.
+			if(M_BKind.Length>1 && M_BKind.Substring(1,1)=="1")
+			{
+				d_x+=M_X4/1000.0;
+				// Length>1 here guarantees that index 0 exists.
+				if(M_BKind.Substring(0,1)=="1")
+				{
+					d_y+=M_X1/1000.0;
+				}
+			}
+			if(M_BKind.Length>2 && M_BKind.Substring(2,1)=="1")
+			{
+				d_y+=M_Y2/1000.0;
+			}
+			s_wffs=d_x.ToString()+"*"+d_y.ToString()+"/2*"+d_h.ToString();
+			return s_wffs;
+		}
+
+		/// <summary>
+		/// Formwork area is a triangle with X2+X3 taken off x and X2+Y1 taken off y.
+		/// </summary>
+		public string GetWffs_M()
+		{
+			string s_wffs="";
+			double d_x23,d_x2y1;
+			d_x23=(M_X-M_X2-M_X3)/1000.0;
+			d_x2y1=(M_Y-M_X2-M_Y1)/1000.0;
+			s_wffs=d_x23.ToString()+"*"+d_x2y1.ToString()+"/2";
+			return s_wffs;
+		}
+
+		/// <summary>
+		/// The result is empty unless Hc−H in metres exceeds the threshold. Otherwise it is the
+		/// rounded formwork area times JW of the excess divided by 3.
+		/// </summary>
+		public string GetWffs_M_Superhigh(string p_caleKind)
+		{
+			string s_wffs="";
+			double d_height,d_ms;
+			int i_ms;
+			d_height=Project.clsPub.ToDouble(p_caleKind);
+			d_ms=(M_Hc-M_H)/1000.0;
+			if(d_ms>d_height)
+			{
+				i_ms=Project.clsPub.JW((d_ms-d_height)/3.0);
+				d_ms=Project.clsPub.ToDouble(Project.clsPub.CalExpression(GetWffs_M()));
+				d_ms=Math.Round(d_ms,3);
+				s_wffs=d_ms.ToString()+"*"+i_ms.ToString();
+			}
+			return s_wffs;
+		}
+
+		/// <summary>
+		/// S0_B is the reduced triangle area and Sz_B is the gross triangle area. Both are rounded
+		/// to 3 decimals.
+		/// </summary>
+		public double GetWorkNumParaValue(string p_paraCode)
+		{
+			double d_workNumValue=0;
+			double d_x,d_y;
+			if(p_paraCode=="S0_B")
+			{
+				d_x=(M_X-M_X2-M_X3)/1000.0;
+				d_y=(M_Y-M_X2-M_Y1)/1000.0;
+				d_workNumValue=d_x*d_y/2.0;
+			}
+			else if(p_paraCode=="Sz_B")
+			{
+				d_x=M_X/1000.0;
+				d_y=M_Y/1000.0;
+				d_workNumValue=d_x*d_y/2.0;
+			}
+			return Math.Round(d_workNumValue,3);
+		}
+	}
+}

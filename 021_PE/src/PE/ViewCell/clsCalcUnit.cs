@@ -1,0 +1,35 @@
+using MagicLibrary;
+using PE.Tool;
+using Plane;
+using PE.View;
+using Geometry;
+using PE.UnitGrp.Node;
+using PE.UnitGrp;
+using App;
+using PE.UnitGrp.GangJBar;
+using PE.UnitGrp.GangJBarGrp;
+
+
+namespace PE.ViewCell
+{
+	public class clsCalcUnit
+	{
+		public string Para1 = "";
+		public string Para2 = "";
+		public clsCalcUnit()
+		{
+		}
+		/// <summary>
+		/// Joins values with "+": an empty Para1 takes the value as is, so "a" then "b" gives
+		/// "a+b".
+		/// </summary>
+		public void LinkPara1WithWffs(string p_wffs)
+		{
+			if(Para1 == "")
+				Para1 = p_wffs;
+			else
+				Para1 = Para1 + "+" + p_wffs;
+		
+		}
+	}
+}
