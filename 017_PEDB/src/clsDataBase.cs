@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 using System.IO;
 
 namespace PE.DB
@@ -11,8 +11,8 @@ namespace PE.DB
 		{
 			BDPath=p_DBPath;
 		}
-		private string m_ConnAddStr="Jet OLEDB:Database Password=YOUR_DB_PASSWORD;"+
-			"Provider=Microsoft.Jet.OLEDB.4.0;";
+		// FailIfMissing: SQLite would otherwise create an empty file in place of a missing one.
+		private string m_ConnAddStr="Version=3;FailIfMissing=True;";
 
 		private string m_DBPath="C:\\Program Files\\蓝博软件" +
 			"\\蓝博计价管理\\SDAZ\\AZ.mdb";
@@ -53,11 +53,11 @@ namespace PE.DB
 			}
 		}
 
-		private OleDbCommand m_Cmd=new OleDbCommand();
+		private SqliteCommand m_Cmd=new SqliteCommand();
 
-		private OleDbConnection m_Conn=new OleDbConnection();
+		private SqliteConnection m_Conn=new SqliteConnection();
 
-		public OleDbConnection Conn
+		public SqliteConnection Conn
 		{
 			get
 			{
@@ -68,18 +68,20 @@ namespace PE.DB
 					m_Cmd.Connection=m_Conn;
 					m_DA.SelectCommand=m_Cmd;
 					// The builder registers with m_DA and generates insert, update and delete
-					// commands from the current select text, which is why the table's select is
-					// set before UpdateTable runs.
-					OleDbCommandBuilder builder = 
-						new OleDbCommandBuilder(m_DA);
+					// commands from the current select text, which is why UpdateTable sets the
+					// table's own select and refreshes the builder before it runs.
+					m_Builder = 
+						new SqliteCommandBuilder(m_DA);
 				}
 				return m_Conn;
 			}
 		}
 
+		private SqliteCommandBuilder m_Builder;
+
 		private DataSet m_DS=new DataSet();
 		
-		private OleDbDataAdapter m_DA=new OleDbDataAdapter();
+		private SqliteDataAdapter m_DA=new SqliteDataAdapter();
 
 		public DataTable ExeQuery(string p_SQL)
 		{
@@ -89,6 +91,7 @@ namespace PE.DB
 			try
 			{
 				m_DA.Fill(dt);
+				dt.ExtendedProperties["SelectSQL"]=p_SQL;
 				return dt;
 			}
 			catch(Exception e)
@@ -115,6 +118,7 @@ namespace PE.DB
 					// The filled table is cached under its name, so later calls return the same
 					// instance without rereading.
 					m_DA.Fill(m_DS,p_TableName);
+					m_DS.Tables[p_TableName].ExtendedProperties["SelectSQL"]=m_Cmd.CommandText;
 					return m_DS.Tables[p_TableName];
 				}
 			}
@@ -126,6 +130,10 @@ namespace PE.DB
 		
 		public void UpdateTable(DataTable p_DataTable)
 		{
+			// The builder keeps the commands of the first table it saw; the table's own select
+			// and a refresh make it generate them for this table.
+			m_Cmd.CommandText=(string)p_DataTable.ExtendedProperties["SelectSQL"];
+			m_Builder.RefreshSchema();
 			m_DA.Update(p_DataTable);
 		}
 
@@ -137,10 +145,10 @@ namespace PE.DB
 			m_Conn.Close();
 			m_Conn.Dispose();
 			// Fresh objects let the next Conn access reopen and rewire everything.
-			m_Cmd=new OleDbCommand();
-			m_Conn=new OleDbConnection();
+			m_Cmd=new SqliteCommand();
+			m_Conn=new SqliteConnection();
 			m_DS=new DataSet();
-			m_DA=new OleDbDataAdapter();
+			m_DA=new SqliteDataAdapter();
 		}
 	}
 }
