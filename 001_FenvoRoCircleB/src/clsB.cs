@@ -23,7 +23,7 @@ namespace FenvoRo.CircleB
         private int m_ID = 0;
         private int m_BHC;
         private string m_BH;
-        private clsParts m_parts;
+        private PE.Parts.clsParts m_parts;
         private string m_layKind = "";
         private string m_CoeMao = "1";
         private string m_CoeDaJ = "1";
@@ -38,7 +38,7 @@ namespace FenvoRo.CircleB
             m_name = p_name;
             m_ID = p_ZID;
             m_work = p_work;
-            m_parts = new clsParts(p_icoKind, p_work.SavePath, p_ZID);
+            m_parts = new PE.Parts.clsParts(p_icoKind, p_work.SavePath, p_ZID);
             m_parts.Work = m_work;
             m_layKind = m_parts.GetParaValue("LayKind");
             // Cover in the slab's length units. Every layout below subtracts it from the radius,
@@ -53,7 +53,7 @@ namespace FenvoRo.CircleB
             // every single bar and again onto all packages at the end of GetGangJPackages.
             m_JClass = p_partsKind.GetGangJClass(m_PartsKind);
         }
-        public clsParts Parts
+        public PE.Parts.clsParts Parts
         {
             get { return m_parts; }
         }

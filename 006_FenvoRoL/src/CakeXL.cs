@@ -2,9 +2,6 @@ using App;
 using PE;
 using PE.Ico;
 using Project;
-using PE.Readers;
-using LM;
-using LT;
 
 namespace FenvoRo.L
 {

@@ -1,4 +1,4 @@
-namespace FenvoRo.L
+namespace PE.Model_J
 {
     /// <summary>
     /// Plain holder of one piece's settings with no checks anywhere, so every property accepts any
@@ -127,6 +127,18 @@ namespace FenvoRo.L
                 m_Angle = value;
             }
         }
+
+        public int Kind
+        {
+            get
+            {
+                return m_Kind;
+            }
+            set
+            {
+                m_Kind = value;
+            }
+        }
         #endregion
 
         #region Myy Variables
@@ -154,6 +166,7 @@ namespace FenvoRo.L
         /// than becoming 10.
         /// </summary>
         private int m_Angle = 0;
+        private int m_Kind = 0;
         #endregion
 
     }

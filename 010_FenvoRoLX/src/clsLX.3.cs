@@ -1,21 +1,7 @@
-using FenvoRo.NSence;
 using PE.Format;
-using Editer.FormEdit;
-using FenvoRo.GangJLink;
-using PE.Infomation;
-using PE.TableScene;
-using PE.Table;
-using PE.Flag;
-using Editer.Batch;
 using PE.Ico;
-using FenvoRo.ConfigInfomation;
-using Editer;
-using FenvoRo.GJK.GG;
-using Editer.Tool.BatchEditer;
-using Editer.Information;
 using Project;
 using PE.GJ;
-using PE.WJ.Ty;
 using PE.Model_J;
 
 

@@ -1,12 +1,10 @@
 using System;
-using CaleWorkNum;
 using PE.Parts;
 using PE.Work;
 using PE.GJ;
 using PE.Format;
 using PE.Model_J;
 using PE.Ico;
-using PE.Model_J_Extend;
 using App;
 using Project;
 

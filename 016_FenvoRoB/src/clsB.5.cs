@@ -8,35 +8,6 @@ namespace FenvoRo.B
 {
     public partial class clsB
     {
-        #region 私有字段
-        /// <summary>
-        /// 板名称
-        /// </summary>
-        private string m_name;
-        /// <summary>
-        /// 板的编号
-        /// </summary>
-        private int m_num;
-        /// <summary>
-        /// 匹配梁的保护层
-        /// </summary>
-        private int m_BHC;
-        
-        /// <summary>
-        /// BasePrompt的类
-        /// </summary>
-        private PE.Parts.clsParts m_parts;
-        /// <summary>
-        /// PE.GJ.JPackages
-        /// </summary>
-        private PE.GJ.clsJPackages m_JPackages;
-        #endregion
-        #region 公共属性
-        /// <summary>
-        /// 获取板的编号
-        /// </summary>
-        public int Num { get { return m_num; } }
-        #endregion
         #region 主要计算方法
         /// <summary>
         /// 计算板带配筋

@@ -14,33 +14,8 @@ namespace FenvoRo.B
 	/// <summary>
 	/// 钢筋类
 	/// </summary>
-	public class clsB
+	public partial class clsB
 	{
-		#region 字段
-		/// <summary>
-		/// Work context passed on to Project.clsCaleJ.GetCaleInfo with m_parts, m_JKind, m_BH and
-		/// the two coefficient strings for each tag entry.
-		/// </summary>
-		private PE.Work.clsWork m_work;
-		/// <summary>
-		/// Concrete cover, subtracted once or twice from lengths depending on whether one or both
-		/// ends stop at a face.
-		/// </summary>
-		private int m_BHC;
-		private string m_BH;
-		private PE.Parts.clsParts m_parts;
-		private string m_CoeMao;
-		private string m_CoeDaJ;
-		private string m_JClass;
-		private string m_JKind;
-		private string NumCalcKind;
-		#endregion
-
-		#region 属性
-		public string Name { get; }
-		public int Num { get; }
-		#endregion
-
 		#region 方法
 		/// <summary>
 		/// 添加单根钢筋(1.板在墙内边面内，直锚，只有一种计算模式【按图形计算】) 21

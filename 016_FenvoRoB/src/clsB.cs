@@ -73,7 +73,7 @@ namespace FenvoRo.B
         /// <summary>
         /// 楼层
         /// </summary>
-        public FenvoRo.PE.Work.clsWork Work
+        public PE.Work.clsWork Work
         {
             get
             {
@@ -124,7 +124,7 @@ namespace FenvoRo.B
             m_CoeMao = m_parts.GetParaValue("Coe_Mao");
             m_CoeDaJ = m_parts.GetParaValue("Coe_DaJ");
             string PartsKind = m_parts.GetParaValue("PartsKind");
-            FenvoRo.PE.Config.clsPartsKind pk = new FenvoRo.PE.Config.clsPartsKind();
+            PE.Config.clsPartsKind pk = new PE.Config.clsPartsKind();
             m_JClass = pk.GetGangJClass(PartsKind);
             m_JKind = m_parts.GetParaValue("JKind");
             // An empty grade falls back to the floor's default steel grade.
@@ -157,7 +157,7 @@ namespace FenvoRo.B
         /// <summary>
         /// 钢筋组
         /// </summary>
-        private FenvoRo.PE.GJ.clsJPackages m_JPackages = new FenvoRo.PE.GJ.clsJPackages();
+        private PE.GJ.clsJPackages m_JPackages = new PE.GJ.clsJPackages();
         /// <summary>
         /// 计算参数--底筋--最小间距
         /// </summary>
@@ -170,7 +170,7 @@ namespace FenvoRo.B
         /// 获取钢筋组
         /// </summary>
         /// <returns></returns>
-        public FenvoRo.PE.GJ.clsJPackages GetGangJPackages()
+        public PE.GJ.clsJPackages GetGangJPackages()
         {
             #region 整体楼板(单筋法计算)
             if (this.m_parts.Name == "整体楼板" || this.m_parts.Name == "整体楼板(单筋法)")
@@ -288,7 +288,7 @@ namespace FenvoRo.B
                             }
                         }
 
-                        FenvoRo.PE.Ico.clsIco ico = new FenvoRo.PE.Ico.clsIco(Ico_Str);
+                        PE.Ico.clsIco ico = new PE.Ico.clsIco(Ico_Str);
                         int Num = Project.clsPub.ToInt(this.m_parts.GetOtherParaValue(i, "Num"));
                         // A missing or zero count is treated as 1, so every shape row yields at
                         // least one set.

@@ -1,13 +1,6 @@
 using System;
-using Ruler.Excel;
 using Project;
 using App;
-using App.Forms;
-using App.Measure;
-using FenvoRo.Quantity;
-using FenvoRo.JSData;
-using UseFiles;
-using Model;
 
 namespace FenvoRo.B
 {

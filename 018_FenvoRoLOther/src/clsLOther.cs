@@ -1,13 +1,11 @@
 using System;
 using PE.Ico;
-using PE.Write;
 using PE.Parts;
 using PE.Format;
 using PE.Para;
 using PE.GJ;
 using PE.Work;
 using Ruler;
-using PE.Calation;
 using PE.CaleWorkNum;
 using App;
 using System.Collections;
@@ -21,8 +19,8 @@ namespace FenvoRo.LOther
         /// <summary>
         /// 布件
         /// </summary>
-        private clsParts m_parts;
-        public clsParts Parts
+        private PE.Parts.clsParts m_parts;
+        public PE.Parts.clsParts Parts
         {
             get { return m_parts; }
         }
@@ -91,7 +89,7 @@ namespace FenvoRo.LOther
             //初始化
             m_name = p_name;
             m_work = p_work;
-            m_parts = new clsParts(p_icoKind, p_work.SavePath, p_ID);
+            m_parts = new PE.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
             m_parts.Work = m_work;
             m_num = Project.clsPub.ToInt(m_parts.GetParaValue("Num"));
             m_BHC = Project.clsPub.ToInt(m_parts.GetParaValue("BHC_L"));

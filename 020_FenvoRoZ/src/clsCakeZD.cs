@@ -6,7 +6,6 @@ using Project;
 using PE.Format;
 using PE.Para;
 using PE.Config;
-using PE.FileOpe;
 using PE.Parts;
 using PE.Work;
 using PE.WorkNum;

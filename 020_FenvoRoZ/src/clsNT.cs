@@ -1,18 +1,14 @@
 using System;
 using PE;
-using Prnt;
 using System.Media;
 using System.IO;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using PENMAME;
 using PE.WorkNum;
 using PE.Work;
 using PE.GJ;
 using App;
-using FenvoRo.Geometry;
 using Project;
-using Png;
 using Ruler;
 using PE.Format;
 //特殊构件专用

@@ -23,7 +23,7 @@ namespace FenvoRo.Z
 		
 		private string m_BH;
 		
-		private clsParts m_parts;
+		private PE.Parts.clsParts m_parts;
 		
 		private string m_name = "";
 		
@@ -41,7 +41,7 @@ namespace FenvoRo.Z
 			this.m_name = p_name;
 			this.m_ID = p_ZID;
 			this.m_work = p_work;
-			this.m_parts = new clsParts(p_icoKind, p_work.SavePath, p_ZID);
+			this.m_parts = new PE.Parts.clsParts(p_icoKind, p_work.SavePath, p_ZID);
 			this.m_parts.Work = this.m_work;
 			this.m_BHC = clsPub.ToInt(this.m_parts.GetParaValue("BHC_Z"));
 			this.m_BH = this.m_parts.GetParaValue("BH_Z");

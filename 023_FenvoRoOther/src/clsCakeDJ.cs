@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Project;
-using FenvoRo.CaleWorkNum;
-using Shap;
 using Ruler;
 using Editor;
 namespace FenvoRo.Other

@@ -1,6 +1,5 @@
 using System;
 
-using Project.DataSet;
 using System.Collections;
 using PE.Para;
 

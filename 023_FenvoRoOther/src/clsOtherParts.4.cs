@@ -5,28 +5,14 @@ using App;
 using PE.Work;
 using PE.Parts;
 using PE.Para;
-using PE.Show;
 using PE.Format;
 using PE.Ico;
-using PE.IVS;
 using PE.GJ;
 
 namespace FenvoRo.Other
 {
     public partial class clsOtherParts
     {
-        #region 私有变量
-        private PE.Parts.clsParts m_parts;
-        private PE.Work.clsWork m_work;
-
-        private int m_BHC;
-        private string m_BH;
-        private string m_JClass;
-        private string m_CoeMao;
-        private string m_CoeDaJ;
-        private string m_NumCalcKind;
-        #endregion
-
         #region 私有方法
         /// <summary>
         /// 获取交叉符号下附加筋多余长度，DJ

@@ -3,7 +3,6 @@ using PE.Ico;
 using Project;
 using PE.WorkNum;
 using PE.CaleWorkNum;
-using CaleCode_GCL.SpecialTable;
 
 
 namespace FenvoRo.Other

@@ -2619,7 +2619,7 @@ namespace PE.Form
             // System setup is reloaded on every run, so a change to CaleWorkNum made in the
             // settings dialog applies to the next calculation without a restart.
             m_sys=new PE.Sys.clsSystemSetup();
-            PE.Work.frmLoadStatus frmLS=new frmLoadStatus ();
+            PE.Form.frmLoadStatus frmLS=new frmLoadStatus ();
             Project.clsPub.LoadStatusForm=frmLS;
             frmLS.SetSM("","");
             frmLS.SetMaxValue2(p_pc.Count );
@@ -3059,7 +3059,7 @@ namespace PE.Form
             string fileN=m_work.SavePath+"J_"+ID.ToString()+".xml";
             if(fileN!="")
             {
-                PE.Tables.clsSingleJTable singleJTable =new PE.Tables.clsSingleJTable (PE.Project.enumSingleJTableKind.JXFJ);
+                PE.Tables.clsSingleJTable singleJTable =new PE.Tables.clsSingleJTable (Project.enumSingleJTableKind.添加辅筋模式);
                 PE.Parts.clsParts parts=new PE.Parts.clsParts (p_parts.Kind ,m_work.SavePath,p_parts.ID );
                 singleJTable.Parts=parts;
                 singleJTable.Work =m_work;

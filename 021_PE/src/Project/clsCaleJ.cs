@@ -2511,7 +2511,7 @@ namespace Project
         }
 
 
-        public static clsCaleInfo GetCaleInfo(clsWork p_work, clsParts p_parts, clsTagJ p_tagJ, string p_BH,string p_CoeMao,string p_CoeDaJ)
+        public static clsCaleInfo GetCaleInfo(clsWork p_work, PE.Parts.clsParts p_parts, clsTagJ p_tagJ, string p_BH,string p_CoeMao,string p_CoeDaJ)
         {
             // Uses the project's own grade setting as p_JRate.
             return GetCaleInfo(p_work, p_parts, p_tagJ, p_work.WorkInfo.JRate, p_BH,p_CoeMao ,p_CoeDaJ);
@@ -2527,7 +2527,7 @@ namespace Project
         /// <param name="p_CoeMao">对ini弯钩中的系数缩放比</param>
         /// <param name="p_CoeDaJ">对钢筋中搭接接头长度缩放比</param>
         /// <returns></returns>
-        public static clsCaleInfo GetCaleInfo(clsWork p_work, clsParts p_parts, clsTagJ p_tagJ, string p_JRate, string p_BH,string p_CoeMao,string p_CoeDaJ)
+        public static clsCaleInfo GetCaleInfo(clsWork p_work, PE.Parts.clsParts p_parts, clsTagJ p_tagJ, string p_JRate, string p_BH,string p_CoeMao,string p_CoeDaJ)
         {
             // An empty or non-numeric Dia_HJ gives zero here, and then the check below switches
             // every bar of positive diameter to HJKind.

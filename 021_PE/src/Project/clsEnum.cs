@@ -43,7 +43,7 @@ namespace Project
         /// <summary>
         /// The numbers are set by hand and do not follow the names.
         /// </summary>
-        图集03G101 = 0, 图集00G101 = 1
+        图集03G101 = 0, 图集00G101 = 1, 清华图集 = 2
     }
 
     /// <summary>
@@ -54,7 +54,7 @@ namespace Project
         /// <summary>
         /// Edit-state values are set by hand; add new ones with new numbers.
         /// </summary>
-        选择单筋模式=0, 编辑单筋模式= 1, 输入单筋模式 = 2, 添加辅筋模式=3,自定义箍筋 = 4
+        选择单筋模式=0, 编辑单筋模式= 1, 输入单筋模式 = 2, 添加辅筋模式=3,自定义箍筋 = 4, 钢材 = 5
     }
     /// <summary>
     /// 钢筋工程之结构类型
@@ -71,6 +71,6 @@ namespace Project
         /// <summary>
         /// Values are positional, so new kinds must go at the end to keep the existing numbers.
         /// </summary>
-        字符串, 钢筋信息, 楼层, 砼标号, 搭接方式, 焊接方式, 构件类型, 选择单筋, 图元, 柱箍筋图元, 模型, 参考模型, 节点模型, 表格, 带底色列A, 带底色列B, 集中标注值, 含参考值, 公式, 定额, 定额类型, 更多列, 自定义单筋, 算量设置, 单位, 位置, 门窗, 工程量调整, 其他表, 构件编号, 可调式编号,建筑做法,异型柱截面,表格制图,计算结果设置
+        字符串, 钢筋信息, 楼层, 砼标号, 搭接方式, 焊接方式, 构件类型, 选择单筋, 图元, 柱箍筋图元, 模型, 参考模型, 节点模型, 表格, 带底色列A, 带底色列B, 集中标注值, 含参考值, 公式, 定额, 定额类型, 更多列, 自定义单筋, 算量设置, 单位, 位置, 门窗, 工程量调整, 其他表, 构件编号, 可调式编号,建筑做法,异型柱截面,表格制图,计算结果设置, 钢材表, 构件工作量表
     }
 }

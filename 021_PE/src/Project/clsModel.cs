@@ -1,8 +1,6 @@
 using System;
 using PE.Ico;
 using System.Collections;
-using JS;
-using Lib.DrawBitmap.Convert;
 using PE;
 
 //model类

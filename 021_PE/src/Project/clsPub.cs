@@ -8,7 +8,7 @@ using System.IO;
 using System.Xml;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using PE.Form;
 using PE.Work;
 using PE.Para;

@@ -1,15 +1,14 @@
 using System;
 using System.IO;
-using GARVARO.DataSql;
-using GARVARO.Project;
-using GARVARO.DE;
-using GARVARO.Work;
-using GARVARO.Parts;
-using GARVARO.WorkNum;
+using Project;
+using PE.DE;
+using PE.Work;
+using PE.Parts;
+using PE.WorkNum;
 
 
 //计算门窗的面积
-namespace  GARVARO.CaleWorkNum
+namespace  PE.CaleWorkNum
 {
 	//计算门窗的面积
 	public class clsCakeMC
@@ -83,7 +82,7 @@ namespace  GARVARO.CaleWorkNum
 			int p_W=0;
 			int p_H=0;
 
-			GARVARO.Ico.clsIco p_ico=new GARVARO.Ico.clsIco(p_size);
+			PE.Ico.clsIco p_ico=new PE.Ico.clsIco(p_size);
 			if(p_ico.Name=="矩形门窗")
 			{
 				p_W=Project.clsPub.ToInt(Project.clsPub.CalExpression(p_ico.GetParaValue("B")));
@@ -210,12 +209,12 @@ namespace  GARVARO.CaleWorkNum
 						break;
 					}
 				}
-				GARVARO.Component.clsTree p_tree=new GARVARO.Component.clsTree(p_savePath+"WorkTree.xml",false);
+				PE.Component.clsTree p_tree=new PE.Component.clsTree(p_savePath+"WorkTree.xml",false);
 				if(p_tree.GetNodeByID(p_ID)==null)
 				{
 					continue;
 				}
-				clsParts p_parts=new clsParts(p_savePath,p_ID);
+				PE.Parts.clsParts p_parts=new PE.Parts.clsParts(p_savePath,p_ID);
 				for(int j=0;j<p_parts.Table.Rows.Count;j++)
 				{
 					string p_Code=p_parts.GetOtherParaValue(j,"Code");
@@ -225,8 +224,8 @@ namespace  GARVARO.CaleWorkNum
 					{
 						if(p_parts.Name=="门窗表")
 						{
-							this.W=GARVARO.Project.clsPub.ToInt(Project.clsPub.CalExpression(p_parts.GetOtherParaValue(j,"Size_W")));
-							this.H=GARVARO.Project.clsPub.ToInt(Project.clsPub.CalExpression(p_parts.GetOtherParaValue(j,"Size_H")));
+							this.W=Project.clsPub.ToInt(Project.clsPub.CalExpression(p_parts.GetOtherParaValue(j,"Size_W")));
+							this.H=Project.clsPub.ToInt(Project.clsPub.CalExpression(p_parts.GetOtherParaValue(j,"Size_H")));
 
 							double dx=this.W/1000.0;
 							double dy=this.H/1000.0;											
@@ -238,7 +237,7 @@ namespace  GARVARO.CaleWorkNum
 							string p_size_str=p_parts.GetOtherParaValue(j,"Size_Str");
 							if(p_size_str!="")
 							{
-								GARVARO.Ico.clsIco p_ico=new GARVARO.Ico.clsIco(p_size_str);
+								PE.Ico.clsIco p_ico=new PE.Ico.clsIco(p_size_str);
 								// The stored shape text is used when its tag still matches the
 								// plain size, so shaped doors keep their formula.
 								if(p_ico.TagValue==p_size)

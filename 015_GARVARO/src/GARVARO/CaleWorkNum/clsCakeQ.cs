@@ -1,6 +1,6 @@
 using System;
 
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
     /// <summary>
     /// One wall or brick-foundation segment. Lengths, widths and heights are held as integer
@@ -24,7 +24,7 @@ namespace GARVARO.CaleWorkNum
         public int BH;
         public int W;
 
-        public GARVARO.Work.clsWork Work
+        public PE.Work.clsWork Work
         {
             set
             {
@@ -78,7 +78,7 @@ namespace GARVARO.CaleWorkNum
         #endregion
 
 
-        public GARVARO.Work.clsWork m_work = null;
+        public PE.Work.clsWork m_work = null;
 
         public string Del_V = "";
 
@@ -660,19 +660,19 @@ namespace GARVARO.CaleWorkNum
             if (T_Area != "")
             {
                 System.Collections.ArrayList mAL = new System.Collections.ArrayList();
-                GARVARO.Para.clsBasePara mPara = null;
+                PE.Para.clsBasePara mPara = null;
 
-                mPara = new GARVARO.Para.clsBasePara();
+                mPara = new PE.Para.clsBasePara();
                 mPara.Name = "L";
                 mPara.Value = GetL2_MH().ToString();
                 mAL.Add(mPara);
 
-                mPara = new GARVARO.Para.clsBasePara();
+                mPara = new PE.Para.clsBasePara();
                 mPara.Name = "L1";
                 mPara.Value = GetL1_MH().ToString();
                 mAL.Add(mPara);
 
-                mPara = new GARVARO.Para.clsBasePara();
+                mPara = new PE.Para.clsBasePara();
                 mPara.Name = "L2";
                 mPara.Value = GetL2_MH().ToString();
                 mAL.Add(mPara);
@@ -1370,8 +1370,8 @@ namespace GARVARO.CaleWorkNum
             double mValue = 0;
             double mTH = H_TJ / 1000.0;
             System.Collections.ArrayList mAL = new System.Collections.ArrayList();
-            GARVARO.Para.clsBasePara mPara = null;
-            mPara = new GARVARO.Para.clsBasePara();
+            PE.Para.clsBasePara mPara = null;
+            mPara = new PE.Para.clsBasePara();
             mPara.Name = "W";
             mPara.Value = this.W.ToString();
             mAL.Add(mPara);

@@ -1,4 +1,4 @@
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
     /// <summary>
     /// 单元的体积算法类

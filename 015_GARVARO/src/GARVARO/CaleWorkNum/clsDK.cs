@@ -2,7 +2,7 @@ using System;
 using Project;
 using System.Collections;
 
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
     /// <summary>
     /// 材料分析类
@@ -13,8 +13,8 @@ namespace GARVARO.CaleWorkNum
         /// Optional; when it is null every reference to a saved definition is skipped and only
         /// plain numeric sizes contribute.
         /// </summary>
-        private GARVARO.Work.clsWork m_work;
-        public clsDK(GARVARO.Work.clsWork p_Work)
+        private PE.Work.clsWork m_work;
+        public clsDK(PE.Work.clsWork p_Work)
         {
             m_work = p_Work;
         }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
 	/// <summary>
 	/// 管线
@@ -9,8 +9,8 @@ namespace GARVARO.CaleWorkNum
 	{
 		private string m_name;
 		private int m_ID;
-		private GARVARO.Work.clsWork m_work;
-		private GARVARO.Parts.clsParts m_parts;
+		private PE.Work.clsWork m_work;
+		private PE.Parts.clsParts m_parts;
 		private string m_icoKind = "";
 		private string m_DEKey = "FB";
 
@@ -18,14 +18,14 @@ namespace GARVARO.CaleWorkNum
 		/// Builds the pipe parts for this ID and resolves the DE key from the parts' "DEKind"
 		/// parameter, defaulting to "FB" only until that lookup runs.
 		/// </summary>
-		public clsLine(string p_name, string p_icoKind, int p_ID, GARVARO.Work.clsWork p_work)
+		public clsLine(string p_name, string p_icoKind, int p_ID, PE.Work.clsWork p_work)
 		{
 			m_name = p_name;
 			m_ID = p_ID;
 			m_work = p_work;
 			m_icoKind = p_icoKind;
-			m_parts = new GARVARO.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
-			GARVARO.Config.clsDEIndex l_clsDEIndex = new GARVARO.Config.clsDEIndex();
+			m_parts = new PE.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
+			PE.Config.clsDEIndex l_clsDEIndex = new PE.Config.clsDEIndex();
 			m_DEKey = l_clsDEIndex.GetDEKey(m_parts.GetParaValue("DEKind"));
 		}
 
@@ -33,9 +33,9 @@ namespace GARVARO.CaleWorkNum
 		/// 获取工程量计算器
 		/// </summary>
 		/// <returns></returns>
-		public GARVARO.WorkNum.clsWorkNumPackages GetWorkNumPackages()
+		public PE.WorkNum.clsWorkNumPackages GetWorkNumPackages()
 		{
-			GARVARO.WorkNum.clsWorkNumPackages l_WorkNumPackages = new GARVARO.WorkNum.clsWorkNumPackages();
+			PE.WorkNum.clsWorkNumPackages l_WorkNumPackages = new PE.WorkNum.clsWorkNumPackages();
 			// One flag per row; a row set to 1 has already been added to some package and is never
 			// counted again.
 			System.Collections.ArrayList l_Flag = new ArrayList();
@@ -51,14 +51,14 @@ namespace GARVARO.CaleWorkNum
 				// consumed yet.
 				if(l_Size != "" && DE != "" && (int)l_Flag[i] == 0)
 				{
-					GARVARO.WorkNum.clsWorkNumPackage l_WorkNumPackage = new GARVARO.WorkNum.clsWorkNumPackage();
+					PE.WorkNum.clsWorkNumPackage l_WorkNumPackage = new PE.WorkNum.clsWorkNumPackage();
 					l_WorkNumPackage.PartsName = DE;
 					l_WorkNumPackage.PartsNum = Project.clsPub.ToInt(m_parts.GetParaValue("Num"));
 					// A missing or zero Num is treated as one part.
 					if(l_WorkNumPackage.PartsNum == 0)
 						l_WorkNumPackage.PartsNum = 1;
 
-					GARVARO.WorkNum.clsMatePackage l_MatePackage = new GARVARO.WorkNum.clsMatePackage();
+					PE.WorkNum.clsMatePackage l_MatePackage = new PE.WorkNum.clsMatePackage();
 					l_MatePackage.Name = l_Size;
 					l_MatePackage.Unit = "m";
 					l_MatePackage.Num = 1;
@@ -83,7 +83,7 @@ namespace GARVARO.CaleWorkNum
 								// "2+3" with Num 4 becomes "(2+3)*4" rather than "2+3*4".
 								if(Project.clsCaleWorkNum.IsWffs(l_sWffs))l_sWffs = "(" + l_sWffs + ")" + "*" + l_iNum.ToString();
 								else l_sWffs = l_sWffs + "*" + l_iNum.ToString();
-								GARVARO.WorkNum.clsWffs l_wffs = new GARVARO.WorkNum.clsWffs(l_sWffs, l_sPlace);
+								PE.WorkNum.clsWffs l_wffs = new PE.WorkNum.clsWffs(l_sWffs, l_sPlace);
 								l_MatePackage.AddWffs(l_wffs);
 							}
 							l_Flag[j] = 1;

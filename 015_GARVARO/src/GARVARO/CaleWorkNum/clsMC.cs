@@ -1,6 +1,6 @@
 using System;
 
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
 	/// <summary>
 	/// 门窗类
@@ -9,24 +9,24 @@ namespace GARVARO.CaleWorkNum
 	{
 		private string m_name;
 		private int m_ID;
-		private GARVARO.Work.clsWork m_work;
-		private GARVARO.Parts.clsParts m_parts;
+		private PE.Work.clsWork m_work;
+		private PE.Parts.clsParts m_parts;
 		private string m_icoKind;
 
-		public clsMC(string p_name, string p_icoKind, int p_ID, GARVARO.Work.clsWork p_work)
+		public clsMC(string p_name, string p_icoKind, int p_ID, PE.Work.clsWork p_work)
 		{
 			m_name = p_name;
 			m_ID = p_ID;
 			m_work = p_work;
 			m_icoKind = p_icoKind;
-			m_parts = new GARVARO.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
+			m_parts = new PE.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
 		}
 
 		/// <summary>
 		/// 获取工程量计算器
 		/// </summary>
 		/// <returns></returns>
-		public GARVARO.WorkNum.clsWorkNumPackages GetWorkNumPackages()
+		public PE.WorkNum.clsWorkNumPackages GetWorkNumPackages()
 		{
 			// Tables named "门窗表" use the older row layout.
 			if(m_parts.Name == "门窗表")
@@ -43,12 +43,12 @@ namespace GARVARO.CaleWorkNum
 		/// 获取工程量计算器
 		/// </summary>
 		/// <returns></returns>
-		public GARVARO.WorkNum.clsWorkNumPackages GetWorkNumPackages_Old()
+		public PE.WorkNum.clsWorkNumPackages GetWorkNumPackages_Old()
 		{
-			GARVARO.WorkNum.clsWorkNumPackages l_WorkNumPackages = new GARVARO.WorkNum.clsWorkNumPackages();
+			PE.WorkNum.clsWorkNumPackages l_WorkNumPackages = new PE.WorkNum.clsWorkNumPackages();
 			for(int i=0;i<m_parts.Table.Rows.Count;i++)
 			{
-				GARVARO.WorkNum.clsWorkNumPackage l_WorkNumPackage = new GARVARO.WorkNum.clsWorkNumPackage();
+				PE.WorkNum.clsWorkNumPackage l_WorkNumPackage = new PE.WorkNum.clsWorkNumPackage();
 				string l_sCode = m_parts.GetOtherParaValue(i, "Code");
 				int l_iNum = Project.clsPub.ToInt(m_parts.GetOtherParaValue(i, "Num"));//数量
 				l_WorkNumPackage.PartsName = l_sCode;
@@ -62,7 +62,7 @@ namespace GARVARO.CaleWorkNum
 					if(j > i && l_MCID != "")
 						break;
 
-					GARVARO.WorkNum.clsMatePackage l_MatePackage = new GARVARO.WorkNum.clsMatePackage();
+					PE.WorkNum.clsMatePackage l_MatePackage = new PE.WorkNum.clsMatePackage();
 					l_MatePackage.Name = m_parts.GetOtherParaValue(j, "Name");
 					l_MatePackage.Unit = "平方";
 					l_MatePackage.Num = l_iNum;
@@ -75,7 +75,7 @@ namespace GARVARO.CaleWorkNum
 					double l_width = l_WIDTH / 1000.0;
 					double l_height = l_HEIGHT / 1000.0;
 					string l_sWffs = l_width.ToString()+"*"+ l_height.ToString();
-					GARVARO.WorkNum.clsWffs l_wffs = new GARVARO.WorkNum.clsWffs(l_sWffs, l_sPlace);
+					PE.WorkNum.clsWffs l_wffs = new PE.WorkNum.clsWffs(l_sWffs, l_sPlace);
 					l_MatePackage.AddWffs(l_wffs);
 
 					l_WorkNumPackage.AddMatePackage(l_MatePackage);
@@ -92,15 +92,15 @@ namespace GARVARO.CaleWorkNum
 		/// 获取工程量计算器
 		/// </summary>
 		/// <returns></returns>
-		public GARVARO.WorkNum.clsWorkNumPackages GetWorkNumPackages_New()
+		public PE.WorkNum.clsWorkNumPackages GetWorkNumPackages_New()
 		{
-			GARVARO.WorkNum.clsWorkNumPackages l_WorkNumPackages = new GARVARO.WorkNum.clsWorkNumPackages();
+			PE.WorkNum.clsWorkNumPackages l_WorkNumPackages = new PE.WorkNum.clsWorkNumPackages();
 			double l_left  = Project.clsPub.ToDouble(m_parts.GetParaValue("W_Left"))/1000;
 			double l_top   = Project.clsPub.ToDouble(m_parts.GetParaValue("W_Top"))/1000;
 			double l_right = Project.clsPub.ToDouble(m_parts.GetParaValue("W_Right"))/1000;
 			for(int i=0;i<m_parts.Table.Rows.Count;i++)
 			{
-				GARVARO.WorkNum.clsWorkNumPackage l_WorkNumPackage = new GARVARO.WorkNum.clsWorkNumPackage();
+				PE.WorkNum.clsWorkNumPackage l_WorkNumPackage = new PE.WorkNum.clsWorkNumPackage();
 				string l_sCode = m_parts.GetOtherParaValue(i, "Code");
 				int l_iNum = Project.clsPub.ToInt(Project.clsPub.CalExpression(m_parts.GetOtherParaValue(i, "Num")));//数量
 				l_WorkNumPackage.PartsName = l_sCode;
@@ -113,7 +113,7 @@ namespace GARVARO.CaleWorkNum
 					l_Size_Str = l_Size;
 				else
 				{
-					GARVARO.Ico.clsIco l_Ico = new GARVARO.Ico.clsIco(l_Size_Str);
+					PE.Ico.clsIco l_Ico = new PE.Ico.clsIco(l_Size_Str);
 					if(l_Ico.TagValue != l_Size)
 					{
 						l_Size_Str = l_Size;
@@ -129,7 +129,7 @@ namespace GARVARO.CaleWorkNum
 				}
 				else
 				{
-					GARVARO.CaleWorkNum.clsCakeMC l_cakeMC = new GARVARO.CaleWorkNum.clsCakeMC(l_Size_Str);
+					PE.CaleWorkNum.clsCakeMC l_cakeMC = new PE.CaleWorkNum.clsCakeMC(l_Size_Str);
 					l_wffs = l_cakeMC.Wffs;
 					if(Project.clsPub.ToInt(m_parts.GetOtherParaValue(i, "IsProduct")) > 0)//门窗表中涉及预制板的的嵌入墙体尺寸扣减
 					{
@@ -169,7 +169,7 @@ namespace GARVARO.CaleWorkNum
 					}
 				}
 
-				GARVARO.WorkNum.clsWffs l_wffsClass = new GARVARO.WorkNum.clsWffs(l_wffs, l_SM);
+				PE.WorkNum.clsWffs l_wffsClass = new PE.WorkNum.clsWffs(l_wffs, l_SM);
 				//为保证单价的一致性，取表格中同项目最近的一个
 				string l_deIndex = "";
 				// Uses the nearest DE at or above this row, so rows without a DE share the price
@@ -198,10 +198,10 @@ namespace GARVARO.CaleWorkNum
 					for(int j=0; j<wffsList.Length; j++)
 					{
 						//为保证单价的一致性，按‘/’分割
-						GARVARO.WorkNum.clsMatePackage l_MatePackage = new GARVARO.WorkNum.clsMatePackage();
-						GARVARO.Config.clsDEIndex l_clsDEIndex = new GARVARO.Config.clsDEIndex();
+						PE.WorkNum.clsMatePackage l_MatePackage = new PE.WorkNum.clsMatePackage();
+						PE.Config.clsDEIndex l_clsDEIndex = new PE.Config.clsDEIndex();
 						string l_DEKey = l_clsDEIndex.GetDEKey(m_work.GetWorkParaValue("WithDE"));
-						GARVARO.DE.clsDEInfo l_deInfo = new GARVARO.DE.clsDEInfo(wffsList[j], l_DEKey);
+						PE.DE.clsDEInfo l_deInfo = new PE.DE.clsDEInfo(wffsList[j], l_DEKey);
 						if(l_deInfo.DEName != "")
 						{
 							l_MatePackage.Name = l_deInfo.DEName;

@@ -2,7 +2,7 @@ using System;
 using System.Data.OleDb;
 using System.Windows.Forms;
 
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
     public class clsModel_6
     {

@@ -1,22 +1,19 @@
-using GARVARO.DataSql;
-using GARVARO.Project;
-using GARVARO.DE;
-using GARVARO.Work;
-using GARVARO.Parts;
-using GARVARO.CaleWorkNum.Parts;
-using GARVARO.Staging;
-using GARVARO.WorkNum;
+using Project;
+using PE.DE;
+using PE.Work;
+using PE.Parts;
+using PE.WorkNum;
 
 //计算墙体的工程量包
-namespace  GARVARO.CaleWorkNum
+namespace  PE.CaleWorkNum
 {
 	/// <summary>
 	/// 墙
 	/// </summary>
 	public class clsQ
 	{
-		private GARVARO.Work.clsWork m_work;//工作
-		private GARVARO.Parts.clsParts m_parts;//部位
+		private PE.Work.clsWork m_work;//工作
+		private PE.Parts.clsParts m_parts;//部位
 		
 		private string m_name;//名称
 		private int m_ID;//节点ID
@@ -24,13 +21,13 @@ namespace  GARVARO.CaleWorkNum
 		private int m_Hc=0;//层高
 		private int m_Num = 1;//次数
 
-		public clsQ(string p_name,string p_icoKind,int p_ID,GARVARO.Work.clsWork p_work)
+		public clsQ(string p_name,string p_icoKind,int p_ID,PE.Work.clsWork p_work)
 		{
 			m_name=p_name;
 			m_ID=p_ID;
 			m_work=p_work;
 			m_icoKind=p_icoKind;
-			m_parts=new clsParts(p_icoKind,p_work.SavePath,p_ID);
+			m_parts=new PE.Parts.clsParts(p_icoKind,p_work.SavePath,p_ID);
 			m_Hc=m_work.GetFloorHeightByFloorCode(m_parts.GetFloorCode());
 			// The whole-part Num multiplies every row's count. A missing value gives 0, which
 			// makes PartsNum 0.
@@ -41,12 +38,12 @@ namespace  GARVARO.CaleWorkNum
 		/// 获取工程量包
 		/// </summary>
 		/// <returns></returns>
-        public GARVARO.WorkNum.clsWorkNumPackages GetWorkNumPackages()
+        public PE.WorkNum.clsWorkNumPackages GetWorkNumPackages()
 		{
-            GARVARO.WorkNum.clsWorkNumPackages p_WorkNumPackages = new GARVARO.WorkNum.clsWorkNumPackages();
+            PE.WorkNum.clsWorkNumPackages p_WorkNumPackages = new PE.WorkNum.clsWorkNumPackages();
 			for(int i=0;i<m_parts.Table.Rows.Count;i++)
 			{
-                GARVARO.WorkNum.clsWorkNumPackage p_WorkNumPackage = new GARVARO.WorkNum.clsWorkNumPackage();
+                PE.WorkNum.clsWorkNumPackage p_WorkNumPackage = new PE.WorkNum.clsWorkNumPackage();
 
 				string p_name=m_parts.GetOtherParaValue(i,"Name");
 				string p_area=m_parts.GetOtherParaValue(i,"Place");                
@@ -67,7 +64,7 @@ namespace  GARVARO.CaleWorkNum
 
                     // New item packages are created and added for every row of the span, not once
                     // per wall.
-                    GARVARO.WorkNum.clsMatePackage p_MatePackage_QS = new GARVARO.WorkNum.clsMatePackage();
+                    PE.WorkNum.clsMatePackage p_MatePackage_QS = new PE.WorkNum.clsMatePackage();
                     p_MatePackage_QS.Name = "砌筑";
                     p_MatePackage_QS.Unit = "立方";
                     p_MatePackage_QS.Num = p_num;
@@ -75,7 +72,7 @@ namespace  GARVARO.CaleWorkNum
                     p_MatePackage_QS.DE = m_parts.GetOtherParaValue(i, "DE");
                     if (p_MatePackage_QS.DE == "") p_MatePackage_QS.DE = m_parts.GetParaValue("DE_QT");
 
-                    GARVARO.WorkNum.clsMatePackage p_MatePackage_MH = new GARVARO.WorkNum.clsMatePackage();
+                    PE.WorkNum.clsMatePackage p_MatePackage_MH = new PE.WorkNum.clsMatePackage();
                     p_MatePackage_MH.Name = "抹灰";
                     p_MatePackage_MH.Unit = "平方";
                     p_MatePackage_MH.Num = p_num;
@@ -83,7 +80,7 @@ namespace  GARVARO.CaleWorkNum
                     p_MatePackage_MH.DE = m_parts.GetOtherParaValue(i, "MH_DE");
                     if (p_MatePackage_MH.DE == "") p_MatePackage_MH.DE = m_parts.GetParaValue("DE_MH");
                     
-                    GARVARO.WorkNum.clsMatePackage p_MatePackage_JSJ_QS = new GARVARO.WorkNum.clsMatePackage();
+                    PE.WorkNum.clsMatePackage p_MatePackage_JSJ_QS = new PE.WorkNum.clsMatePackage();
                     p_MatePackage_JSJ_QS.Name = "砌筑脚手架";
                     p_MatePackage_JSJ_QS.Unit = "平方";
                     p_MatePackage_JSJ_QS.Num = p_num;
@@ -91,7 +88,7 @@ namespace  GARVARO.CaleWorkNum
                     p_MatePackage_JSJ_QS.DE = m_parts.GetOtherParaValue(i, "JSJ_DE");
                     if (p_MatePackage_JSJ_QS.DE == "") p_MatePackage_JSJ_QS.DE = m_parts.GetParaValue("DE_JSJ");
                                        
-                    GARVARO.WorkNum.clsMatePackage p_MatePackage_JSJ_MH = new GARVARO.WorkNum.clsMatePackage();
+                    PE.WorkNum.clsMatePackage p_MatePackage_JSJ_MH = new PE.WorkNum.clsMatePackage();
                     p_MatePackage_JSJ_MH.Name = "抹灰脚手架";
                     p_MatePackage_JSJ_MH.Unit = "平方";
                     p_MatePackage_JSJ_MH.Num = p_num;
@@ -99,7 +96,7 @@ namespace  GARVARO.CaleWorkNum
                     p_MatePackage_JSJ_MH.DE = m_parts.GetOtherParaValue(i, "JSJ_MHDE");
                     if (p_MatePackage_JSJ_MH.DE == "") p_MatePackage_JSJ_MH.DE = m_parts.GetParaValue("DE_JSJ_MH");
 
-                    GARVARO.WorkNum.clsMatePackage p_MatePackage_TJ = new GARVARO.WorkNum.clsMatePackage();
+                    PE.WorkNum.clsMatePackage p_MatePackage_TJ = new PE.WorkNum.clsMatePackage();
                     p_MatePackage_TJ.Name = "踢角板或踢角线";
                     p_MatePackage_TJ.Unit = "平方/米";
                     p_MatePackage_TJ.Num = p_num;
@@ -165,20 +162,20 @@ namespace  GARVARO.CaleWorkNum
 
 
                     //墙的工程量表达式
-                    GARVARO.WorkNum.clsWffs p_Wffs = new GARVARO.WorkNum.clsWffs();
+                    PE.WorkNum.clsWffs p_Wffs = new PE.WorkNum.clsWffs();
 					// Only main walls fill the quantity parameters and masonry. For an attached
 					// wall the masonry package stays empty.
 					if(p_cakeQ.CaleQT==1)//墙的工程量表达式
 					{
 						//计算工程量参数填入列表
-                        p_WorkNumPackage.WorkNumPara = new GARVARO.WorkNum.clsWorkNumPara(m_parts.Name);
+                        p_WorkNumPackage.WorkNumPara = new PE.WorkNum.clsWorkNumPara(m_parts.Name);
                         p_WorkNumPackage.WorkNumPara.PartsNum = p_WorkNumPackage.PartsNum;
 						for(int k=0;k<p_WorkNumPackage.WorkNumPara.Count;k++)
 						{
                             p_WorkNumPackage.WorkNumPara[k].AddValue(p_cakeQ.GetWorkNumParaValue(p_WorkNumPackage.WorkNumPara[k].Code));
 						}
 
-                        p_Wffs = new GARVARO.WorkNum.clsWffs(p_cakeQ.GetWffs(),p_Place);                        
+                        p_Wffs = new PE.WorkNum.clsWffs(p_cakeQ.GetWffs(),p_Place);                        
                         p_MatePackage_QS.AddWffs(p_Wffs);
 					}
 
@@ -186,8 +183,8 @@ namespace  GARVARO.CaleWorkNum
 					int p_MH_Kind=Project.clsPub.ToInt(m_parts.GetOtherParaValue(j,"MH_Kind"));
 					if(p_MH_Kind!=0)
 					{
-                        GARVARO.WorkNum.clsWffs p_Wffs_;
-                        p_Wffs_ = new GARVARO.WorkNum.clsWffs(p_cakeQ.GetWffs_MH(p_MH_Kind),p_Place);
+                        PE.WorkNum.clsWffs p_Wffs_;
+                        p_Wffs_ = new PE.WorkNum.clsWffs(p_cakeQ.GetWffs_MH(p_MH_Kind),p_Place);
                         p_MatePackage_MH.AddWffs(p_Wffs_);
 					}
 
@@ -204,12 +201,12 @@ namespace  GARVARO.CaleWorkNum
 						// scaffolding is always added.
 						if(p_cakeQ.OutQ==0)
 						{
-                            GARVARO.WorkNum.clsWffs p_Wffs_;
-                            p_Wffs_ = new GARVARO.WorkNum.clsWffs(p_cakeQ.GetWffs_Staging_WithoutMH(), p_Place);
+                            PE.WorkNum.clsWffs p_Wffs_;
+                            p_Wffs_ = new PE.WorkNum.clsWffs(p_cakeQ.GetWffs_Staging_WithoutMH(), p_Place);
                             p_MatePackage_JSJ_QS.AddWffs(p_Wffs_);
 						}
-                        GARVARO.WorkNum.clsWffs p_Wffs_2;
-                        p_Wffs_2 = new GARVARO.WorkNum.clsWffs(p_cakeQ.GetWffs_Staging_MH(), p_Place);
+                        PE.WorkNum.clsWffs p_Wffs_2;
+                        p_Wffs_2 = new PE.WorkNum.clsWffs(p_cakeQ.GetWffs_Staging_MH(), p_Place);
                         p_MatePackage_JSJ_MH.AddWffs(p_Wffs_2);
 					}
 
@@ -230,8 +227,8 @@ namespace  GARVARO.CaleWorkNum
                             p_MatePackage_TJ.Unit = "米";
 						}
 
-                        GARVARO.WorkNum.clsWffs p_Wffs_;
-                        p_Wffs_ = new GARVARO.WorkNum.clsWffs(p_cakeQ.GetWffs_TJ(p_TJ_Kind), p_Place);
+                        PE.WorkNum.clsWffs p_Wffs_;
+                        p_Wffs_ = new PE.WorkNum.clsWffs(p_cakeQ.GetWffs_TJ(p_TJ_Kind), p_Place);
                         p_MatePackage_TJ.AddWffs(p_Wffs_);
 					}
 

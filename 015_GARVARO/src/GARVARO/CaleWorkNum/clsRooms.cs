@@ -1,14 +1,14 @@
 using System;
 using System.IO;
-using GARVARO.WorkNum;
-using GARVARO.Work;
-using GARVARO.Parts;
-using GARVARO.Form;
-using GARVARO.Ico;
+using PE.WorkNum;
+using PE.Work;
+using PE.Parts;
+using PE.Form;
+using PE.Ico;
 using Project;
 using System.Windows.Forms;
 
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
     /// <summary>
     /// Builds the quantity packages for every room row of one part: masonry, plastering, skirting,
@@ -20,7 +20,7 @@ namespace GARVARO.CaleWorkNum
         private string m_name;                     //空间的名字
         private int m_ID;                          //空间编号
         private clsWork m_work = null;             //空间所属的工程
-        private clsParts m_parts = null;           //对应的构件
+        private PE.Parts.clsParts m_parts = null;           //对应的构件
         private string m_icoKind = null;           //对应的构件图的形式
 
         private string m_WaysKind = "L96J002";      //工程用地方案
@@ -32,7 +32,7 @@ namespace GARVARO.CaleWorkNum
             this.m_work = p_work;
             this.m_icoKind = p_icoKind;
 
-            this.m_parts = new clsParts(p_icoKind, p_work.SavePath, p_ID);
+            this.m_parts = new PE.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
 
             // The part's own WaysKind setting replaces the field's initial value, so the method
             // folders searched in GetMethodWithDE follow the part, not the default.
@@ -77,7 +77,7 @@ namespace GARVARO.CaleWorkNum
                     double Area_QInDM = 0;
                     double Area_QInDM_KL = 0;
 
-                    Form.frmSetup_QT_Other frm = new GARVARO.Form.frmSetup_QT_Other(QStr);
+                    Form.frmSetup_QT_Other frm = new PE.Form.frmSetup_QT_Other(QStr);
                     int Count = frm.GetCount();
                     // Partition entries in the setup string are numbered from 1, not 0.
                     for (int num = 1; num <= Count; num++)
@@ -164,7 +164,7 @@ namespace GARVARO.CaleWorkNum
         private clsRoom GetOtherRoom(clsRoom p_Room, string p_Str, int p_Index)
         {
             clsRoom rtn = new clsRoom(m_work);
-            Form.frmSetup_QT_Other frm = new GARVARO.Form.frmSetup_QT_Other(p_Str);
+            Form.frmSetup_QT_Other frm = new PE.Form.frmSetup_QT_Other(p_Str);
             
             rtn.L_Rabbet = clsPub.ToInt(this.m_parts.GetParaValue("L_Rabbet"));
             rtn.Coe_JSJ = clsPub.ToDouble(this.m_parts.GetParaValue("Coe_JSJ"));
@@ -252,7 +252,7 @@ namespace GARVARO.CaleWorkNum
         /// </summary>
         private void AddOthreRoom(clsWorkNumPackage p_WorkNumPackage, clsRoom p_Room, string p_str, int p_row)
         {
-            Form.frmSetup_QT_Other frm = new GARVARO.Form.frmSetup_QT_Other(p_str);
+            Form.frmSetup_QT_Other frm = new PE.Form.frmSetup_QT_Other(p_str);
             int Count = frm.GetCount();
 
             for (int num = 1; num <= Count; num++)
@@ -1743,7 +1743,7 @@ namespace GARVARO.CaleWorkNum
             string s_Setup = this.m_parts.GetOtherParaValue(p_row, "Setup_Str");
             if (s_Setup != "")
             {
-                Form.frmSetup_QT frm = new GARVARO.Form.frmSetup_QT(s_Setup);
+                Form.frmSetup_QT frm = new PE.Form.frmSetup_QT(s_Setup);
                 rtn.Left_M = frm.GetM(1);
                 rtn.Left_C = frm.GetC(1);
                 rtn.Left_Space = frm.GetK(1);

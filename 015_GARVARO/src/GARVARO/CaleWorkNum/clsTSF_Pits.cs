@@ -1,4 +1,4 @@
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
 	/// <summary>
 	/// 土石方计算

@@ -1,4 +1,4 @@
-namespace GARVARO.CaleWorkNum
+namespace PE.CaleWorkNum
 {
 	/// <summary>
 	/// 工序
@@ -13,7 +13,7 @@ namespace GARVARO.CaleWorkNum
 		/// several entries match the kind, the last one wins, and with no match both fields stay
 		/// empty.
 		/// </summary>
-		public clsWays(GARVARO.Parts.clsParts p_parts, string p_WaysKey, int p_WaysKind)
+		public clsWays(PE.Parts.clsParts p_parts, string p_WaysKey, int p_WaysKind)
 		{
 			string l_ways = p_parts.GetParaValue("Ways_" + p_WaysKey);
 			int l_count = Project.clsPub.GetSplitCount(l_ways, '|');

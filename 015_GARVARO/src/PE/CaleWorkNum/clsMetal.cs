@@ -1,12 +1,8 @@
 using System;
 using System.Collections;
 using PE.Floor;
-using PE.GC;
 using PE.Work;
-using PE.Work.Building;
-using PE.HT;
 using Project;
-using PE.Rpt;
 
 namespace PE.CaleWorkNum
 {

@@ -1,10 +1,6 @@
 using PE.Floor;
-using PE.GC;
 using PE.Work;
-using PE.Work.Building;
-using PE.HT;
 using Project;
-using PE.Rpt;
 using PE.CaleWorkNum.Wffs;
 
 namespace PE.CaleWorkNum

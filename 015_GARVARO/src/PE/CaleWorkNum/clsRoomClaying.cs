@@ -1,11 +1,7 @@
 using PE.Floor;
-using PE.GC;
 using PE.Work;
-using PE.Work.Building;
-using PE.HT;
 using Project;
-using PE.Rpt;
-using PE.CaleWorkNum.Wffs;
+using PE.WorkNum;
 
 namespace PE.CaleWorkNum
 {

@@ -5,9 +5,9 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml;
 using System.Collections;
-using GARVARO.Work;
+using PE.Work;
  
-namespace GARVARO.Component
+namespace PE.Component
 {
     /// <summary>
     /// clsTree 的摘要说明。
@@ -17,7 +17,7 @@ namespace GARVARO.Component
         #region 字段
 
         private TreeView m_tree;
-        private GARVARO.Work.clsWork m_work;
+        private PE.Work.clsWork m_work;
         private ContextMenuStrip contextMnu;
         private ToolStripMenuItem mnu_AddDir;//添加目录
         private ToolStripMenuItem mnu_AddChildDir;//添加子目录
@@ -52,7 +52,7 @@ namespace GARVARO.Component
         /// <summary>
         /// 获取工程对象
         /// </summary>
-        public GARVARO.Work.clsWork Work
+        public PE.Work.clsWork Work
         {
             get
             {
@@ -782,7 +782,7 @@ namespace GARVARO.Component
         /// <summary>
         /// 根据楼层刷新树
         /// </summary>
-        public void RefreshByFloors(GARVARO.Floor.clsFloors p_floors)
+        public void RefreshByFloors(PE.Floor.clsFloors p_floors)
         {
             // Floor nodes are rebuilt in p_floors order. Old floor nodes whose Name matches are
             // emptied into the new nodes, so the existing components are kept under the current

@@ -4,9 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Project;
 
-namespace GARVARO.Form
+namespace PE.Form
 {
-	public class frmTableInput : GARVARO.FormDir.ImeForm
+	public class frmTableInput : PE.FormDir.ImeForm
 	{
 		private C1.Win.C1FlexGrid.C1FlexGrid m_f;
 		private System.Windows.Forms.Button btnSure;

@@ -1,5 +1,5 @@
 using System.Drawing;
-namespace GARVARO.Ico
+namespace PE.Ico
 {
 	/// <summary>
 	/// 单元显示实体

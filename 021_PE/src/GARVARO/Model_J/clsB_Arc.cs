@@ -1,8 +1,8 @@
 using System;
-using GARVARO.GJ;
-using GARVARO.Para;
-using GARVARO.Format;
-namespace GARVARO.Model_J
+using PE.GJ;
+using PE.Para;
+using PE.Format;
+namespace PE.Model_J
 {
 	/// <summary>
 	/// 异形梁对象类clsB_Arc的摘要说明。

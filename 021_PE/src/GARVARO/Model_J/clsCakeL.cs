@@ -1,11 +1,11 @@
 using System;
 using System.Collections;
-using GARVARO.Format;
-using GARVARO.Para;
-using GARVARO.GJ;
-using GARVARO.Ico;
+using PE.Format;
+using PE.Para;
+using PE.GJ;
+using PE.Ico;
 
-namespace GARVARO.Model_J
+namespace PE.Model_J
 {
     /// <summary>
     /// 表示创建钢筋所需的连梁类。
@@ -142,7 +142,7 @@ namespace GARVARO.Model_J
             // NumWffs, so the bill shows how the number was obtained.
             int num=Project.clsPub.ToInt(Project.clsPub.CalExpressionWithFun(p_numWffs));
             GJ.clsSingleJ singleJ;
-            GARVARO.Ico.clsIco ico=new GARVARO.Ico.clsIco(this.JMKind_Str);
+            PE.Ico.clsIco ico=new PE.Ico.clsIco(this.JMKind_Str);
             //根据截面类型计算箍筋长度
             if(ico.Name=="KL截面类型5")
             {//定制矩形梁
@@ -373,7 +373,7 @@ namespace GARVARO.Model_J
             if(Ply_Str!="") return GetJCollection_GuJ_Ply(p_In);
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             GJ.clsSingleJ tmpSingleJ=new GJ.clsSingleJ();
-            GARVARO.Format.clsTag guJ=new GARVARO.Format.clsTag(J_GuJin); //箍筋格式串
+            PE.Format.clsTag guJ=new PE.Format.clsTag(J_GuJin); //箍筋格式串
             int m=GetLen_JM();
             // L_Extend lengthens only the span the stirrups are spread over. L0 itself is left
             // unchanged.
@@ -472,11 +472,11 @@ namespace GARVARO.Model_J
                         if(Len_MoreJM!=""&&Space_MoreJM>0)
                         {
                             ArrayList al=new ArrayList();
-                            GARVARO.Para.clsBasePara tmpP=new GARVARO.Para.clsBasePara();
+                            PE.Para.clsBasePara tmpP=new PE.Para.clsBasePara();
                             tmpP.Name="L0";
                             tmpP.Value=l.ToString();
                             al.Add(tmpP);
-                            tmpP=new GARVARO.Para.clsBasePara();
+                            tmpP=new PE.Para.clsBasePara();
                             tmpP.Name="L";
                             tmpP.Value=L.ToString();
                             al.Add(tmpP);
@@ -551,11 +551,11 @@ namespace GARVARO.Model_J
                         if(Len_MoreJM!=""&&Space_MoreJM>0)
                         {
                             ArrayList al=new ArrayList();
-                            GARVARO.Para.clsBasePara tmpP=new GARVARO.Para.clsBasePara();
+                            PE.Para.clsBasePara tmpP=new PE.Para.clsBasePara();
                             tmpP.Name="L0";
                             tmpP.Value=l.ToString();
                             al.Add(tmpP);
-                            tmpP=new GARVARO.Para.clsBasePara();
+                            tmpP=new PE.Para.clsBasePara();
                             tmpP.Name="L";
                             tmpP.Value=L.ToString();
                             al.Add(tmpP);
@@ -591,8 +591,8 @@ namespace GARVARO.Model_J
             //添加附加箍筋
             if(J_GuJin_F!="")
             {
-                guJ=new GARVARO.Format.clsTag(J_GuJin); //基本箍筋串
-                GARVARO.Format.clsTag guJ_F=new GARVARO.Format.clsTag(J_GuJin_F); //附加箍筋格式串
+                guJ=new PE.Format.clsTag(J_GuJin); //基本箍筋串
+                PE.Format.clsTag guJ_F=new PE.Format.clsTag(J_GuJin_F); //附加箍筋格式串
                 // A tag with zero diameter means J_GuJin_F was a bare count. The extra stirrups
                 // then reuse the base stirrup tag with its non-densified leg count.
                 if(guJ_F.TagJ.Dia==0) //为数字类型
@@ -625,13 +625,13 @@ namespace GARVARO.Model_J
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             GJ.clsSingleJ tmpSingleJ=new GJ.clsSingleJ();
-            GARVARO.Format.clsTag guJ=new GARVARO.Format.clsTag(J_GuJin); //箍筋格式串
+            PE.Format.clsTag guJ=new PE.Format.clsTag(J_GuJin); //箍筋格式串
             int m=GetLen_JM();
             int l=this.L0+this.L_Extend;
             string wffs="";
-            GARVARO.Ico.clsIco ico=new GARVARO.Ico.clsIco(this.Ply_Str);
+            PE.Ico.clsIco ico=new PE.Ico.clsIco(this.Ply_Str);
             int jm_len=this.GetLen_JM_Ply();
-            GARVARO.Format.clsTag guJin=new GARVARO.Format.clsTag(ico.GetParaValue("J_Gu"));
+            PE.Format.clsTag guJin=new PE.Format.clsTag(ico.GetParaValue("J_Gu"));
             // Stirrups at the bend are counted over jm_len on each side, and
             // GetNumWffs_WithSameNum doubles the expression for the two sides.
             wffs=Project.clsPub.GetNumWffs(this.NumCalcKind+"+1",jm_len.ToString(),guJin.TagJ.JMSpace);
@@ -677,8 +677,8 @@ namespace GARVARO.Model_J
             }
             if(J_GuJin_F!="")
             {
-                guJ=new GARVARO.Format.clsTag(J_GuJin); //基本箍筋串
-                GARVARO.Format.clsTag guJ_F=new GARVARO.Format.clsTag(J_GuJin_F); //附加箍筋格式串
+                guJ=new PE.Format.clsTag(J_GuJin); //基本箍筋串
+                PE.Format.clsTag guJ_F=new PE.Format.clsTag(J_GuJin_F); //附加箍筋格式串
                 if(guJ_F.TagJ.Dia==0) //为数字类型
                 {
                     int num=Project.clsPub.ToInt(J_GuJin_F);
@@ -707,7 +707,7 @@ namespace GARVARO.Model_J
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             GJ.clsSingleJ tmpSingleJ=new GJ.clsSingleJ();
-            GARVARO.Format.clsTag guJ=new GARVARO.Format.clsTag(J_GuJin); //箍筋串
+            PE.Format.clsTag guJ=new PE.Format.clsTag(J_GuJin); //箍筋串
             int l=this.L0;
             int L2=0; //箍筋区间段长度（适合于钢连用）
             int ramus=0;
@@ -888,8 +888,8 @@ namespace GARVARO.Model_J
             //添加附加箍筋
             if(J_GuJin_F!="")
             {
-                guJ=new GARVARO.Format.clsTag(J_GuJin); //基本箍筋串
-                GARVARO.Format.clsTag guJ_F=new GARVARO.Format.clsTag(J_GuJin_F); //附加箍筋格式串
+                guJ=new PE.Format.clsTag(J_GuJin); //基本箍筋串
+                PE.Format.clsTag guJ_F=new PE.Format.clsTag(J_GuJin_F); //附加箍筋格式串
                 if(guJ_F.TagJ.Dia==0) //为数字类型
                 {
                     int num=Project.clsPub.ToInt(J_GuJin_F);
@@ -975,7 +975,7 @@ namespace GARVARO.Model_J
         public GJ.clsJCollection GetJCollection_GuJ_InB(string p_place)
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
-            GARVARO.Format.clsTag guJ=new GARVARO.Format.clsTag(this.J_GuJin); //箍筋串
+            PE.Format.clsTag guJ=new PE.Format.clsTag(this.J_GuJin); //箍筋串
             int num_b=0;
             if(p_place=="Left")
             {
@@ -1016,7 +1016,7 @@ namespace GARVARO.Model_J
         public GJ.clsJCollection GetJCollection_LaJin_InB(string p_place,string p_J_Yao)
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
-            GARVARO.Format.clsTag laJie=new GARVARO.Format.clsTag(this.J_LaJie); //拉筋串
+            PE.Format.clsTag laJie=new PE.Format.clsTag(this.J_LaJie); //拉筋串
             int num_b=0;
             if(p_place=="Left")
             {
@@ -1027,7 +1027,7 @@ namespace GARVARO.Model_J
                 num_b=B3+B4-100;
             }
             int num=Project.clsPub.GetJNum(NumCalcKind+"+1",num_b,laJie.TagJ.JMSpace);
-            GARVARO.Format.clsTag yao=new GARVARO.Format.clsTag(p_J_Yao);
+            PE.Format.clsTag yao=new PE.Format.clsTag(p_J_Yao);
             int num_shang=0;
             for(int i=0;i<yao.TagJList.Count;i++)
             {
@@ -1052,16 +1052,16 @@ namespace GARVARO.Model_J
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             GJ.clsSingleJ singleJ=new GJ.clsSingleJ();
-            GARVARO.Format.clsTag diaoJin;
+            PE.Format.clsTag diaoJin;
             if(J_DiaoJin!="")
             {
-                diaoJin=new GARVARO.Format.clsTag(J_DiaoJin);
+                diaoJin=new PE.Format.clsTag(J_DiaoJin);
                 for(int i=0;i<diaoJin.TagJList.Count;i++)
                 {
                     int ramus=diaoJin.TagJList[i].NoMaoCount;
                     // The hanger shape depends on the leg count, beam height and cover, so each
                     // hanger tag becomes its own bar.
-                    singleJ=GARVARO.Project.clsPub.GetDiaoJ(ramus,H,BHC,diaoJin.TagJList[i],m_Standard,m_SavePath);
+                    singleJ=Project.clsPub.GetDiaoJ(ramus,H,BHC,diaoJin.TagJList[i],m_Standard,m_SavePath);
                     singleJ.Class=Para_JClass;
                     retJC.Add(singleJ);
                 }
@@ -1078,11 +1078,11 @@ namespace GARVARO.Model_J
         /// <param name="p_Len">插入长度</param>
         /// <param name="p_place">位置</param>
         /// <returns>钢筋集合</returns>
-        public GJ.clsJCollection GetJCollection_Node(GJ.clsTagJ p_tagJ,GARVARO.Format.clsCaleInfo p_CI,string p_WZ,string p_Len,string p_place)
+        public GJ.clsJCollection GetJCollection_Node(GJ.clsTagJ p_tagJ,PE.Format.clsCaleInfo p_CI,string p_WZ,string p_Len,string p_place)
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             ArrayList al_PX=new ArrayList(); //用于位置表达式的替换
-            GARVARO.Para.clsBasePara bP=new clsBasePara();
+            PE.Para.clsBasePara bP=new clsBasePara();
             bP.Name="d";
             bP.Value=p_tagJ.Dia.ToString();
             al_PX.Add(bP);
@@ -1131,7 +1131,7 @@ namespace GARVARO.Model_J
         /// <param name="p_Len1">位置长度1</param>
         /// <param name="p_Len2">位置长度2</param>
         /// <returns>钢筋集合</returns>
-        public GJ.clsJCollection GetJCollection_StrideNode(GJ.clsTagJ p_tagJ,GARVARO.Format.clsCaleInfo p_CI,string p_Len1,string p_Len2)
+        public GJ.clsJCollection GetJCollection_StrideNode(GJ.clsTagJ p_tagJ,PE.Format.clsCaleInfo p_CI,string p_Len1,string p_Len2)
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             GJ.clsSingleJ tmpSingleJ=new GJ.clsSingleJ(p_tagJ);
@@ -1163,11 +1163,11 @@ namespace GARVARO.Model_J
         /// <param name="p_Len">插入长度</param>
         /// <param name="p_place">位置</param>
         /// <returns>钢筋集合</returns>
-        public GJ.clsJCollection GetJCollection_Node_DL(GJ.clsTagJ p_tagJ,GARVARO.Format.clsCaleInfo p_CI,string p_WZ,string p_Len,string p_place)
+        public GJ.clsJCollection GetJCollection_Node_DL(GJ.clsTagJ p_tagJ,PE.Format.clsCaleInfo p_CI,string p_WZ,string p_Len,string p_place)
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             ArrayList al_PX=new ArrayList(); //用于位置表达式的替换
-            GARVARO.Para.clsBasePara bP=new clsBasePara();
+            PE.Para.clsBasePara bP=new clsBasePara();
             bP.Name="d";
             bP.Value=p_tagJ.Dia.ToString();
             al_PX.Add(bP);
@@ -1211,7 +1211,7 @@ namespace GARVARO.Model_J
         /// <param name="p_Len1">位置长度1</param>
         /// <param name="p_Len2">位置长度2</param>
         /// <returns>钢筋集合</returns>
-        public GJ.clsJCollection GetJCollection_StrideNode_DL(GJ.clsTagJ p_tagJ,GARVARO.Format.clsCaleInfo p_CI,string p_Len1,string p_Len2)
+        public GJ.clsJCollection GetJCollection_StrideNode_DL(GJ.clsTagJ p_tagJ,PE.Format.clsCaleInfo p_CI,string p_Len1,string p_Len2)
         {
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             GJ.clsSingleJ tmpSingleJ=new GJ.clsSingleJ(p_tagJ);
@@ -1239,7 +1239,7 @@ namespace GARVARO.Model_J
             GJ.clsJCollection retJC=new GJ.clsJCollection();
             if(JMKind_Str!="")
             {
-                GARVARO.Ico.clsIco ico=new GARVARO.Ico.clsIco(this.JMKind_Str);
+                PE.Ico.clsIco ico=new PE.Ico.clsIco(this.JMKind_Str);
                 string s=ico.GetParaValue("J_Yao");
                 if(ico.Name=="KL截面类型3-2") //特殊异形梁3-2
                 {
@@ -1249,7 +1249,7 @@ namespace GARVARO.Model_J
                 // them.
                 if(s!="") //画腰筋全长钢筋（只考虑全长跨度，不扣除支座宽度）
                 {
-                    GARVARO.Format.clsTag yao=new GARVARO.Format.clsTag(s);
+                    PE.Format.clsTag yao=new PE.Format.clsTag(s);
                     for(int i=0;i<yao.TagJList.Count;i++)
                     {
                         GJ.clsSingleJ singleJ=new GJ.clsSingleJ(yao.TagJList[i]);
@@ -1284,7 +1284,7 @@ namespace GARVARO.Model_J
                     h2=Project.clsPub.ToInt(ico.GetParaValue("H2"));
                     // Distributed bars are spread over the clear span less 50 at each end.
                     L=this.L-this.B2-this.B3-100;
-                    GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(s);
+                    PE.Format.clsTag gou=new PE.Format.clsTag(s);
                     GJ.clsSingleJ singleJ=new GJ.clsSingleJ(gou.TagJ);
                     singleJ.Dia=gou.TagJ.Dia;
                     singleJ.Rate=gou.TagJ.Rate;
@@ -1346,7 +1346,7 @@ namespace GARVARO.Model_J
                 if(s!=""&&ico.Name=="KL截面类型3-2")
                 {
                     int L=this.L-this.B2-this.B3-100;
-                    GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(s);
+                    PE.Format.clsTag gou=new PE.Format.clsTag(s);
                     GJ.clsSingleJ singleJ=new GJ.clsSingleJ(gou.TagJ);
                     singleJ.Dia=gou.TagJ.Dia;
                     singleJ.Rate=gou.TagJ.Rate;
@@ -1365,7 +1365,7 @@ namespace GARVARO.Model_J
                 if(s!=""&&ico.Name=="KL截面类型3-2")
                 {
                     int L=this.L-this.B2-this.B3-100;
-                    GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(s);
+                    PE.Format.clsTag gou=new PE.Format.clsTag(s);
                     GJ.clsSingleJ singleJ=new GJ.clsSingleJ(gou.TagJ);
                     singleJ.Dia=gou.TagJ.Dia;
                     singleJ.Rate=gou.TagJ.Rate;
@@ -1402,7 +1402,7 @@ namespace GARVARO.Model_J
             {
                 strJ=s0[0];
             }
-            GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(strJ);
+            PE.Format.clsTag gou=new PE.Format.clsTag(strJ);
             for(int i=0;i<gou.TagJList.Count;i++)
             {
                 // Bars at Loc 0 and Loc 2 count as bottom bars.
@@ -1420,7 +1420,7 @@ namespace GARVARO.Model_J
             {
                 strJ=s0[0];
             }
-            GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(strJ);
+            PE.Format.clsTag gou=new PE.Format.clsTag(strJ);
             for(int i=0;i<gou.TagJList.Count;i++)
             {
                 if(gou.TagJList[i].Loc==0)
@@ -1446,7 +1446,7 @@ namespace GARVARO.Model_J
             {
                 strJ=s0[0];
             }
-            GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(strJ);
+            PE.Format.clsTag gou=new PE.Format.clsTag(strJ);
             for(int i=0;i<gou.TagJList.Count;i++)
             {
                 if(gou.TagJList[i].Loc==0)num=num+gou.TagJList[i].Num;
@@ -1464,7 +1464,7 @@ namespace GARVARO.Model_J
             {
                 strJ=s0[0];
             }
-            GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(strJ);
+            PE.Format.clsTag gou=new PE.Format.clsTag(strJ);
             for(int i=0;i<gou.TagJList.Count;i++)
             {
                 if(gou.TagJList[i].Loc==0)
@@ -1523,7 +1523,7 @@ namespace GARVARO.Model_J
             int L_All=L0;
             if(Ply_Str!="") //有图案
             {
-                GARVARO.Ico.clsIco ico_ply=new GARVARO.Ico.clsIco(Ply_Str);
+                PE.Ico.clsIco ico_ply=new PE.Ico.clsIco(Ply_Str);
                 if(ico_ply.Name=="折梁1") //按照钢梁情况进行计算（异形梁，现重新修改直线板不能用此算法）
                 {
                     double angle=0;double angle2=0;
@@ -1552,7 +1552,7 @@ namespace GARVARO.Model_J
             int L_All=L0;
             if(Ply_Str!="") //有图案
             {
-                GARVARO.Ico.clsIco ico_ply=new GARVARO.Ico.clsIco(Ply_Str);
+                PE.Ico.clsIco ico_ply=new PE.Ico.clsIco(Ply_Str);
                 if(ico_ply.Name=="折梁1") //按照钢梁情况进行计算（异形梁，现重新修改直线板不能用此算法，更改异型梁B长度时范围变成最大值）
                 {
                     double angle=0;double angle2=0;
@@ -1582,14 +1582,14 @@ namespace GARVARO.Model_J
         public clsCakeInfo GetCaleInfo_Mao_Ply(GJ.clsTagJ p_tagJ)
         {
             ArrayList al_PX=new ArrayList(); //用于位置表达式的替换
-            GARVARO.Para.clsBasePara bP=new clsBasePara();
+            PE.Para.clsBasePara bP=new clsBasePara();
             bP.Name="d";
             bP.Value=p_tagJ.Dia.ToString();
             al_PX.Add(bP);
             clsCakeInfo cakeInfo=new clsCakeInfo();
             if(Ply_Str!="") //有图案
             {
-                GARVARO.Ico.clsIco ico=new GARVARO.Ico.clsIco(Ply_Str);
+                PE.Ico.clsIco ico=new PE.Ico.clsIco(Ply_Str);
                 double angle=0;double angle2=0;
                 if(ico.Name=="折梁1") //按照钢梁情况进行计算（异形梁，现重新修改直线板不能用此算法）
                 {
@@ -1622,16 +1622,16 @@ namespace GARVARO.Model_J
         /// <returns></returns>
         public int GetLen_JM_Ply()
         {
-            GARVARO.Format.clsTag gou=new GARVARO.Format.clsTag(this.J_D);
+            PE.Format.clsTag gou=new PE.Format.clsTag(this.J_D);
             ArrayList al_PX=new ArrayList(); //用于替换
-            GARVARO.Para.clsBasePara bP=new clsBasePara();
+            PE.Para.clsBasePara bP=new clsBasePara();
             bP.Name="d";
             bP.Value=gou.TagJ.Dia.ToString();
             al_PX.Add(bP);
             int len=0;
             if(Ply_Str!="") //有图案
             {
-                GARVARO.Ico.clsIco ico=new GARVARO.Ico.clsIco(Ply_Str);
+                PE.Ico.clsIco ico=new PE.Ico.clsIco(Ply_Str);
                 double angle=0;double angle2=0;
                 if(ico.Name=="折梁1") //按照钢梁情况进行计算（异形梁，现重新修改直线板不能用此算法）
                 {
@@ -1746,7 +1746,7 @@ namespace GARVARO.Model_J
             string s2="";
             if(this.JMKind_Str != "") //加上异形部分面积
             {
-                GARVARO.Ico.clsIco ico=new GARVARO.Ico.clsIco(this.JMKind_Str);
+                PE.Ico.clsIco ico=new PE.Ico.clsIco(this.JMKind_Str);
                 if(ico.Name=="KL截面类型2")
                 {
                     int a1=Project.clsPub.ToInt(ico.GetParaValue("B1"));
@@ -1895,7 +1895,7 @@ namespace GARVARO.Model_J
             {
                 // When T_Concrete starts with an operator it is appended as is. Otherwise it is
                 // added with "+".
-                if(GARVARO.Project.clsCaleWorkNum.IsOperator(T_Concrete.Substring(0,1)))
+                if(Project.clsCaleWorkNum.IsOperator(T_Concrete.Substring(0,1)))
                     retStr+=T_Concrete;
                 else
                     retStr=retStr+"+"+T_Concrete;
@@ -1926,7 +1926,7 @@ namespace GARVARO.Model_J
             string retStr="";
             if(this.JMKind_Str != "") //加上异形部分的长度
             {
-                GARVARO.Ico.clsIco ico=new GARVARO.Ico.clsIco(this.JMKind_Str);
+                PE.Ico.clsIco ico=new PE.Ico.clsIco(this.JMKind_Str);
                 if(ico.Name=="KL截面类型2")
                 {
                     int a1=Project.clsPub.ToInt(ico.GetParaValue("B1"));
@@ -2123,7 +2123,7 @@ namespace GARVARO.Model_J
             }
             if(T_Template!="")
             {
-                if(GARVARO.Project.clsCaleWorkNum.IsOperator(T_Template.Substring(0,1)))
+                if(Project.clsCaleWorkNum.IsOperator(T_Template.Substring(0,1)))
                     retStr+=T_Template;
                 else
                     retStr=retStr+"+"+T_Template;
@@ -2160,7 +2160,7 @@ namespace GARVARO.Model_J
             retStr="("+b.ToString()+"+"+h.ToString()+")*"+l.ToString();
             if(T_Template!="")
             {
-                if(GARVARO.Project.clsCaleWorkNum.IsOperator(T_Template.Substring(0,1)))
+                if(Project.clsCaleWorkNum.IsOperator(T_Template.Substring(0,1)))
                     retStr+=T_Template;
                 else
                     retStr=retStr+"+"+T_Template;
@@ -2219,7 +2219,7 @@ namespace GARVARO.Model_J
             double h=(this.Hc-this.H)/(double)1000;
 
             System.Collections.ArrayList al1=new System.Collections.ArrayList();
-            GARVARO.Para.clsBasePara bP=new clsBasePara();
+            PE.Para.clsBasePara bP=new clsBasePara();
             bP.Name="L";
             bP.Value=l.ToString();
             al1.Add(bP);

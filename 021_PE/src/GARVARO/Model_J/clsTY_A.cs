@@ -3,10 +3,10 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using GARVARO.Format;
+using PE.Format;
 using App;
 
-namespace GARVARO.Model_J
+namespace PE.Model_J
 {
     /// <summary>
     /// The member fields are read by every GetJCollection_* and GetWffs_* method. They are in the
@@ -42,13 +42,13 @@ namespace GARVARO.Model_J
         }
 
         //基础宽度与矩形梯形同方向的钢筋断面1
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_A1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
+        public PE.GJ.clsJCollection GetJCollection_SL_A1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
         {
 
             //受力筋
 
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             // A positive count on the tag is used as entered. Otherwise the count is worked out
             // from L - 2 * BHC and the spacing using "进位+1", so the bars fill both ends.
@@ -102,13 +102,13 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_A2(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_A2(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
 
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -142,13 +142,13 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_A3(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_A3(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
 
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -185,12 +185,12 @@ namespace GARVARO.Model_J
         /// The corner version takes its count from p_num instead of from spacing. Its long leg is
         /// the diagonal from GetLen1_Angle plus B1 less two covers.
         /// </summary>
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_A1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_A1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
         {
             //受力筋
 
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -233,12 +233,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_A2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_A2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
         {
             //受力筋
 
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -266,13 +266,13 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_A3(clsTag p_tag, clsCaleInfo p_CI, string p_MaoInB, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_A3(clsTag p_tag, clsCaleInfo p_CI, string p_MaoInB, int p_num, int p_L_Out) //转角部位
         {
 
             //受力筋
 
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -302,12 +302,12 @@ namespace GARVARO.Model_J
         }
 
         //基础宽度与矩形梯形垂直方向的钢筋断面1
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_B1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
+        public PE.GJ.clsJCollection GetJCollection_SL_B1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -353,12 +353,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_B2(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_B2(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -387,12 +387,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_B3(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_B3(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -421,12 +421,12 @@ namespace GARVARO.Model_J
 
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_B1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_B1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -465,12 +465,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_B2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_B2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -492,12 +492,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_B3(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out, string p_MaoInB) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_B3(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out, string p_MaoInB) //转角部位
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -522,11 +522,11 @@ namespace GARVARO.Model_J
         }
 
         //基础宽度与矩形柱垂直方向的钢筋断面1
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_C1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
+        public PE.GJ.clsJCollection GetJCollection_SL_C1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
         {
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -572,12 +572,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_C2(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_C2(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -605,12 +605,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_C3(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_C3(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -638,11 +638,11 @@ namespace GARVARO.Model_J
 
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_C4(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
+        public PE.GJ.clsJCollection GetJCollection_SL_C4(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
         {
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -690,11 +690,11 @@ namespace GARVARO.Model_J
 
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_C1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_C1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
         {
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -731,11 +731,11 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_C2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_C2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
         {
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -756,11 +756,11 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_C3(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out, string p_MaoInB) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_C3(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out, string p_MaoInB) //转角部位
         {
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -784,12 +784,12 @@ namespace GARVARO.Model_J
         }
 
         //梯形柱下底边钢筋
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_D1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
+        public PE.GJ.clsJCollection GetJCollection_SL_D1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -837,12 +837,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_D2(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_D2(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -872,12 +872,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_D3(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_SL_D3(clsTag p_tag, clsCaleInfo p_CI)
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "受力筋";
             if (p_tag.TagJ.Num > 0)
             {
@@ -907,12 +907,12 @@ namespace GARVARO.Model_J
 
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_D1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_D1(clsTag p_tag, clsCaleInfo p_CI, string p_WZ, int p_num, int p_L_Out) //转角部位
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -951,12 +951,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_D2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_D2(clsTag p_tag, clsCaleInfo p_CI, int p_num, int p_L_Out) //转角部位
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -979,12 +979,12 @@ namespace GARVARO.Model_J
             return p_J;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_SL_D3(clsTag p_tag, clsCaleInfo p_CI, string p_MaoInB, int p_num, int p_L_Out) //转角部位
+        public PE.GJ.clsJCollection GetJCollection_SL_D3(clsTag p_tag, clsCaleInfo p_CI, string p_MaoInB, int p_num, int p_L_Out) //转角部位
         {
 
             //受力筋
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
-            GARVARO.GJ.clsSingleJ p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
+            PE.GJ.clsSingleJ p = new PE.GJ.clsSingleJ(p_tag.TagJ, p_CI);
             p.Name = "转角筋";
             p.Num = p_num;
 
@@ -1031,7 +1031,7 @@ namespace GARVARO.Model_J
         /// 计算新增加墙宽B范围内弯折钢筋弯折长度
         /// </summary>
         /// <returns></returns>
-        private int GetLen_MaoInB(GARVARO.GJ.clsTagJ p_tagJ, string p_MaoInB)
+        private int GetLen_MaoInB(PE.GJ.clsTagJ p_tagJ, string p_MaoInB)
         {
             // The expression p_MaoInB is evaluated with "d" set to the bar diameter and "B" set to
             // B2 + B3. Any other parameter name in it is not supplied here.
@@ -1054,14 +1054,14 @@ namespace GARVARO.Model_J
             return p_maoLen;
         }
 
-        public GARVARO.GJ.clsJCollection GetJCollection_FBJ(clsTag p_tag, clsCaleInfo p_CI)
+        public PE.GJ.clsJCollection GetJCollection_FBJ(clsTag p_tag, clsCaleInfo p_CI)
         {
-            GARVARO.GJ.clsJCollection p_J = new GARVARO.GJ.clsJCollection();
+            PE.GJ.clsJCollection p_J = new PE.GJ.clsJCollection();
             int i;
-            GARVARO.GJ.clsSingleJ p;
+            PE.GJ.clsSingleJ p;
             int A;
             int B;
-            GARVARO.GJ.clsSingleJ p1;
+            PE.GJ.clsSingleJ p1;
 
             // A positive TagJ.Num sends the code down the list path: each entry in TagJList
             // becomes one bar with its own count, and every one is coded with length B. An empty
@@ -1070,7 +1070,7 @@ namespace GARVARO.Model_J
             {
                 for (i = 0; i < p_tag.TagJList.Count; i++)
                 {
-                    p = new GARVARO.GJ.clsSingleJ(p_tag.TagJList[i]);
+                    p = new PE.GJ.clsSingleJ(p_tag.TagJList[i]);
                     p.Name = "分布筋";
                     p.Rate = p_tag.TagJList[i].Rate;
                     p.Dia = p_tag.TagJList[i].Dia;
@@ -1102,7 +1102,7 @@ namespace GARVARO.Model_J
             }
             else
             {
-                p = new GARVARO.GJ.clsSingleJ(p_tag.TagJ);
+                p = new PE.GJ.clsSingleJ(p_tag.TagJ);
                 p.Name = "分布筋";
                 p.Rate = p_tag.TagJ.Rate;
                 p.Dia = p_tag.TagJ.Dia;

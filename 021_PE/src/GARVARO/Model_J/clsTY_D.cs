@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 
 
-namespace GARVARO.Model_J
+namespace PE.Model_J
 {
     public class clsTY_D
     {
@@ -31,7 +31,7 @@ namespace GARVARO.Model_J
 
         public GJ.clsJCollection GetJCollection_SL_A1(Format.clsTag p_tag, Format.clsCaleInfo p_CI, string p_WZ, int p_Kind)
         {
-            GARVARO.GJ.clsJCollection Js = new GJ.clsJCollection();
+            PE.GJ.clsJCollection Js = new GJ.clsJCollection();
 
             GJ.clsSingleJ j = new GJ.clsSingleJ(p_tag.TagJ, p_CI);
             j.Name = "受力筋";
@@ -236,9 +236,9 @@ namespace GARVARO.Model_J
         /// </summary>
         public GJ.clsJCollection GetJCollection_SL_A1(Format.clsTag p_tag, Format.clsCaleInfo p_CI, string p_WZ, int p_Kind, int p_num, int p_L_Out)
         {
-            GARVARO.GJ.clsJCollection Js = new GJ.clsJCollection();
+            PE.GJ.clsJCollection Js = new GJ.clsJCollection();
 
-            GARVARO.GJ.clsSingleJ j = new GJ.clsSingleJ(p_tag.TagJ, p_CI);
+            PE.GJ.clsSingleJ j = new GJ.clsSingleJ(p_tag.TagJ, p_CI);
             j.Name = "转角筋";
             j.Num = p_num;
 

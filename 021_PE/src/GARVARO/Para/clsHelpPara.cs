@@ -1,4 +1,4 @@
-namespace GARVARO.Para
+namespace PE.Para
 {
     /// <summary>
     /// Holds a parameter's name and help texts for display. All fields default to empty strings,

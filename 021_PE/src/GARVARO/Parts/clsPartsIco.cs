@@ -3,11 +3,10 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml;
 using System.Collections;
-using GARVARO.Para;
-using GARVARO.Ico;
-using DrawUnit;
+using PE.Para;
+using PE.Ico;
 using Ruler;
-namespace GARVARO.Parts
+namespace PE.Parts
 {
 	/// <summary>
 	/// 构件图元

@@ -4,11 +4,11 @@ using System.Windows.Forms;
 using System.Xml;
 using C1.Win.C1FlexGrid;
 using Project;
-using GARVARO.DE;
-using GARVARO.Work;
-using GARVARO.WorkNum;
+using PE.DE;
+using PE.Work;
+using PE.WorkNum;
 
-namespace GARVARO.Stats
+namespace PE.Stats
 {
 	public class clsWorkNumList
 	{
@@ -20,7 +20,7 @@ namespace GARVARO.Stats
         /// <summary>
         /// 工作量统计包
         /// </summary>
-        private WorkNum.clsWorkNumPackages m_WorkNumPackages = new GARVARO.WorkNum.clsWorkNumPackages();
+        private WorkNum.clsWorkNumPackages m_WorkNumPackages = new PE.WorkNum.clsWorkNumPackages();
 
 		public clsWorkNumList()
 		{
@@ -126,7 +126,7 @@ namespace GARVARO.Stats
 				if( iNum==0)iNum = 1;
 				for(int j=0;j<pWnp.MateCount;j++)
 				{
-					GARVARO.WorkNum.clsMatePackage mp = pWnp.GetMatePackage(j);
+					PE.WorkNum.clsMatePackage mp = pWnp.GetMatePackage(j);
 					mp.CaleWorkNum();
 					mp.Num = iNum;
 					// A slash at position 0 is not treated as a separator, so that code is kept

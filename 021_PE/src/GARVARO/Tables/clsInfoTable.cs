@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
-using GARVARO.Work;
-namespace GARVARO.Tables
+using PE.Work;
+namespace PE.Tables
 {
 	/// <summary>
 	/// 编辑器基础表格类
@@ -227,7 +227,7 @@ namespace GARVARO.Tables
 		/// </summary>
 		public void FillInfo()
 		{
-            GARVARO.Work.clsBaseValueCollection l_base = new clsBaseValueCollection();
+            PE.Work.clsBaseValueCollection l_base = new clsBaseValueCollection();
             for (int i = 1; i < m_f.Rows.Count; i++)
             {
                 string l_name = Project.clsPub.GetStringByObject(m_f[i,1]);
@@ -244,7 +244,7 @@ namespace GARVARO.Tables
             m_work.BaseValueCollection = l_base;
             m_work.SaveWorkInfo();
 		}
-		public void LoadInfo(GARVARO.Work.clsBaseValueCollection p_baseValue)
+		public void LoadInfo(PE.Work.clsBaseValueCollection p_baseValue)
 		{
             // Resetting to the header row clears all data rows before reloading.
             m_f.Rows.Count = 1;

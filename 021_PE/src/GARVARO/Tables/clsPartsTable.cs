@@ -1,7 +1,7 @@
 using System;
 using Project;
 
-namespace GARVARO.Tables
+namespace PE.Tables
 {
     /// <summary>
     /// Wraps a C1FlexGrid listing rebar details per part. Row 0 is the header, column 0 is the
@@ -10,7 +10,7 @@ namespace GARVARO.Tables
     /// </summary>
     public class clsPartsTable
     {
-        private GARVARO.Config.clsGangJ m_GangJ = new GARVARO.Config.clsGangJ();
+        private PE.Config.clsGangJ m_GangJ = new PE.Config.clsGangJ();
         private C1.Win.C1FlexGrid.C1FlexGrid m_f;
         private int m_col_name = 1;
         private int m_col_num = 2;
@@ -27,11 +27,11 @@ namespace GARVARO.Tables
         /// Returns the five visible data columns for preview. The hidden state column is left out
         /// so heading markers never print.
         /// </summary>
-        public GARVARO.Preview.clsPreCols PreCols
+        public PE.Preview.clsPreCols PreCols
         {
             get
             {
-                GARVARO.Preview.clsPreCols f_rev = new GARVARO.Preview.clsPreCols();
+                PE.Preview.clsPreCols f_rev = new PE.Preview.clsPreCols();
                 f_rev.Add(m_col_name);
                 f_rev.Add(m_col_num);
                 f_rev.Add(m_col_kind);
@@ -67,8 +67,8 @@ namespace GARVARO.Tables
         /// </summary>
         /// <param name="p_ps">构件集合</param>
         /// <param name="p_work">工程</param>
-        public void LoadParts(GARVARO.Work.clsPartsCollection p_ps,
-            GARVARO.Work.clsWork p_work)
+        public void LoadParts(PE.Work.clsPartsCollection p_ps,
+            PE.Work.clsWork p_work)
         {
             // Clears data rows before loading, so repeated calls replace rows instead of appending
             // to them.
@@ -113,14 +113,14 @@ namespace GARVARO.Tables
         /// </summary>
         /// <param name="p_ps"></param>
         /// <param name="p_work"></param>
-        public void LoadPartsGJ(GARVARO.Work.clsPartsCollection p_ps,
-          GARVARO.Work.clsWork p_work)
+        public void LoadPartsGJ(PE.Work.clsPartsCollection p_ps,
+          PE.Work.clsWork p_work)
         {
             // Counts detail rows for the current part. The first detail reuses the row that holds
             // the part name, so the name and the first rebar line share a row.
             int f_nt = 0;
             //调下进度条
-            GARVARO.Form.frmLoadStatus f_statu = new GARVARO.Form.frmLoadStatus();
+            PE.Form.frmLoadStatus f_statu = new PE.Form.frmLoadStatus();
             f_statu.SetMaxValue1(p_ps.Count);
             f_statu.SetSM("", "");
             f_statu.Show();
@@ -143,7 +143,7 @@ namespace GARVARO.Tables
                     int f_row = m_f.Rows.Count - 1;
                     m_f[f_row, m_col_name] = p_ps[i].Name;
                     //表格--构件数量
-                    GARVARO.Parts.clsParts f_part = new GARVARO.Parts.clsParts(
+                    PE.Parts.clsParts f_part = new PE.Parts.clsParts(
                          p_ps[i].Kind, p_work.SavePath, p_ps[i].ID);
                     string f_s = f_part.GetParaValue("Num");
                     // An empty count is replaced by a single space, so the cell is not empty and
@@ -196,7 +196,7 @@ namespace GARVARO.Tables
         /// <param name="p_Node">树节点</param>
         /// <param name="p_work">原构工程</param>
         public void LoadParts(System.Windows.Forms.TreeNode p_Node,
-                GARVARO.Work.clsWork p_work)
+                PE.Work.clsWork p_work)
         {
             m_f.Rows.Count = 1;
             LoadParts_ByNode(p_Node, p_work);
@@ -248,7 +248,7 @@ namespace GARVARO.Tables
         /// <param name="p_Node">树节点</param>
         /// <param name="p_work">原构工程</param>
         private void LoadParts_ByNode(System.Windows.Forms.TreeNode p_Node,
-                GARVARO.Work.clsWork p_work)
+                PE.Work.clsWork p_work)
         {
             // Only leaf nodes are loaded as parts. Inner nodes only recurse, in child order.
             if (p_Node.Nodes.Count == 0)
@@ -303,7 +303,7 @@ namespace GARVARO.Tables
                     }
                 }
                 //添加数据
-                GARVARO.Work.clsPartsCollection f_ps = new GARVARO.Work.clsPartsCollection();
+                PE.Work.clsPartsCollection f_ps = new PE.Work.clsPartsCollection();
                 // Wraps the single leaf in a collection so the list loader can be reused.
                 f_ps.Add(p_Node);
                 LoadPartsGJ(f_ps, p_work);

@@ -4,10 +4,9 @@ using System.Xml;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using Lock;
 using Project;
 
-namespace GARVARO.Tables
+namespace PE.Tables
 {
 	/// <summary>
 	/// clsSelectSingleJTable 的摘要说明。

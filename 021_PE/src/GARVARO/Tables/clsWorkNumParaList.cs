@@ -2,12 +2,12 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using C1.Win.C1FlexGrid;
-using GARVARO.Work;
-using GARVARO.WorkNum;
+using PE.Work;
+using PE.WorkNum;
 using Project;
 
 
-namespace GARVARO.Tables
+namespace PE.Tables
 {
     /// <summary>
     /// clsWorkNumParaList 的摘要说明。

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
-namespace GARVARO.Tables
+namespace PE.Tables
 {
 	/// <summary>
 	/// 计算工程量列表
@@ -122,9 +122,9 @@ namespace GARVARO.Tables
 		/// </summary>
 		/// <param name="p_matePackages">要素集合</param>
 		/// <param name="p_wr">钢筋</param>
-		public void Load(GARVARO.WorkNum.clsMatePackages p_matePackages,GARVARO.Work.clsWriteRecords p_wr)
+		public void Load(PE.WorkNum.clsMatePackages p_matePackages,PE.Work.clsWriteRecords p_wr)
 		{
-			GARVARO.Sys.clsSystemSetup tSetup = new GARVARO.Sys.clsSystemSetup();
+			PE.Sys.clsSystemSetup tSetup = new PE.Sys.clsSystemSetup();
 			m_f.Rows.Count = 1;
 			for(int i=0;i<p_matePackages.Count;i++)
 			{
@@ -139,7 +139,7 @@ namespace GARVARO.Tables
 					m_f[tRowNum,m_col_DE] = tDEes[0];
 				else m_f[tRowNum,m_col_DE] = p_matePackages[i].DE;
 				m_f[tRowNum,m_col_part] = p_matePackages[i].Part;
-				m_f[tRowNum,m_col_order] = this.GetDEOrderCode(GARVARO.Project.clsPub.GetStringByObject(m_f[tRowNum,m_col_DE].ToString()));
+				m_f[tRowNum,m_col_order] = this.GetDEOrderCode(Project.clsPub.GetStringByObject(m_f[tRowNum,m_col_DE].ToString()));
 				m_f[tRowNum,m_col_DEKey] = p_matePackages[i].DEKey;
 
 				double tNumSum=p_matePackages[i].Num*p_matePackages[i].WorkNum;
@@ -162,7 +162,7 @@ namespace GARVARO.Tables
 							// The setup string is split on commas and each entry is compared as an
 							// integer with the item's estimate code, so items from listed chapters
 							// stay unmerged.
-							if(GARVARO.Project.clsPub.ToInt(p_matePackages[i].DE) ==GARVARO.Project.clsPub.ToInt(defines[k]) )
+							if(Project.clsPub.ToInt(p_matePackages[i].DE) ==Project.clsPub.ToInt(defines[k]) )
 							{
 								find = false;
 								break;
@@ -203,8 +203,8 @@ namespace GARVARO.Tables
 			// because removal shifts the next row into place.
 			for (int i=1;i<m_f.Rows.Count;)
 			{
-				string tDouble=GARVARO.Project.clsPub.GetStringByObject(m_f[i,m_col_num]);
-				if(GARVARO.Project.clsPub.ToDouble(tDouble) == 0)
+				string tDouble=Project.clsPub.GetStringByObject(m_f[i,m_col_num]);
+				if(Project.clsPub.ToDouble(tDouble) == 0)
 				{
 					m_f.Rows.Remove(i);
 				}
@@ -216,7 +216,7 @@ namespace GARVARO.Tables
 
 			// Masking runs after the zero rows are removed, so only trial users with more than 20
 			// remaining rows see "***".
-			if(GARVARO.Project.clsPub.UserPower == "TryOut" && m_f.Rows.Count >20)
+			if(Project.clsPub.UserPower == "TryOut" && m_f.Rows.Count >20)
 			{
 				for(int i=1;i<m_f.Rows.Count;i++)
 				{
@@ -248,7 +248,7 @@ namespace GARVARO.Tables
 		{
 			long tReturn=0;
 
-			int tDnum = GARVARO.Project.clsPub.ToInt(p_Code);
+			int tDnum = Project.clsPub.ToInt(p_Code);
 			int tDpart = 0;
 			int tDrow = 0;
 
@@ -258,8 +258,8 @@ namespace GARVARO.Tables
 				if(p_Code.Substring(i,1) == "-")
 				{
 					iPart ++;
-					if(iPart ==1)tDpart = GARVARO.Project.clsPub.ToInt(p_Code.Substring(i+1));
-					else if(iPart==2) tDrow = GARVARO.Project.clsPub.ToInt(p_Code.Substring(i+1));
+					if(iPart ==1)tDpart = Project.clsPub.ToInt(p_Code.Substring(i+1));
+					else if(iPart==2) tDrow = Project.clsPub.ToInt(p_Code.Substring(i+1));
 				}
 			}
 
@@ -274,31 +274,31 @@ namespace GARVARO.Tables
 		/// 导出定额文件
 		/// </summary>
 		/// <param name="p_work">工作</param>
-		public void SaveDEFile(GARVARO.Work.clsWork p_work)
+		public void SaveDEFile(PE.Work.clsWork p_work)
 		{
 			string Hints="演示版无法导出定额，请与供应商联系！";
 
-			if(GARVARO.Project.clsPub.UserPower == "Normal")
+			if(Project.clsPub.UserPower == "Normal")
 			{
-				GARVARO.Lock.clsLocalLock tLock=new GARVARO.Lock.clsLocalLock();
+				PE.Lock.clsLocalLock tLock=new PE.Lock.clsLocalLock();
 				int tID = tLock.GetLockID();
 				if(tID == 0)
 				{
 					// This changes the global UserPower, so later calls in the same session also
 					// count as trial.
-					GARVARO.Project.clsPub.UserPower = "TryOut";
+					Project.clsPub.UserPower = "TryOut";
 					Hints = "软件没有找到加密锁，无法导出定额！";
 				}
 				else
 				{
-					if(tLock.BeRightFullLock() == 0)GARVARO.Project.clsPub.UserPower = "TryOut";
+					if(tLock.BeRightFullLock() == 0)Project.clsPub.UserPower = "TryOut";
 				}
 
 			}
 
-			if(GARVARO.Project.clsPub.UserPower == "TryOut")
+			if(Project.clsPub.UserPower == "TryOut")
 			{
-				GARVARO.Project.clsPub.ShowWarning(Hints);
+				Project.clsPub.ShowWarning(Hints);
 			}
 			else
 			{
@@ -321,7 +321,7 @@ namespace GARVARO.Tables
 					string tInfo=p_work.WorkInfo.WorkName+","+p_work.WorkInfo.WorkUnit+","+p_work.WorkInfo.EditUnit+",";
 					fileWriter.WriteLine(tInfo);
 
-					GARVARO.Work.clsWriteRecords wrs = this.GetWriteRecords();
+					PE.Work.clsWriteRecords wrs = this.GetWriteRecords();
 
 					for(int i=0;i<wrs.Count;i++)
 					{
@@ -340,7 +340,7 @@ namespace GARVARO.Tables
 
 					fileWriter.Close();
 
-					GARVARO.Project.clsPub.ShowWarning("导出 " + wrs.Count.ToString() + " 项工程量");
+					Project.clsPub.ShowWarning("导出 " + wrs.Count.ToString() + " 项工程量");
 
 				}
 
@@ -351,17 +351,17 @@ namespace GARVARO.Tables
 		/// 保存数据并调用定额应用软件
 		/// </summary>
 		/// <param name="p_work">工作</param>
-		public void SaveDEAndCallApplication(GARVARO.Work.clsWork p_work)
+		public void SaveDEAndCallApplication(PE.Work.clsWork p_work)
 		{
 			// The same temp file is overwritten on every call, and its path is passed to the
 			// external program.
-			string tFilePath = GARVARO.Project.clsPub.Path +@"Temp\WithDE.TXT";
+			string tFilePath = Project.clsPub.Path +@"Temp\WithDE.TXT";
 			System.Text.Encoding e = System.Text.Encoding.Default;
 			System.IO.StreamWriter fileWriter = new System.IO.StreamWriter(tFilePath, false, e, 255);
 			string tInfo=p_work.WorkInfo.WorkName+","+p_work.WorkInfo.WorkUnit+","+p_work.WorkInfo.EditUnit+",";
 			fileWriter.WriteLine(tInfo);
 
-			GARVARO.Work.clsWriteRecords wrs = this.GetWriteRecords();
+			PE.Work.clsWriteRecords wrs = this.GetWriteRecords();
 
 			for(int i=0;i<wrs.Count;i++)
 			{
@@ -378,7 +378,7 @@ namespace GARVARO.Tables
 
 			fileWriter.Close();
 
-			string FilePath = GARVARO.Project.clsPub.WithDEPath +"LBZJ.exe";
+			string FilePath = Project.clsPub.WithDEPath +"LBZJ.exe";
 			if(System.IO.File.Exists(FilePath))
 			{
 				System.Diagnostics.Process p = new System.Diagnostics.Process();
@@ -395,20 +395,20 @@ namespace GARVARO.Tables
 		/// 调用接口
 		/// </summary>
 		/// <returns></returns>
-		public GARVARO.Work.clsWriteRecords GetWriteRecords()
+		public PE.Work.clsWriteRecords GetWriteRecords()
 		{
-			GARVARO.Work.clsWriteRecords wrs=new GARVARO.Work.clsWriteRecords();
+			PE.Work.clsWriteRecords wrs=new PE.Work.clsWriteRecords();
 
 			for(int i=1;i<m_f.Rows.Count;i++)
 			{
-				if(GARVARO.Project.clsPub.GetStringByObject(m_f[i,m_col_DE])!="")
+				if(Project.clsPub.GetStringByObject(m_f[i,m_col_DE])!="")
 				{
-					GARVARO.Work.clsWriteRecord tWR=new GARVARO.Work.clsWriteRecord();
-					tWR.M_Num=GARVARO.Project.clsPub.ToDouble(m_f[i,m_col_num]);
-					tWR.M_Name=GARVARO.Project.clsPub.GetStringByObject(m_f[i,m_col_name]);
-					tWR.M_Unit=GARVARO.Project.clsPub.GetStringByObject(m_f[i,m_col_unit]);
-					tWR.M_DE=GARVARO.Project.clsPub.GetStringByObject(m_f[i,m_col_DE]);
-					tWR.m_DEKey = GARVARO.Project.clsPub.GetStringByObject(m_f[i,m_col_DEKey]);
+					PE.Work.clsWriteRecord tWR=new PE.Work.clsWriteRecord();
+					tWR.M_Num=Project.clsPub.ToDouble(m_f[i,m_col_num]);
+					tWR.M_Name=Project.clsPub.GetStringByObject(m_f[i,m_col_name]);
+					tWR.M_Unit=Project.clsPub.GetStringByObject(m_f[i,m_col_unit]);
+					tWR.M_DE=Project.clsPub.GetStringByObject(m_f[i,m_col_DE]);
+					tWR.m_DEKey = Project.clsPub.GetStringByObject(m_f[i,m_col_DEKey]);
 					wrs.Add(tWR);
 				}
 			}

@@ -8,9 +8,6 @@ using PE.Ico;
 ///用于描述ICO的图形构件
 namespace PE.Component
 {
-	//委托事件的声明－参数更改时
-	public delegate void EventHandlerParaVarChanged(string p_name,string p_value);
-
 	/// <summary>
 	/// 基本的ICO产生装饰用图形方框，4个方向可以调节大小！
 	/// 接受ICO文本包装成ICO对象
@@ -502,7 +499,7 @@ namespace PE.Component
 
 			Graphics g=m_pic.CreateGraphics();
 
-			if(m_parts.SelectedPara.ParaKind==Project.ParaKind.钢筋信息.ToString() && m_state==PE.Project.IcoState.输入)
+			if(m_parts.SelectedPara.ParaKind==Project.ParaKind.钢筋信息.ToString() && m_state==Project.IcoState.输入)
 			{
 				//如果使用替换功能
 				string theValue=m_text.Text;
@@ -554,7 +551,7 @@ namespace PE.Component
 			{
 				// On Return, a bar value with none of the four rate symbols gets the default rate
 				// inserted.
-				if(m_parts.SelectedPara.ParaKind==PE.Project.ParaKind.钢筋信息.ToString() && m_state==PE.Project.IcoState.输入)
+				if(m_parts.SelectedPara.ParaKind==Project.ParaKind.钢筋信息.ToString() && m_state==Project.IcoState.输入)
 				{
 					//当钢筋之间不包含分割符时的处理方式
 					//钢筋内容

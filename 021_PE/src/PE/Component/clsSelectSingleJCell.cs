@@ -40,7 +40,7 @@ namespace PE.Component
             m_pnl_main = new Panel();
 
             m_cell = new clsSelectIcoCell();
-            m_cell.DoubleClickIco += new PE.EventHandlerDoubleClickIco(this.OnDoubleClickIco);
+            m_cell.DoubleClickIco += new EventHandlerDoubleClickIco(this.OnDoubleClickIco);
             m_cell.Cell.Dock = DockStyle.Fill;
 
             m_tree = new clsTree();

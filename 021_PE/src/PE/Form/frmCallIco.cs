@@ -123,11 +123,11 @@ namespace PE.Form
 			// missing.
 			m_icoName = txtName.Text;
 			// Looks for <name>.xml in the System\ProjectIco\IcoFile folder under clsPub.Path.
-			string fileName = PE.Project.clsPub.Path + @"System\ProjectIco\IcoFile\" + m_icoName + ".xml";
+			string fileName = Project.clsPub.Path + @"System\ProjectIco\IcoFile\" + m_icoName + ".xml";
 			// 图元不存在，不予调用
 			if (!System.IO.File.Exists(fileName))
 			{
-				PE.Project.clsPub.ShowWarning("调用的图元不存在！");
+				Project.clsPub.ShowWarning("调用的图元不存在！");
 				// Setting None cancels the button's OK result, so the dialog stays open for
 				// another name.
 				this.DialogResult = System.Windows.Forms.DialogResult.None;

@@ -194,9 +194,9 @@ namespace PE.Form
 		/// </summary>
 		private void btnSure_Click(object sender, System.EventArgs e)
 		{
-			m_Num_Z = PE.Project.clsPub.ToInt(cboNum_Z.Text);
-			m_Num_In = PE.Project.clsPub.ToInt(cboNum_In.Text);
-			m_Num_GuJin = PE.Project.clsPub.ToInt(cboNum_GuJin.Text);
+			m_Num_Z = Project.clsPub.ToInt(cboNum_Z.Text);
+			m_Num_In = Project.clsPub.ToInt(cboNum_In.Text);
+			m_Num_GuJin = Project.clsPub.ToInt(cboNum_GuJin.Text);
 		}
 
 	}

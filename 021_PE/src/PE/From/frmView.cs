@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using App;
-using Entity.Base;
 using PE.FormDir;
 using System.IO;
 using Project;

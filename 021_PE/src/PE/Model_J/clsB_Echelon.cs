@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using PE.GJ;
 using PE.Format;
-using PE.Project;
+using Project;
 
 namespace PE.Model_J
 {

@@ -1,5 +1,4 @@
 using PE.Sys;
-using PE.Project;
 
 namespace PE.Model_J
 {

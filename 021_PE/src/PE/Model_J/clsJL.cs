@@ -266,11 +266,11 @@ namespace PE.Model_J
                 if (t5 == 0)
                 {
                     //这里比A少的一个条件，
-                    p_tagJ.Num = p_tagJ.Num - PE.Project.clsPub.Max(t1, t4);
+                    p_tagJ.Num = p_tagJ.Num - Project.clsPub.Max(t1, t4);
                     // The bars that cross the support are what remains of the next span's J_A
                     // count after the larger overlap is removed. For example, t3=4 and
                     // Max(t1,t4)=1 leave 3 crossing bars.
-                    t3 -= PE.Project.clsPub.Max(t1, t4);
+                    t3 -= Project.clsPub.Max(t1, t4);
                     if (t3 > 0)
                     {
                         t6 = 0;

@@ -2,11 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 
-using ICSharpCode.SharpZipLib.Checksums;
-using ICSharpCode.SharpZipLib.GZip;
-using ICSharpCode.SharpZipLib.Zip;
-
-using MagicLibrary;
 using App;
 using Project;
 using PE.Para;

@@ -6,14 +6,12 @@ using System.Windows.Forms;
 using PE.Parts;
 using PE.Para;
 using PE.Format;
-using PE.ModelPara;
 using PE.WorkNum;
 using Project;
 using PE.UserControl;
 
 namespace PE.Tables
 {
-	public delegate void EventHandlerBatchFill(string p_text,int p_col,int p_startRow,int p_endRow);
 	/// <summary>
 	/// clsMainParaTable 的摘要说明。
 	/// </summary>

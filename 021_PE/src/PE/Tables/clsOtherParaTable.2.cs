@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
 using Project;
-using TB;
 
 namespace PE.Tables
 {

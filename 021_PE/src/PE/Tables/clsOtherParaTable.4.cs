@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using C1.Win.C1FlexGrid;
 using Project;
-using DrawCad;
-using DataUnit;
 using PE.Para;
 
 namespace PE.Tables 

@@ -7,7 +7,7 @@ using App;
 using PE.Para;
 using PE.DE;
 using PE.Parts;
-using PE.Project;
+using Project;
 using C1.Win.C1FlexGrid;
 
 
@@ -122,7 +122,7 @@ namespace PE.Tables
                 // OtherPara is indexed at Col - 1 because grid column 0 has no parameter. Entries
                 // for these kinds have the form "part kind+sub", so only the text before the first
                 // space is copied. For example, "Wall A1" copies "Wall".
-                if(((clsBasePara)m_parts.OtherPara[m_f.Col - 1]).ParaKind == PE.Project.ParaKind.含参考值.ToString() ||((clsBasePara)m_parts.OtherPara[m_f.Col - 1]).ParaKind == PE.Project.ParaKind.建筑做法.ToString())
+                if(((clsBasePara)m_parts.OtherPara[m_f.Col - 1]).ParaKind == Project.ParaKind.含参考值.ToString() ||((clsBasePara)m_parts.OtherPara[m_f.Col - 1]).ParaKind == Project.ParaKind.建筑做法.ToString())
                 {
                     for (int i = 0; i < code.Length; i++)
                     {
@@ -229,7 +229,7 @@ namespace PE.Tables
             //输入换算系数时,可以直接输入.
             clsTablePara para = (clsTablePara)m_parts.OtherPara[m_f.Col - 1];
 
-            if(para.ParaKind == PE.Project.ParaKind.钢筋信息.ToString())  //实物量信息的计算公式
+            if(para.ParaKind == Project.ParaKind.钢筋信息.ToString())  //实物量信息的计算公式
             {
             	string editString = m_f.Editor.Text;
 
@@ -277,7 +277,7 @@ namespace PE.Tables
                 }
 
             }
-            else if(para.ParaKind == PE.Project.ParaKind.定额.ToString())  //定额输入 
+            else if(para.ParaKind == Project.ParaKind.定额.ToString())  //定额输入 
             {
 
             	//	===========================定额输入=====================================================================
@@ -404,7 +404,7 @@ namespace PE.Tables
                 {
 
                     clsTablePara para = (clsTablePara)m_parts.OtherPara[j - 1];
-                    if (para.ParaKind == PE.Project.ParaKind.钢筋信息.ToString())
+                    if (para.ParaKind == Project.ParaKind.钢筋信息.ToString())
                     {
                         string tempJK = Project.clsPub.GetStringByObject(m_f[i,j]);
                         if (tempJK != "")
@@ -499,7 +499,7 @@ namespace PE.Tables
             //分析参考值
             clsTablePara para = (clsTablePara)m_parts.OtherPara[m_f.Col - 1];
 
-            if (para.ParaKind == PE.Project.ParaKind.含参考值.ToString())
+            if (para.ParaKind == Project.ParaKind.含参考值.ToString())
             {
                 // Split keeps empty pieces, so "a||b" gives a blank middle row.
                 string[] sp = para.RefValue.Split('|');
@@ -509,7 +509,7 @@ namespace PE.Tables
                 }
 
             }
-            else if (para.ParaKind == PE.Project.ParaKind.建筑做法.ToString())   //做法描述的转化----分项工程管理中
+            else if (para.ParaKind == Project.ParaKind.建筑做法.ToString())   //做法描述的转化----分项工程管理中
             {
                 string refValue = m_parts.GetParaValue(para.RefValue);
                 if (refValue != "")

@@ -985,7 +985,7 @@ namespace PE.Tables
 
             #region 加入单筋筛选
 
-            m_singleJList.EnterCode += new PE.EventHandlerEnterCode(this.EnterSingleJCode);
+            m_singleJList.EnterCode += new PE.Tables.EventHandlerEnterCode(this.EnterSingleJCode);
             this.m_f.Controls.Add(m_singleJList.Table);
             ((System.ComponentModel.ISupportInitialize)(this.m_f)).EndInit();
             #endregion

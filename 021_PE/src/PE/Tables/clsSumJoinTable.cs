@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PE.Table;
 using PE.Floor;
 using PE.Preview;
 using PE.GJ;

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DrawLib;
-using UIWinForm;
 using C1.Win.C1FlexGrid;
 using PE;
 using PE.Config;

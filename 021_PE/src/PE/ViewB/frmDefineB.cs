@@ -11,9 +11,7 @@ namespace PE.ViewB {
     using PE.GDI.IU;
     using PE.GDI.CreateIU;
     using PE.Work;
-    using PE.GDI.LocalOperation;
     using Project;
-    using PE.FormBaseData.Paint.BuJun;
     using PE.UserControl;
 
     /// <summary>

@@ -1,13 +1,4 @@
-using MagicLibrary;
-using PE.Tool;
-using Plane;
-using PE.View;
-using Geometry;
-using PE.UnitGrp.Node;
-using PE.UnitGrp;
 using App;
-using PE.UnitGrp.GangJBar;
-using PE.UnitGrp.GangJBarGrp;
 
 
 namespace PE.ViewCell

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Project.Metadata;
-using PE.Cell;
 
 namespace PE.ViewCell
 {

@@ -9,7 +9,6 @@ using PE.Ico;
 using PE.GJ;
 using PE.WorkNum;
 using PE.Preview;
-using MagicLibrary;
 namespace PE.Work
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 using PE;
 using System.Windows.Forms;
-using DB;
 using Project;
 using App;
 namespace PE.Work

@@ -38,9 +38,7 @@ namespace PE.Work
         private PE.Parts.clsParts m_ActiveParts = null;
         private ArrayList m_ActivePartsLst = new ArrayList();
 
-        public delegate void EventHandlerBeforeSave();
         public event EventHandlerBeforeSave OnBeforeSave;
-        public delegate void EventHandlerAfterSave();
         public event EventHandlerAfterSave OnAfterSave;
         
 
@@ -66,7 +64,7 @@ namespace PE.Work
                 // recreate the folder if it was removed.
                 if(m_savePath == "")
                 {
-                    string savePath = PE.Project.clsPub.Path + "Temp\\D" + m_code;
+                    string savePath = Project.clsPub.Path + "Temp\\D" + m_code;
                     string s        = savePath + "\\" ;
 
                     int i = 0;
@@ -104,7 +102,7 @@ namespace PE.Work
             {
                 // This defaults to the program's save folder. A trailing backslash is always
                 // ensured, because callers concatenate file names directly onto it.
-                if(m_ZipFileSavePath == "") m_ZipFileSavePath = PE.Project.clsPub.SavePath;
+                if(m_ZipFileSavePath == "") m_ZipFileSavePath = Project.clsPub.SavePath;
                 if (!m_ZipFileSavePath.EndsWith("\\")) m_ZipFileSavePath += "\\";   
                 return m_ZipFileSavePath;
             }
@@ -359,7 +357,7 @@ namespace PE.Work
             // The saved PartsID counter is restored, so new components continue numbering after
             // the highest ID ever issued.
             string str = rootElement.Attributes["PartsID"].InnerText.ToString();
-            m_partsID = PE.Project.clsPub.ToInt(str);
+            m_partsID = Project.clsPub.ToInt(str);
 
             foreach (XmlElement xmlelement in rootElement.ChildNodes)
             {
@@ -420,7 +418,7 @@ namespace PE.Work
             XmlElement rootElement = xmldoc.DocumentElement;
 
             string str = rootElement.Attributes["PartsID"].InnerText.ToString();
-            m_partsID = PE.Project.clsPub.ToInt(str);
+            m_partsID = Project.clsPub.ToInt(str);
 
             foreach (XmlElement xmlelement in rootElement.ChildNodes)
             {
@@ -841,7 +839,7 @@ namespace PE.Work
             // The ID is consumed even when the trial limit then refuses the component. In trial
             // mode, IDs above 10 are never added.
             m_partsID ++;
-            if(m_partsID>10 && PE.Project.clsPub.UserPower=="TryOut")
+            if(m_partsID>10 && Project.clsPub.UserPower=="TryOut")
             {
                 Project.clsPub.ShowWarning("演示版下只能添加10个构件！");
                 return;
@@ -870,7 +868,7 @@ namespace PE.Work
         public void AddLeaf(string p_tag)
         {
             string s = "构件";
-            string fileName = PE.Project.clsPub.Path + "System\\PartsName.XML";
+            string fileName = Project.clsPub.Path + "System\\PartsName.XML";
             if(System.IO.File.Exists(fileName))
             {
                 XmlDocument xmldoc = new XmlDocument();
@@ -1189,7 +1187,7 @@ namespace PE.Work
             // The root node has no parent, and it can never be deleted.
             if (tn == null)
             {
-                PE.Project.clsPub.ShowWarning("工程项目目录不能删除！");
+                Project.clsPub.ShowWarning("工程项目目录不能删除！");
                 return;
             }
             string s = Tree.GetNodeKind(Tree.SelectedNode);
@@ -1197,7 +1195,7 @@ namespace PE.Work
             // Floor directories carry the "floor" tag field and are protected from deletion.
             if ( initFloorTag=="floor")
             {
-                PE.Project.clsPub.ShowWarning("楼层目录不能删除！");
+                Project.clsPub.ShowWarning("楼层目录不能删除！");
                 return;
             }
             if(s == "Leaf")
@@ -1278,7 +1276,7 @@ namespace PE.Work
 				string dstFile = SavePath + s1 + ".xml";
                 if(System.IO.File.Exists(dstFile))
                 {
-                    if(!PE.Project.clsPub.GetYesOrNo("粘贴构件[ " + m_copyNode.Text + " ],当前输入的数据将被覆盖!是否继续？"))
+                    if(!Project.clsPub.GetYesOrNo("粘贴构件[ " + m_copyNode.Text + " ],当前输入的数据将被覆盖!是否继续？"))
                     {
                         return ;
                     }
@@ -1329,7 +1327,7 @@ namespace PE.Work
                 }
             }
 
-            string fileName = PE.Project.clsPub.Path + "System\\WorkPara.XML";
+            string fileName = Project.clsPub.Path + "System\\WorkPara.XML";
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(fileName);
             XmlElement rootElement = xmldoc.DocumentElement;
@@ -1432,7 +1430,7 @@ namespace PE.Work
                 for(int i=0;i<ary.Count;i++)
                 {
                     AddLeaf(ary[i].Name, ary[i].Kind);
-                    string str1 = PE.Project.clsPub.Path + "temp1\\" + ary[i].ID.ToString() + ".xml";
+                    string str1 = Project.clsPub.Path + "temp1\\" + ary[i].ID.ToString() + ".xml";
                     string str2 = SavePath + m_partsID.ToString() + ".xml";
                     if(System.IO.File.Exists(str1))
                     {
@@ -1449,7 +1447,7 @@ namespace PE.Work
                         }
                         SaveToDB(m_partsID.ToString() + ".xml");
                     }
-                    str1 = PE.Project.clsPub.Path + "temp1\\J_" + ary[i].ID.ToString() + ".xml";
+                    str1 = Project.clsPub.Path + "temp1\\J_" + ary[i].ID.ToString() + ".xml";
                     str2 = SavePath + "J_" + m_partsID.ToString() + ".xml";
                     if(System.IO.File.Exists(str1))
                     {
@@ -1495,7 +1493,7 @@ namespace PE.Work
             {
                 // Floor height is converted and rounded to an integer. For example, 3.6 becomes
                 // 3600.
-                h = PE.Project.clsPub.ToInt(f.FloorHeight * 1000);
+                h = Project.clsPub.ToInt(f.FloorHeight * 1000);
             }
             return h;
         }
@@ -1728,7 +1726,7 @@ namespace PE.Work
                     "Data Source=" +  p_fileName + ";";
                 // Compaction writes to Temp\000.mdb. Any old copy is deleted first, because the
                 // Jet engine will not compact onto an existing file.
-                string tempFileName = PE.Project.clsPub.Path+"Temp\\000.mdb";
+                string tempFileName = Project.clsPub.Path+"Temp\\000.mdb";
                 string tempCompactName = "Provider=Microsoft.Jet.OLEDB.4.0;" +
                     "Data Source="+tempFileName+";";
                 if(System.IO.File.Exists(tempFileName))

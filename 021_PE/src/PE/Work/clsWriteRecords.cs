@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Windows.Forms;
 using PE.Work;
-using PE.Cell;
 namespace PE.Work
 {
 	/// <summary>

@@ -66,7 +66,7 @@ namespace PE.Work
 		private System.Windows.Forms.Button btnUp;
 		private System.Windows.Forms.Button btnDown;
 		private PE.UserControl.ctlWorkInfoEditor ctlWork;
-		private ProjectEditing.UserControl.ctlFloorEditor ctlFloorEditor;
+		private PE.UserControl.ctlFloorEditor ctlFloorEditor;
 		private PE.UserControl.ctlWorkParaEditor ctlWorkParaEditor;
 		private System.Windows.Forms.OpenFileDialog openFile;
 		private PE.UserControl.ctlCreateOrOpenWork ctlCreateOrOpenWork;
@@ -196,7 +196,7 @@ namespace PE.Work
             this.ctlWork = new PE.UserControl.ctlWorkInfoEditor();
             this.ctlOpenWork = new PE.UserControl.ctlOpenWork();
             this.ctlCreateOrOpenWork = new PE.UserControl.ctlCreateOrOpenWork();
-            this.ctlFloorEditor = new ProjectEditing.UserControl.ctlFloorEditor();
+            this.ctlFloorEditor = new PE.UserControl.ctlFloorEditor();
             this.ctlWorkParaEditor = new PE.UserControl.ctlWorkParaEditor();
 			this.SuspendLayout();
 			// 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using PE.FormDir;
 using PE.Stats;
 using PE.Work;
-using PE.Work.Table;
 using PE.Tables;
 namespace PE.Work
 {

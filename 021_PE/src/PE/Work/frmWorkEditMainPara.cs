@@ -21,7 +21,7 @@ namespace PE.Work
         /// </summary>
         private System.ComponentModel.Container components = null;
 
-        public frmWorkEditMainPara(clsParts p_parts)
+        public frmWorkEditMainPara(PE.Parts.clsParts p_parts)
         {
 			m_parts = p_parts;
 			InitializeComponent();

@@ -17,7 +17,7 @@ namespace PE.Work
 		private System.Windows.Forms.Button btnCancel;
 		public PE.UserControl.ctlWorkParaEditor ctlWorkParaEditor;
 		public PE.UserControl.ctlWorkInfoEditor ctlWorkInfoEditor;
-		public ProjectEditing.UserControl.ctlFloorEditor ctlFloorEditor;
+		public PE.UserControl.ctlFloorEditor ctlFloorEditor;
 		private Crownwood.Magic.Controls.TabControl tabKind;
 		private Crownwood.Magic.Controls.TabPage tabKind_WorkInfo;
 		private Crownwood.Magic.Controls.TabPage tabKind_Floor;
@@ -63,7 +63,7 @@ namespace PE.Work
 			this.btnSure = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.ctlWorkInfoEditor = new PE.UserControl.ctlWorkInfoEditor();
-			this.ctlFloorEditor = new ProjectEditing.UserControl.ctlFloorEditor();
+			this.ctlFloorEditor = new PE.UserControl.ctlFloorEditor();
 			this.grp = new System.Windows.Forms.GroupBox();
 			this.SuspendLayout();
 			// 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Project.Metadata;
 
 namespace PE.WorkNum
 {

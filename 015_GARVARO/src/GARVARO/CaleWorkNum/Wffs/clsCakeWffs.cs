@@ -4,24 +4,24 @@ using System.Data;
 using System.Windows.Forms;
 
 //计算工程量包
-namespace  GARVARO.CaleWorkNum.Wffs
+namespace  PE.CaleWorkNum.Wffs
 {
 	//计算某个部位的工程量包
 	public class clsCakeWffs
 	{
-		private GARVARO.Work.clsWork m_work;//工作
-		private GARVARO.Parts.clsParts m_parts;//部位
-        public GARVARO.WorkNum.clsWorkNumPackage WorkNumPackage { get { return m_WorkNumPackage; } }
+		private PE.Work.clsWork m_work;//工作
+		private PE.Parts.clsParts m_parts;//部位
+        public PE.WorkNum.clsWorkNumPackage WorkNumPackage { get { return m_WorkNumPackage; } }
 
 		public string M_DE="";
 		public string M_Name="";
 		public string M_Unit="";
 		public int M_Num=1;
 		private string m_DEKey="EB";
-		private GARVARO.WorkNum.clsWorkNumPackage m_WorkNumPackage=new GARVARO.WorkNum.clsWorkNumPackage();//工程量包
+		private PE.WorkNum.clsWorkNumPackage m_WorkNumPackage=new PE.WorkNum.clsWorkNumPackage();//工程量包
 		
 		//计算某个部位的工程量包
-		public clsCakeWffs(GARVARO.Work.clsWork p_work,GARVARO.Parts.clsParts p_parts,int p_row)
+		public clsCakeWffs(PE.Work.clsWork p_work,PE.Parts.clsParts p_parts,int p_row)
 		{
 			// Each instance builds one quantity package for the part row at p_row plus the
 			// continuation rows that follow it.
@@ -29,19 +29,19 @@ namespace  GARVARO.CaleWorkNum.Wffs
 			m_parts=p_parts;
 			M_Name=p_parts.GetOtherParaValue(p_row,"Name");
 			// A missing or zero Num counts as one part, so PartsNum is never zero here.
-			int p_num=GARVARO.Project.clsPub.ToInt(p_parts.GetOtherParaValue(p_row,"Num"));
+			int p_num=Project.clsPub.ToInt(p_parts.GetOtherParaValue(p_row,"Num"));
 			if(p_num==0) p_num=1;
 			string p_DE=p_parts.GetOtherParaValue(p_row,"DE");
 			string p_DE_Method=p_DE;
 			// Only a non-numeric code that does not start with Q or B is mapped through
 			// GetMethodWithDE; numeric codes and Q/B codes are used as entered. The Substring
 			// calls run only after the empty check, so an empty code never reaches them.
-			if(p_DE!=""&&GARVARO.Project.clsPub.ToInt(p_DE)==0&&p_DE.Substring(0,1).ToUpper()!="Q"&&p_DE.Substring(0,1).ToUpper()!="B")
+			if(p_DE!=""&&Project.clsPub.ToInt(p_DE)==0&&p_DE.Substring(0,1).ToUpper()!="Q"&&p_DE.Substring(0,1).ToUpper()!="B")
 			{
-				p_DE_Method=GARVARO.Project.clsCaleWorkNum.GetMethodWithDE(p_DE,m_parts.GetParaValue("WaysKind"));
+				p_DE_Method=Project.clsCaleWorkNum.GetMethodWithDE(p_DE,m_parts.GetParaValue("WaysKind"));
 			}
 			string p_Unit=p_parts.GetOtherParaValue(p_row,"Unit");
-			m_DEKey=GARVARO.Project.clsCaleWorkNum.GetDEKey(m_parts.GetParaValue("DEKind"));
+			m_DEKey=Project.clsCaleWorkNum.GetDEKey(m_parts.GetParaValue("DEKind"));
 			// A DEKey entered on the row overrides the key derived from the part-wide DEKind
 			// setting.
 			if(p_parts.GetOtherParaValue(p_row,"DEKey")!="")
@@ -56,7 +56,7 @@ namespace  GARVARO.CaleWorkNum.Wffs
 			{
 				if(m_work.BaseValueCollection[i].Name!="")
 				{
-					GARVARO.Para.clsBasePara p_para=new GARVARO.Para.clsBasePara();
+					PE.Para.clsBasePara p_para=new PE.Para.clsBasePara();
 					p_para.Name=m_work.BaseValueCollection[i].Name;
 					string p_str=m_work.BaseValueCollection[i].Value;
 					double p_B=0;
@@ -76,12 +76,12 @@ namespace  GARVARO.CaleWorkNum.Wffs
 				}
 			}
 
-			m_WorkNumPackage=new GARVARO.WorkNum.clsWorkNumPackage();
+			m_WorkNumPackage=new PE.WorkNum.clsWorkNumPackage();
             m_WorkNumPackage.PartsName = p_DE;
             m_WorkNumPackage.PartsNum = p_num;
 
 			//考虑进行无定额的计算（类似墙体结构的计算）
-            GARVARO.WorkNum.clsMatePackage p_MatePackage = new GARVARO.WorkNum.clsMatePackage();
+            PE.WorkNum.clsMatePackage p_MatePackage = new PE.WorkNum.clsMatePackage();
             p_MatePackage.Name = M_Name;
             p_MatePackage.Unit = p_Unit;
             p_MatePackage.Num = 1;
@@ -100,9 +100,9 @@ namespace  GARVARO.CaleWorkNum.Wffs
 				string p_wffs=p_parts.GetOtherParaValue(i,"Wffs");
 				// Full-width brackets and a lower-case "d(" are normalised first, so the "=" split
 				// and the "D(" search below see one spelling only.
-				p_wffs=GARVARO.Project.clsPub.GetStringBySwapString(p_wffs,"（","(");
-				p_wffs=GARVARO.Project.clsPub.GetStringBySwapString(p_wffs,"）",")");
-				p_wffs=GARVARO.Project.clsPub.GetStringBySwapString(p_wffs,"d(","D(");
+				p_wffs=Project.clsPub.GetStringBySwapString(p_wffs,"（","(");
+				p_wffs=Project.clsPub.GetStringBySwapString(p_wffs,"）",")");
+				p_wffs=Project.clsPub.GetStringBySwapString(p_wffs,"d(","D(");
 				// A row written as "name=expr" also defines a parameter that later rows can use.
 				// Only the text up to the second "=" is read, and an empty name or value is
 				// skipped.
@@ -113,9 +113,9 @@ namespace  GARVARO.CaleWorkNum.Wffs
 					string p_value=oStrList[1].Trim();
 					if(p_name.Length>0&&p_value.Length>0)
 					{
-						GARVARO.Para.clsBasePara p_para=new GARVARO.Para.clsBasePara();
+						PE.Para.clsBasePara p_para=new PE.Para.clsBasePara();
 						p_para.Name=p_name;
-						p_para.Value=GARVARO.Project.clsPub.ToDouble(GARVARO.Project.clsPub.CalExpression(p_value)).ToString();
+						p_para.Value=Project.clsPub.ToDouble(Project.clsPub.CalExpression(p_value)).ToString();
 						p_para.SM=p_parts.GetOtherParaValue(i,"SM");
 						p_paraList.Add(p_para);
 					}
@@ -127,7 +127,7 @@ namespace  GARVARO.CaleWorkNum.Wffs
 				// back to itself.
 				while(p_wffs.IndexOf("D(")>=0)
 				{
-					string p_key=GARVARO.Project.clsCaleWorkNum.GetCallPara(p_wffs.IndexOf("D("),p_wffs);//D(编码)
+					string p_key=Project.clsCaleWorkNum.GetCallPara(p_wffs.IndexOf("D("),p_wffs);//D(编码)
 					string p_Value="";//D(编码)的工程量
 					for(int j=p_row-1;j>=0;j--)
 					{
@@ -141,16 +141,16 @@ namespace  GARVARO.CaleWorkNum.Wffs
 							break;
 						}
 					}
-					p_wffs=GARVARO.Project.clsPub.GetStringBySwapString(p_wffs,"D("+p_key+")",p_Value);
+					p_wffs=Project.clsPub.GetStringBySwapString(p_wffs,"D("+p_key+")",p_Value);
 				}
                 // The parameter-and-note form must be taken before the parameters are substituted,
                 // because the next line overwrites p_wffs. It becomes the text shown to the user.
-                string p_wffs_SM_ = GARVARO.Project.clsPub.GetWffsBySwapParaAndSM(p_paraList, p_wffs);
-                p_wffs = GARVARO.Project.clsPub.GetWffsBySwapPara(p_paraList, p_wffs);
+                string p_wffs_SM_ = Project.clsPub.GetWffsBySwapParaAndSM(p_paraList, p_wffs);
+                p_wffs = Project.clsPub.GetWffsBySwapPara(p_paraList, p_wffs);
                 // Here i is still the current formula row, so each formula carries the note of its
                 // own row.
-                GARVARO.WorkNum.clsWffs p_Wffs = new GARVARO.WorkNum.clsWffs(p_wffs, p_parts.GetOtherParaValue(i, "SM"));
-                p_Wffs.Wffs_User = GARVARO.Project.clsPub.GetWffsBySwapParaAndSM(p_paraList, p_wffs);
+                PE.WorkNum.clsWffs p_Wffs = new PE.WorkNum.clsWffs(p_wffs, p_parts.GetOtherParaValue(i, "SM"));
+                p_Wffs.Wffs_User = Project.clsPub.GetWffsBySwapParaAndSM(p_paraList, p_wffs);
                 p_Wffs.Wffs_User = p_wffs_SM_;
                 p_MatePackage.AddWffs(p_Wffs);
 			}
@@ -168,7 +168,7 @@ namespace  GARVARO.CaleWorkNum.Wffs
                 string[] p_DE_Method_List = p_DE_Method.Split('/');
                 for (i = 0; i < p_DE_Method_List.Length; i++)
                 {
-                    GARVARO.WorkNum.clsMatePackage p_MatePackage_New = new GARVARO.WorkNum.clsMatePackage();
+                    PE.WorkNum.clsMatePackage p_MatePackage_New = new PE.WorkNum.clsMatePackage();
                     p_MatePackage_New.Name = M_Name;
                     p_MatePackage_New.Unit = p_Unit;
                     p_MatePackage_New.Num = 1;
@@ -182,17 +182,17 @@ namespace  GARVARO.CaleWorkNum.Wffs
                         if (p_DE_Method_List[i].IndexOf("X") > 0)
                         {
                             string[] strList = p_DE_Method_List[i].Split('X');
-                            double num = GARVARO.Project.clsPub.ToDouble(strList[1]);
+                            double num = Project.clsPub.ToDouble(strList[1]);
 
                             p_MatePackage_New.DE = strList[0];
                             if (p_MatePackage_New.Name == "")
                             {
-                                GARVARO.DE.clsDEInfo p_deInfo = new GARVARO.DE.clsDEInfo(p_MatePackage_New.DE, m_DEKey);
+                                PE.DE.clsDEInfo p_deInfo = new PE.DE.clsDEInfo(p_MatePackage_New.DE, m_DEKey);
                                 p_MatePackage_New.Name = p_deInfo.DEName;
                             }
                             for (int j = 0; j < p_MatePackage.WffsCount; j++)
                             {
-                                GARVARO.WorkNum.clsWffs p_Wffs = new GARVARO.WorkNum.clsWffs();
+                                PE.WorkNum.clsWffs p_Wffs = new PE.WorkNum.clsWffs();
                                 p_Wffs.SM = p_MatePackage.GetWffs(j).SM;
                                 // In the first item each formula is wrapped in brackets before
                                 // scaling, so "a+b" becomes "(a+b)*2" rather than "a+b*2".
@@ -206,7 +206,7 @@ namespace  GARVARO.CaleWorkNum.Wffs
                             p_MatePackage.DE = p_DE_Method_List[i];
                             if (p_MatePackage.Name == "")
                             {
-                                GARVARO.DE.clsDEInfo p_deInfo = new GARVARO.DE.clsDEInfo(p_MatePackage.DE, m_DEKey);
+                                PE.DE.clsDEInfo p_deInfo = new PE.DE.clsDEInfo(p_MatePackage.DE, m_DEKey);
                                 p_MatePackage.Name = p_deInfo.DEName;
                             }
                             m_WorkNumPackage.AddMatePackage(p_MatePackage);
@@ -221,15 +221,15 @@ namespace  GARVARO.CaleWorkNum.Wffs
                         if (p_DE_Method_List[i].IndexOf("X") > 0)
                         {
                             string[] strList = p_DE_Method_List[i].Split('X');
-                            double num = GARVARO.Project.clsPub.ToDouble(strList[1]);
+                            double num = Project.clsPub.ToDouble(strList[1]);
 
                             p_MatePackage_New.DE = strList[0];
                             if (p_MatePackage_New.Name == "")
                             {
-                                GARVARO.DE.clsDEInfo p_deInfo = new GARVARO.DE.clsDEInfo(p_MatePackage_New.DE, m_DEKey);
+                                PE.DE.clsDEInfo p_deInfo = new PE.DE.clsDEInfo(p_MatePackage_New.DE, m_DEKey);
                                 p_MatePackage_New.Name = p_deInfo.DEName;
                             }
-                            GARVARO.WorkNum.clsWffs p_Wffs = new GARVARO.WorkNum.clsWffs();
+                            PE.WorkNum.clsWffs p_Wffs = new PE.WorkNum.clsWffs();
                             p_Wffs.Wffs = p_MatePackage.WorkNum.ToString() + "*" + num.ToString();
                             p_MatePackage_New.AddWffs(p_Wffs);
                             m_WorkNumPackage.AddMatePackage(p_MatePackage_New);
@@ -238,10 +238,10 @@ namespace  GARVARO.CaleWorkNum.Wffs
                         {
                             if (p_MatePackage_New.Name == "")
                             {
-                                GARVARO.DE.clsDEInfo p_deInfo = new GARVARO.DE.clsDEInfo(p_MatePackage_New.DE, m_DEKey);
+                                PE.DE.clsDEInfo p_deInfo = new PE.DE.clsDEInfo(p_MatePackage_New.DE, m_DEKey);
                                 p_MatePackage_New.Name = p_deInfo.DEName;
                             }
-                            GARVARO.WorkNum.clsWffs p_Wffs = new GARVARO.WorkNum.clsWffs();
+                            PE.WorkNum.clsWffs p_Wffs = new PE.WorkNum.clsWffs();
                             p_Wffs.Wffs = p_MatePackage.WorkNum.ToString();
                             p_MatePackage_New.AddWffs(p_Wffs);
                             m_WorkNumPackage.AddMatePackage(p_MatePackage_New);

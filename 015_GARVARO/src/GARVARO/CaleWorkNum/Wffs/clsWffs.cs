@@ -1,4 +1,4 @@
-namespace GARVARO.CaleWorkNum.Wffs
+namespace PE.CaleWorkNum.Wffs
 {
 	/// <summary>
 	/// 图表类
@@ -7,26 +7,26 @@ namespace GARVARO.CaleWorkNum.Wffs
 	{
 		private string m_name;
 		private int m_ID;
-		private GARVARO.Work.clsWork m_work;
-		private GARVARO.Parts.clsParts m_parts;
+		private PE.Work.clsWork m_work;
+		private PE.Parts.clsParts m_parts;
 		private string m_icoKind;
 
-		public clsWffs(string p_name, string p_icoKind, int p_ID, GARVARO.Work.clsWork p_work)
+		public clsWffs(string p_name, string p_icoKind, int p_ID, PE.Work.clsWork p_work)
 		{
 			m_name = p_name;
 			m_ID = p_ID;
 			m_work = p_work;
 			m_icoKind = p_icoKind;
-			m_parts = new GARVARO.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
+			m_parts = new PE.Parts.clsParts(p_icoKind, p_work.SavePath, p_ID);
 		}
 
 		/// <summary>
 		/// 获取工程量计算器
 		/// </summary>
 		/// <returns></returns>
-		public GARVARO.WorkNum.clsWorkNumPackages GetWorkNumPackages()
+		public PE.WorkNum.clsWorkNumPackages GetWorkNumPackages()
 		{
-			GARVARO.WorkNum.clsWorkNumPackages l_WorkNumPackages = new GARVARO.WorkNum.clsWorkNumPackages();
+			PE.WorkNum.clsWorkNumPackages l_WorkNumPackages = new PE.WorkNum.clsWorkNumPackages();
 			// One package per row that carries a DE; rows without a DE produce nothing.
 			for(int i=0;i<m_parts.Table.Rows.Count;i++)
 			{

@@ -1,12 +1,7 @@
 using System.Collections;
 using PE.Floor;
-using PE.GC;
 using PE.Work;
-using PE.Work.Building;
-using PE.HT;
 using Project;
-using PE.Rpt;
-using PE.Work.Drawing;
 using PE.CaleWorkNum.QZ;
 
 namespace PE.CaleWorkNum.QZ
