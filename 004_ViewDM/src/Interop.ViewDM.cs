@@ -173,6 +173,12 @@ namespace ViewDM
     [ComImport()]
     public interface _DMCell
     {
+        [DispId(1745027073)]
+        String GetDEKey { [DispId(1745027073)] [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1745027073)] [MethodImpl(MethodImplOptions.InternalCall)] [param: In()] [param: MarshalAs(UnmanagedType.BStr)] set;  }
+
+        [DispId(1745027072)]
+        String GetPublicPath { [DispId(1745027072)] [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1745027072)] [MethodImpl(MethodImplOptions.InternalCall)] [param: In()] [param: MarshalAs(UnmanagedType.BStr)] set;  }
+
         [DispId(1610809346)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void Load();
@@ -210,6 +216,14 @@ namespace ViewDM
     [ComImport()]
     public class DMCellClass : _DMCell, DMCell, __DMCell_Event
     {
+        [DispId(1745027073)]
+        public virtual extern String GetDEKey { [DispId(1745027073)] [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1745027073)] [MethodImpl(MethodImplOptions.InternalCall)] [param: In()] [param: MarshalAs(UnmanagedType.BStr)] set;  }
+
+        [DispId(1745027072)]
+        public virtual extern String GetPublicPath { [DispId(1745027072)] [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(1745027072)] [MethodImpl(MethodImplOptions.InternalCall)] [param: In()] [param: MarshalAs(UnmanagedType.BStr)] set;  }
+
+        public virtual extern event __DMCell_CallDEEventHandler CallDE;
+
         /// <summary>
         /// The DispIds here must match _DMCell exactly, because calls are dispatched by these IDs.
         /// </summary>
