@@ -4,6 +4,7 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build tests/PE.Tests.csproj -c Release -nologo -v q
 out=tests/bin/Release/net48
+[ -n "${PE_OBJ:-}" ] && out="$PE_OBJ/PE.Tests/bin/Release/net48"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 set +e
 MONO_IOMAP=all xvfb-run -a mono "$runner" "$out/PE.Tests.dll" -noshadow -parallel none 2>&1 | tee /tmp/pe_tests.log
