@@ -79,12 +79,12 @@ namespace FenvoRo.ZOther
 			{
 				for(int i=0; i<mainJTag.TagJList.Count; i++)
 				{
-					PE.Format.clsCaleInfo cInfo = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, (PE.GJ.clsJ)mainJTag.TagJList[i], m_BH, m_CoeMao, m_CoeDaJ);
+					PE.Format.clsCaleInfo cInfo = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, mainJTag.TagJList[i], m_BH, m_CoeMao, m_CoeDaJ);
 					string L_Up = m_parts.GetParaValue("L_Up");
 					string L_Down = m_parts.GetParaValue("L_Down");
 					// In this branch the helper computes the whole bar, and Hl2 is passed but no
 					// starter bar is added.
-					PE.GJ.clsSingleJ j = Project.clsCaleJ.GetSingleJWithVerMao(L_Up, L_Down, m_BHC, (Hc-Hl1), Hl1, Hl2, (PE.GJ.clsJ)mainJTag.TagJList[i], cInfo, "Up");		//不考虑Hl2但锚入墙厚大于主筋6*d时
+					PE.GJ.clsSingleJ j = Project.clsCaleJ.GetSingleJWithVerMao(L_Up, L_Down, m_BHC, (Hc-Hl1), Hl1, Hl2, mainJTag.TagJList[i], cInfo, "Up");		//不考虑Hl2但锚入墙厚大于主筋6*d时
 					j.Name = "主筋";
 					j.Class = m_JClass;
 					// Every bar goes into package 0, so GetGangJPackages must have added a package
@@ -96,7 +96,7 @@ namespace FenvoRo.ZOther
 			{
 				for(int i=0; i<mainJTag.TagJList.Count; i++)
 				{
-					PE.Format.clsCaleInfo cInfo = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, (PE.GJ.clsJ)mainJTag.TagJList[i], m_BH, m_CoeMao, m_CoeDaJ);
+					PE.Format.clsCaleInfo cInfo = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, mainJTag.TagJList[i], m_BH, m_CoeMao, m_CoeDaJ);
 					//1.创建实参对象，把重要的钢筋信息传进表达式	
 					ArrayList arrayPaths = new ArrayList();
 					PE.Para.clsBasePara para = new PE.Para.clsBasePara();

@@ -66,31 +66,31 @@ namespace FenvoRo.Z
 			{
 				// RowID ties each bar's ID to its source row, so the IDs stay stable if the row
 				// order changes.
-				int id = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "RowID", 0, null));
+				int id = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "RowID"));
 				clsCakeZD clsCakeZD = new clsCakeZD();
-				string otherParaValue = this.m_parts.GetOtherParaValue(row, "Name", 0, null);
-				int num = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Num", 0, null));
+				string otherParaValue = this.m_parts.GetOtherParaValue(row, "Name");
+				int num = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Num"));
 				// Every bar added below goes to the package just created, located by Count-1. This
 				// relies on AddNewPackage appending at the end.
 				clsJPackages.AddNewPackage(otherParaValue);
 				clsJPackages[clsJPackages.Count - 1].Num = num;
 				clsCakeZD.BHC = this.m_BHC;
-				clsCakeZD.B = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B", 0, null));
-				clsCakeZD.H = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H", 0, null));
-				clsCakeZD.B1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B1", 0, null));
-				clsCakeZD.H1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H1", 0, null));
-				clsCakeZD.B2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B2", 0, null));
-				clsCakeZD.H2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H2", 0, null));
-				clsCakeZD.H_D = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H_D", 0, null));
-				clsCakeZD.H_J = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H_J", 0, null));
-				clsCakeZD.Kind = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Kind", 0, null));
-				clsCakeZD.J = this.m_parts.GetOtherParaValue(row, "J", 0, null);
-				clsCakeZD.J_GuJ = this.m_parts.GetOtherParaValue(row, "J_GuJ", 0, null);
-				clsCakeZD.L_GuJ = clsPub.ToInt(clsPub.CalExpression(this.m_parts.GetOtherParaValue(row, "L_GuJ", 0, null)));
-				clsCakeZD.Kind_GuJ = this.m_parts.GetOtherParaValue(row, "Kind_GuJ", 0, null);
-				clsCakeZD.Kind_LaJin = this.m_parts.GetOtherParaValue(row, "Kind_LaJin", 0, null);
-				clsCakeZD.Para_WZ_Blow = this.m_parts.GetOtherParaValue(row, "WZ_Blow", 0, null);
-				clsCakeZD.Para_WZ_Top = this.m_parts.GetOtherParaValue(row, "WZ_Top", 0, null);
+				clsCakeZD.B = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B"));
+				clsCakeZD.H = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H"));
+				clsCakeZD.B1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B1"));
+				clsCakeZD.H1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H1"));
+				clsCakeZD.B2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B2"));
+				clsCakeZD.H2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H2"));
+				clsCakeZD.H_D = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H_D"));
+				clsCakeZD.H_J = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H_J"));
+				clsCakeZD.Kind = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Kind"));
+				clsCakeZD.J = this.m_parts.GetOtherParaValue(row, "J");
+				clsCakeZD.J_GuJ = this.m_parts.GetOtherParaValue(row, "J_GuJ");
+				clsCakeZD.L_GuJ = clsPub.ToInt(clsPub.CalExpression(this.m_parts.GetOtherParaValue(row, "L_GuJ")));
+				clsCakeZD.Kind_GuJ = this.m_parts.GetOtherParaValue(row, "Kind_GuJ");
+				clsCakeZD.Kind_LaJin = this.m_parts.GetOtherParaValue(row, "Kind_LaJin");
+				clsCakeZD.Para_WZ_Blow = this.m_parts.GetOtherParaValue(row, "WZ_Blow");
+				clsCakeZD.Para_WZ_Top = this.m_parts.GetOtherParaValue(row, "WZ_Top");
 				clsCakeZD.Para_JClass = this.m_JClass;
 				// Defaults apply only to this parts name. An empty top anchor becomes 12*d and an
 				// empty bottom becomes W10*d. "M" clears the bottom, and any other value gets a W
@@ -131,7 +131,7 @@ namespace FenvoRo.Z
 				clsJPackages[clsJPackages.Count - 1].Add(clsJCollection);
 				// In-foundation stirrups and ties are added only for a positive Num_GuJ. Zero or
 				// non-numeric input adds nothing.
-				int num2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Num_GuJ", 0, null));
+				int num2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Num_GuJ"));
 				if (num2 > 0)
 				{
 					clsJCollection = GetJCollection_GuJ(clsCakeZD, num2.ToString());
@@ -695,22 +695,22 @@ namespace FenvoRo.Z
 			for (int row = 0; row < this.m_parts.Table.Rows.Count; row++)
 			{
 				clsCakeZD clsCakeZD = new clsCakeZD();
-				string otherParaValue = this.m_parts.GetOtherParaValue(row, "Name", 0, null);
-				int num = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Num", 0, null));
-				clsCakeZD.B = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B", 0, null));
-				clsCakeZD.H = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H", 0, null));
-				clsCakeZD.B1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B1", 0, null));
-				clsCakeZD.H1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H1", 0, null));
-				clsCakeZD.B2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B2", 0, null));
-				clsCakeZD.H2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H2", 0, null));
-				clsCakeZD.H_D = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H_D", 0, null));
-				clsCakeZD.Kind = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Kind", 0, null));
-				clsCakeZD.Cross_Left = this.m_parts.GetOtherParaValue(row, "Cross_Left", 0, null);
-				clsCakeZD.Cross_Top = this.m_parts.GetOtherParaValue(row, "Cross_Top", 0, null);
-				clsCakeZD.Cross_Right = this.m_parts.GetOtherParaValue(row, "Cross_Right", 0, null);
-				clsCakeZD.Cross_Down = this.m_parts.GetOtherParaValue(row, "Cross_Down", 0, null);
-				clsCakeZD.T_Concrete = this.m_parts.GetOtherParaValue(row, "T_Concrete", 0, null);
-				clsCakeZD.T_Template = this.m_parts.GetOtherParaValue(row, "T_Template", 0, null);
+				string otherParaValue = this.m_parts.GetOtherParaValue(row, "Name");
+				int num = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Num"));
+				clsCakeZD.B = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B"));
+				clsCakeZD.H = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H"));
+				clsCakeZD.B1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B1"));
+				clsCakeZD.H1 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H1"));
+				clsCakeZD.B2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "B2"));
+				clsCakeZD.H2 = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H2"));
+				clsCakeZD.H_D = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "H_D"));
+				clsCakeZD.Kind = clsPub.ToInt(this.m_parts.GetOtherParaValue(row, "Kind"));
+				clsCakeZD.Cross_Left = this.m_parts.GetOtherParaValue(row, "Cross_Left");
+				clsCakeZD.Cross_Top = this.m_parts.GetOtherParaValue(row, "Cross_Top");
+				clsCakeZD.Cross_Right = this.m_parts.GetOtherParaValue(row, "Cross_Right");
+				clsCakeZD.Cross_Down = this.m_parts.GetOtherParaValue(row, "Cross_Down");
+				clsCakeZD.T_Concrete = this.m_parts.GetOtherParaValue(row, "T_Concrete");
+				clsCakeZD.T_Template = this.m_parts.GetOtherParaValue(row, "T_Template");
 				clsWorkNumPackage clsWorkNumPackage = new clsWorkNumPackage();
 				clsWorkNumPackage.PartsName = otherParaValue;
 				clsWorkNumPackage.PartsNum = num;

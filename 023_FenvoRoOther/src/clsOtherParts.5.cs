@@ -75,7 +75,7 @@ namespace FenvoRo.Other
             jTag.Wffs = i_H3.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + i_L1.ToString()+"+" + i_C1.ToString() + "+" + i_D1.ToString() + "-2*" + m_BHC.ToString() + "+" + strWffs1;//钢筋外放放
             // The shape code depends on bar grade. HPB235 bars take the hooked variant of the
             // shape, and other grades take the plain one.
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("262", i_Wffs1, i_Wffs2, i_Wffs3);
             }
@@ -100,7 +100,7 @@ namespace FenvoRo.Other
             // L3.
             i_Wffs3 = Project.clsPub.ToInt(Project.clsPub.CalExpression(strWffs1));
             jTag.Wffs = i_H3.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + i_L3.ToString() + "+" + i_C1.ToString() + "+" + i_D1.ToString() +  "-2*" + m_BHC.ToString() + "+" + strWffs1;//钢筋外放放
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("262", i_Wffs1, i_Wffs2, i_Wffs3);
             }
@@ -131,7 +131,7 @@ namespace FenvoRo.Other
             strWffs1 = Project.clsPub.GetWffsBySwapPara(pubParaList, m_parts.GetIcoParaValue("W1"));
             i_Wffs3 = Project.clsPub.ToInt(Project.clsPub.CalExpression(strWffs1) );
             jTag.Wffs = i_H3.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + i_L2.ToString() + "+" + i_C1.ToString() + "+" + i_D1.ToString() + "-2*" + m_BHC.ToString() + "+" + strWffs1;//钢筋外放放
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("262", i_Wffs1, i_Wffs2, i_Wffs3);
             }
@@ -153,7 +153,7 @@ namespace FenvoRo.Other
             i_Wffs2 = i_H3 - m_BHC + caleInfo.MaoLen;
             i_Wffs3 = Project.clsPub.ToInt(Project.clsPub.CalExpression(strWffs1));
             jTag.Wffs = i_H3.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + i_L4.ToString() + "+" + i_C1.ToString() + "+" + i_D1.ToString() + "-2*" + m_BHC.ToString() + "+" + strWffs1;//钢筋外放放
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("262", i_Wffs1, i_Wffs2, i_Wffs3);
             }
@@ -189,7 +189,7 @@ namespace FenvoRo.Other
             strWffs1 = Project.clsPub.GetWffsBySwapPara(pubParaList, m_parts.GetIcoParaValue("W2"));
             i_Wffs3 = Project.clsPub.ToInt(Project.clsPub.CalExpression(strWffs1));
             jTag.Wffs = i_L1.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + strWffs1;//钢筋外放放
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("102", i_Wffs1,  i_Wffs3);
             }
@@ -216,7 +216,7 @@ namespace FenvoRo.Other
             strWffs1 = Project.clsPub.GetWffsBySwapPara(pubParaList, m_parts.GetIcoParaValue("W2"));
             i_Wffs3 = Project.clsPub.ToInt(Project.clsPub.CalExpression(strWffs1));
             jTag.Wffs = i_L3.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + strWffs1;//钢筋外放放
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("102", i_Wffs1, i_Wffs3);
             }
@@ -246,7 +246,7 @@ namespace FenvoRo.Other
             strWffs1 = Project.clsPub.GetWffsBySwapPara(pubParaList, m_parts.GetIcoParaValue("W2"));
             i_Wffs3 = Project.clsPub.ToInt(Project.clsPub.CalExpression(strWffs1));
             jTag.Wffs = i_L2.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + strWffs1;//钢筋外放放
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("102", i_Wffs1, i_Wffs3);
             }
@@ -273,7 +273,7 @@ namespace FenvoRo.Other
             strWffs1 = Project.clsPub.GetWffsBySwapPara(pubParaList, m_parts.GetIcoParaValue("W2"));
             i_Wffs3 = Project.clsPub.ToInt(Project.clsPub.CalExpression(strWffs1));
             jTag.Wffs = i_L4.ToString() + "-" + m_BHC.ToString() + "+" + caleInfo.MaoWffs + "+" + strWffs1;//钢筋外放放
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("102", i_Wffs1, i_Wffs3);
             }
@@ -308,7 +308,7 @@ namespace FenvoRo.Other
             // A1 = 1200 and MaoLen = 300 give 1800.
             i_Wffs1 = i_A1 + caleInfo.MaoLen * 2;
             jTag.Wffs = i_A1.ToString() + "+2*" + caleInfo.MaoWffs;//钢筋外放放
-            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("001", i_Wffs1);
             }
@@ -337,7 +337,7 @@ namespace FenvoRo.Other
             jTag.DaJLen = caleInfo.JoinWffs;//搭接长度
             i_Wffs1 = i_B1 + caleInfo.MaoLen * 2;
             jTag.Wffs = i_B1.ToString() + "+2*" + caleInfo.MaoWffs;//钢筋外放放
-            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("001", i_Wffs1);
             }
@@ -360,7 +360,7 @@ namespace FenvoRo.Other
             jTag.DaJLen = caleInfo.JoinWffs;//搭接长度
             i_Wffs1 = i_A1 + caleInfo.MaoLen * 2;
             jTag.Wffs = i_A1.ToString() + "+2*" + caleInfo.MaoWffs;//钢筋外放放
-            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("001", i_Wffs1);
             }
@@ -381,7 +381,7 @@ namespace FenvoRo.Other
             jTag.DaJLen = caleInfo.JoinWffs;//搭接长度
             i_Wffs1 = i_B1 + caleInfo.MaoLen * 2;
             jTag.Wffs = i_B1.ToString() + "+2*" + caleInfo.MaoWffs;//钢筋外放放
-            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(tagJ.TagJ.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("001", i_Wffs1);
             }
@@ -417,7 +417,7 @@ namespace FenvoRo.Other
             // both sides.
             i_Wffs2 = Project.clsPub.ROUND(i_C1 / Project.clsPub.COS(dblAangle) + caleInfo.MaoLen);
             i_Wffs3 = i_Wffs2;
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("207", i_Wffs1, i_Wffs2, i_Wffs3);
             }
@@ -440,7 +440,7 @@ namespace FenvoRo.Other
             i_Wffs1 = i2 - 2 * m_BHC;
             i_Wffs2 = Project.clsPub.ROUND(i_C1 / Project.clsPub.COS(dblAangle) + caleInfo.MaoLen);
             i_Wffs3 = i_Wffs2;
-            if (App.clsFunction.GetJRate(jTag.Rate) == PE.App.JRate.JFHPB235)
+            if (App.clsFunction.GetJRate(jTag.Rate) == App.JRate.JFHPB235)
             {
                 jTag.Code = Project.clsPub.GetJCode("207", i_Wffs1, i_Wffs2, i_Wffs3);
             }

@@ -31,7 +31,7 @@ namespace PE.Model_J
 			// half a unit.
 			return Project.clsPub.ROUND((p_H*p_H+(p_B/2)*(p_B/2))/(double)(2*p_H));
 		}
-		public override PE.GJ.clsJCollection GetJCollection_DiJin_X(PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
+		public PE.GJ.clsJCollection GetJCollection_DiJin_X(PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
 		{
 			//半圆底筋
 			PE.GJ.clsJCollection arrReturn=new PE.GJ.clsJCollection();
@@ -84,7 +84,7 @@ namespace PE.Model_J
 			}
 			return arrReturn;
 		}
-		public override PE.GJ.clsJCollection GetJCollection_DiJin_Y(PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
+		public PE.GJ.clsJCollection GetJCollection_DiJin_Y(PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
 		{
 			//半圆纵筋底
 			int r=GetR(H+H1,L+B1+B4);
@@ -137,7 +137,7 @@ namespace PE.Model_J
 			return arrReturn;
 		}
 
-		public override PE.GJ.clsJCollection GetJCollection_FuJin_X(string p_FuJinKind,string p_DocKind,PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
+		public PE.GJ.clsJCollection GetJCollection_FuJin_X(string p_FuJinKind,string p_DocKind,PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
 		{
 			//半圆负筋
 			int r=GetR(H+H1,L+B1+B4);
@@ -213,7 +213,7 @@ namespace PE.Model_J
 			return arrReturn;
 			
 		}
-		public override PE.GJ.clsJCollection GetJCollection_FuJin_Y(string p_FuJinKind,string p_DocKind,PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
+		public PE.GJ.clsJCollection GetJCollection_FuJin_Y(string p_FuJinKind,string p_DocKind,PE.Format.clsTag p_tag,PE.Format.clsCaleInfo p_CI)
 		{
 		
 			int r=GetR(H+H1,L+B1+B4);
@@ -292,7 +292,7 @@ namespace PE.Model_J
 			int In_arc=Project.clsPub.ROUND(2*Math.PI*In_r*(sin/360));
 			return In_arc;
 		}
-		public override string GetWffs_V()
+		public string GetWffs_V()
 		{
 			double L_double=L/1000.0D;
 			double OutY_double=OutY/1000.0D;
@@ -326,7 +326,7 @@ namespace PE.Model_J
 
 			return strWffs;
 		}
-		public override string GetWffs_M()
+		public string GetWffs_M()
 		{
 			string strWffs=GetArea_HalfCircle_In().ToString();
 			if(this.OutY>0)
@@ -337,7 +337,7 @@ namespace PE.Model_J
 			}
 			return strWffs;
 		}
-		public override string GetWffs_M_Superhigh(string p_caleKind)
+		public string GetWffs_M_Superhigh(string p_caleKind)
 		{
 			//注意这里没有考虑　Ｈｃ不存在的情况
 			string wffs="";
@@ -355,7 +355,7 @@ namespace PE.Model_J
 			}
 			return wffs;
 		}
-        public override double GetWorkNumParaValue(string p_paraCode)
+        public double GetWorkNumParaValue(string p_paraCode)
         {
             double temp = 0;
             if (p_paraCode == "S0_B")
@@ -369,7 +369,7 @@ namespace PE.Model_J
             // Any code other than S0_B or Sz_B returns 0.
             return Math.Round(temp, 3);
         }
-          public override double GetArea()
+          public double GetArea()
         {
             
             double S = GetArea_HalfCircle();
@@ -381,7 +381,7 @@ namespace PE.Model_J
             }
             return Math.Round(S,3);
         }
-          public override double GetArea0()
+          public double GetArea0()
         {
             double S = GetArea_HalfCircle_In();
             if (OutY > 0)

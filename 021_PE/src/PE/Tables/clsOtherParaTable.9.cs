@@ -12,6 +12,7 @@ using PE.Para;
 namespace PE.Tables {
     public partial class clsOtherParaTable {
 
+        private EventHandler al;
         public event EventHandler MoveFirstCol {
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
