@@ -297,6 +297,7 @@ namespace C1.Win.C1FlexGrid
 			if (m_col < 0 || m_col >= m_cols.Count) m_col = m_cols.Count <= m_cols.Fixed ? -1 : m_col < 0 ? m_cols.Fixed : m_cols.Count - 1;
 			if (m_rowSel < 0 || m_rowSel >= m_rows.Count) m_rowSel = m_row;
 			if (m_colSel < 0 || m_colSel >= m_cols.Count) m_colSel = m_col;
+			if (!m_redraw) return;
 			UpdateScrollBars();
 			Invalidate();
 		}
