@@ -2140,25 +2140,25 @@ namespace PE.Form
 
                     //关联后缀
                     Microsoft.Win32.RegistryKey HKeyR;
-                    // Associates the .TALRAVIO5 extension with this program's executable, passing
+                    // Associates the .LBGJ5 extension with this program's executable, passing
                     // the file as %1. That argument arrives in Main and opens the file at startup.
-                    HKeyR=Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".TALRAVIO5");
-                    HKeyR.SetValue("","MyApp_TALRAVIO");
-                    HKeyR=Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("MyApp_TALRAVIO");
+                    HKeyR=Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".LBGJ5");
+                    HKeyR.SetValue("","MyApp_LBGJ");
+                    HKeyR=Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("MyApp_LBGJ");
                     Microsoft.Win32.RegistryKey shell,open,command;
                     shell=HKeyR.CreateSubKey("shell");
                     open=shell.CreateSubKey("open");
                     command = open.CreateSubKey("command");
-                    command.SetValue("",Project.clsPub.Path + "TALRAVIO.exe %1");
+                    command.SetValue("",Project.clsPub.Path + "PE.exe %1");
                 }
             }
             catch{}
             // The image library is unpacked only when both the Win98 marker and the downloaded
-            // ICOZip archive are present.
+            // IcoZip archive are present.
             string fileName=Project.clsPub.Path+"System\\Win98";
-            if(File.Exists(fileName)&&File.Exists(Project.clsPub.Path+"System\\DownLoad\\ICOZip"))
+            if(File.Exists(fileName)&&File.Exists(Project.clsPub.Path+"System\\DownLoad\\IcoZip"))
             {
-                string UpdateTime=File.GetLastWriteTime(Project.clsPub.Path+"System\\DownLoad\\ICOZip").ToShortDateString();
+                string UpdateTime=File.GetLastWriteTime(Project.clsPub.Path+"System\\DownLoad\\IcoZip").ToShortDateString();
                 string outputPath=Project.clsPub.Path+"System\\ProjectIco\\";
                 // The archive's write date, with "/" replaced by "-" so it is valid as a file
                 // name, becomes a marker file in System. A newer archive date means no marker
@@ -2411,9 +2411,8 @@ namespace PE.Form
                     m_work.WorkEditor.OnFormUnload+=new PE.Work.EventHandlerEditorFormUnload (this.OnWorkEditorUnload);
 
                     // A new project is recorded in the recent list as ZipSavePath + Code +
-                    // ".TALRAVIO5". This only matches the file on disk if New saves under that
-                    // name.
-                    AddOpenedWork(frm.ZipSavePath+m_work.WorkInfo.Code+".TALRAVIO5");
+                    // ".LBGJ5", the name New saves it under.
+                    AddOpenedWork(frm.ZipSavePath+m_work.WorkInfo.Code+".LBGJ5");
                 }
                 Project.clsPub.ActiveWork=m_work;
             }
@@ -2687,7 +2686,7 @@ namespace PE.Form
                     if(!p_area)
                     {
                         m_work.SaveToDB("WorkNumList_"+PartsID.ToString()+".xml");
-                        m_work.SaveToDB(m_work.SavePath+"WorkNumPara_"+PartsID.ToString()+".xml");
+                        m_work.SaveToDB("WorkNumPara_"+PartsID.ToString()+".xml");
                     }
                 }
 
@@ -3284,9 +3283,9 @@ namespace PE.Form
         private void mnuWork_CallWork_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog fd=new OpenFileDialog ();
-            fd.Filter = "蓝博钢筋文件(*.TALRAVIO;*.TALRAVIO5)|*.TALRAVIO;*.TALRAVIO5";
+            fd.Filter = "蓝博钢筋文件(*.LBGJ;*.LBGJ5)|*.LBGJ;*.LBGJ5";
             fd.CheckFileExists = true;
-            fd.DefaultExt=".TALRAVIO";
+            fd.DefaultExt=".LBGJ";
             DialogResult d=fd.ShowDialog();
             if(d==DialogResult.OK)
             {
@@ -3352,7 +3351,7 @@ namespace PE.Form
         {
             BeforeClickDoing ();
             Pre.clsPre_MainClass pcm=new Pre.clsPre_MainClass();
-            pcm.GetAppName="TALRAVIO";
+            pcm.GetAppName="LBGJ";
             pcm.GetSystemPath  =Project.clsPub.Path+"System\\PrintSetup\\";
             pcm.PageSetup ();
         }
