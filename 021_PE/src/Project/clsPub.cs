@@ -1153,6 +1153,7 @@ namespace Project
                                 p_A="0";
                             }
 							T2.Push(OperateAB(p_A,p_B,p_Oper));
+							i--;//当前符号再与栈顶比较
 						}
 					}
 					else
@@ -3633,75 +3634,75 @@ namespace Project
             // The load order sets each image's index in the list, so keep the order when adding
             // images. Tree_Close is loaded twice, at 0 and 1. A missing file throws.
             string tempPath = Path + @"System\ICO\Tree_Close.bmp";
-            Image newImg = new Bitmap(tempPath);
+            Image newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
              
             tempPath = Path + @"System\ICO\Tree_Close.bmp";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Tree_Child.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_Z.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_L.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_B.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_Q.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_J.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_T.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_Zhuang.bmp";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_JTable.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_QL.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
             
             tempPath = Path + @"System\ICO\Node_GL.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_WorkNum.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_Project.bmp";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_Work.bmp";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_CircleB.bmp";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
             tempPath = Path + @"System\ICO\Node_Lock.ico";
-            newImg = new Bitmap(tempPath);
+            newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
         }
         /// <summary>
