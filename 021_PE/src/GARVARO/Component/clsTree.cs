@@ -321,19 +321,19 @@ namespace PE.Component
             //添加目录
             mnu_AddDir = new System.Windows.Forms.ToolStripMenuItem();
             mnu_AddDir.Text = "添加目录(&M)";
-            System.Drawing.Image dirImg = new Bitmap(Project.clsPub.Path + @"System\Ico\AddDir.png");
+            System.Drawing.Image dirImg = new Bitmap((Project.clsPub.Path + @"System\Ico\AddDir.png").Replace('\\','/'));
             mnu_AddDir.Image = dirImg;
             mnu_AddDir.Click += new EventHandler(mnuEdit_AddDir_Click);
             //添加子目录
             mnu_AddChildDir = new ToolStripMenuItem();
             mnu_AddChildDir.Text = "添加子目录(&Z)";
-            dirImg = new Bitmap(Project.clsPub.Path + @"System\Ico\AddChildDir.png");
+            dirImg = new Bitmap((Project.clsPub.Path + @"System\Ico\AddChildDir.png").Replace('\\','/'));
             mnu_AddChildDir.Image = dirImg;
             mnu_AddChildDir.Click += new EventHandler(mnuEdit_AddChildDir_Click);
             //添加构件
             mnu_AddLeaf = new ToolStripMenuItem();
             mnu_AddLeaf.Text = "添加构件(&G)";
-            dirImg = new Bitmap(Project.clsPub.Path + @"System\Ico\AddLeaf.png");
+            dirImg = new Bitmap((Project.clsPub.Path + @"System\Ico\AddLeaf.png").Replace('\\','/'));
             mnu_AddLeaf.Image = dirImg;
             mnu_AddLeaf.ShortcutKeys = Keys.Control | Keys.G;
             mnu_AddLeaf.Click += new EventHandler(mnuEdit_AddLeaf_Click);
@@ -345,7 +345,7 @@ namespace PE.Component
             //删除节点
             mnu_Del = new ToolStripMenuItem();
             mnu_Del.Text = "删除";
-            dirImg = new Bitmap(Project.clsPub.Path + @"System\Ico\Del.ico");
+            dirImg = new Bitmap((Project.clsPub.Path + @"System\Ico\Del.ico").Replace('\\','/'));
             mnu_Del.Image = dirImg;
             mnu_Del.ShortcutKeys = Keys.Control | Keys.Delete;
             mnu_Del.Click += new EventHandler(mnuEdit_Del_Click);
@@ -353,19 +353,19 @@ namespace PE.Component
             //锁定
             mnu_Lock = new ToolStripMenuItem();
             mnu_Lock.Text = "锁定(不参与汇总并禁止编辑)";
-            dirImg = new Bitmap(Project.clsPub.Path + @"System\Ico\Node_Lock.ico");
+            dirImg = new Bitmap((Project.clsPub.Path + @"System\Ico\Node_Lock.ico").Replace('\\','/'));
             mnu_Lock.Image = dirImg;
             mnu_Lock.Click += new EventHandler(mnuEdit_Lock_Click);
             //复制
             mnu_Copy = new ToolStripMenuItem();
             mnu_Copy.Text = "复制构件";
-            mnu_Copy.Image = new Bitmap(Project.clsPub.Path + @"System\Ico\Copy.png");
+            mnu_Copy.Image = new Bitmap((Project.clsPub.Path + @"System\Ico\Copy.png").Replace('\\','/'));
             mnu_Copy.ShortcutKeys = Keys.Control | Keys.Shift | Keys.C;
             mnu_Copy.Click += new EventHandler(mnuEdit_Copy_Click);
             //粘贴
             mnu_Past = new ToolStripMenuItem();
             mnu_Past.Text = "粘贴构件";
-            mnu_Past.Image = new Bitmap(Project.clsPub.Path + @"System\Ico\Past.png");
+            mnu_Past.Image = new Bitmap((Project.clsPub.Path + @"System\Ico\Past.png").Replace('\\','/'));
             mnu_Past.ShortcutKeys = Keys.Control | Keys.Shift | Keys.V;
             mnu_Past.Click += new EventHandler(mnuEdit_Past_Click);
             //上移节点

@@ -218,7 +218,7 @@ namespace PE.Parts
             // The bitmap is read from the System\Ico folder under Project.clsPub.Path on every
             // call.
             string btnPath = Project.clsPub.Path + "System\\Ico\\more.bmp";
-            Image btnImage = new Bitmap(btnPath);
+            Image btnImage = new Bitmap(btnPath.Replace('\\','/'));
             // Drawing is offset to the cell origin, so the button sits at the cell's bottom-left
             // corner.
             gs.TranslateTransform(ViewCell.StartP.X, ViewCell.StartP.Y);

@@ -36,7 +36,7 @@ namespace PE.Stats
 			clsWorkNumPackages pWnps = new clsWorkNumPackages();
 			for(int i=0;i<p_pc.Count;i++)
 			{
-                string fName = p_pc[i].FullSavePath + "WorkNumList_" + p_pc[i].ID.ToString() + ".XML";
+                string fName = p_pc[i].FullSavePath + "WorkNumList_" + p_pc[i].ID.ToString() + ".xml";
                 // Load(string) replaces m_WorkNumPackages for each part, so its packages are
                 // copied out before the next file overwrites them.
                 Load(fName);
@@ -54,7 +54,7 @@ namespace PE.Stats
             clsWorkNumPackages pWnps = new clsWorkNumPackages();
             for (int i = 0; i < p_pc.Count; i++)
             {
-                string fName = p_savePath + "WorkNumList_" + p_pc[i].ID.ToString() + ".XML";
+                string fName = p_savePath + "WorkNumList_" + p_pc[i].ID.ToString() + ".xml";
                 WorkNum.clsWorkNumPackages pPackages1 = this.GetWorkNumPackagesByFile(fName);
                 for (int j = 0; j < pPackages1.Count; j++)
                 {

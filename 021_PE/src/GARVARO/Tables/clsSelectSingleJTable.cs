@@ -209,7 +209,7 @@ namespace PE.Tables
                 if (File.Exists(l_fName) == true)
                 {
                     // Each icon is loaded once per call into a new Bitmap and handed to the grid.
-                    System.Drawing.Image l_pic2 = new System.Drawing.Bitmap(l_fName);
+                    System.Drawing.Image l_pic2 = new System.Drawing.Bitmap(l_fName.Replace('\\','/'));
                     if (l_i == 1) m_f.SetCellImage(l_row, 2, l_pic2);
                     else if (l_i == 2) m_f.SetCellImage(l_row, 4, l_pic2);
                     else if (l_i == 3) m_f.SetCellImage(l_row, 6, l_pic2);

@@ -6,7 +6,7 @@ using PE.FormDir;
 namespace PE.Config
 {
 	/// <summary>
-	/// Dialog editing two diameter-to-weight tables, loaded from and saved to System\GangJ.xml
+	/// Dialog editing two diameter-to-weight tables, loaded from and saved to System\GangJ.XML
 	/// under the program path.
 	/// </summary>
 	public class frmDensity : ImeForm
@@ -257,7 +257,7 @@ namespace PE.Config
 		{
 			m_f1.Rows.Count = 1;
 			//读出主数据
-			string xmlPath = Project.clsPub.Path+"System\\GangJ.xml";
+			string xmlPath = Project.clsPub.Path+"System\\GangJ.XML";
 			if(System.IO.File.Exists(xmlPath))
 			{
 				System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
@@ -306,7 +306,7 @@ namespace PE.Config
 		private void Save()
 		{
 			// The whole file is rebuilt from both grids, A then B, with blank rows included.
-			string xmlPath = Project.clsPub.Path+"System\\GangJ.xml";
+			string xmlPath = Project.clsPub.Path+"System\\GangJ.XML";
 			System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
 			System.Xml.XmlElement root = xmlDoc.CreateElement("GangJ");
 			System.Xml.XmlElement element = xmlDoc.CreateElement("A");

@@ -22,6 +22,7 @@ namespace PE.Floor
 			// Any floors already in the list are dropped first, so the list reflects only the XML
 			// children. A missing Name, SameCount or FloorHeight attribute throws here.
 			m_floorList.Clear();
+			m_levelAtBottom = Project.clsPub.ToDouble(ele.GetAttribute("LevelAtBottom"));
 			foreach(XmlElement xml in ele.ChildNodes)
 			{
 				string name = xml.Attributes["Name"].InnerText.ToString();
@@ -53,10 +54,6 @@ namespace PE.Floor
         ///  基础埋深
         /// </summary>
         private double m_levelAtBottom;
-        /// <summary>
-        /// Written to XML by GetElement, but the XML constructor never reads it back, so it stays 0
-        /// after loading.
-        /// </summary>
         public double LevelAtBottom
         {
             get { return m_levelAtBottom; }

@@ -343,7 +343,7 @@ public class frmIcoSetup :PE.FormDir.ImeForm
 		private void Form1_Load(object sender, System.EventArgs e)
 		{
 			//载入目录树	
-			string path=clsPub.Path+"\\System\\icoDir.xml";
+			string path=clsPub.Path+"\\System\\IcoDir.xml";
 			m_tree =new PE.Component.clsTree(path,false);
 			m_tree.Width=200;
 			m_tree.Height=400;

@@ -198,7 +198,7 @@ namespace PE.Ico
 				string path = clsPub.Path + @"System\ProjectIco\Ico\" + m_icoName;
 				if(File.Exists(path))
 				{
-					Image img = new Bitmap(path);
+					Image img = new Bitmap(path.Replace('\\','/'));
 					return img.Width;
 				}
 
@@ -220,7 +220,7 @@ namespace PE.Ico
 				string path = clsPub.Path + @"System\ProjectIco\Ico\" + m_icoName;
 				if(File.Exists(path))
 				{
-					Image img = new Bitmap(path);
+					Image img = new Bitmap(path.Replace('\\','/'));
 					return img.Height;
 				}
 
@@ -356,7 +356,7 @@ namespace PE.Ico
 		{
 			m_paraList.Clear();
 			m_name = Name;			
-			string Path = clsPub.Path + @"System\ProjectIco\IcoFile\" + m_name + ".XML";
+			string Path = clsPub.Path + @"System\ProjectIco\IcoFile\" + m_name + ".xml";
 			if(File.Exists(Path))
 			{
 				XmlDocument doc = new XmlDocument();
@@ -461,7 +461,7 @@ namespace PE.Ico
 			if(File.Exists(path))
 			{
 				Image img = null;
-				img = new Bitmap(path);
+				img = new Bitmap(path.Replace('\\','/'));
 				
 				m_viewCell.Width=img.Width;
 				m_viewCell.Height = img.Height;
@@ -494,7 +494,7 @@ namespace PE.Ico
 			Image img = null;
 			if (File.Exists(path))
 			{
-				img = new Bitmap(path);
+				img = new Bitmap(path.Replace('\\','/'));
 			}
 
 			Image Img = new Bitmap(m_viewCell.Width , m_viewCell.Height);
@@ -538,7 +538,7 @@ namespace PE.Ico
 				string path1 = clsPub.Path + @"System\ProjectIco\Ico\" + m_smallIcoName;
 				if(File.Exists(path1))
 				{
-					Image img1 = new Bitmap(path1);
+					Image img1 = new Bitmap(path1.Replace('\\','/'));
 					gs.DrawImage(img1 , m_viewCell.Width, 0);
 				}				
 			}
@@ -731,7 +731,7 @@ namespace PE.Ico
 		/// </summary>
 		public void Save()
 		{
-			string path = clsPub.Path + @"System\ProjectIco\IcoFile\" + m_name + ".XML";
+			string path = clsPub.Path + @"System\ProjectIco\IcoFile\" + m_name + ".xml";
 
 
 			XmlDocument doc = new XmlDocument();
@@ -852,7 +852,7 @@ namespace PE.Ico
 				string path = clsPub.Path + @"System\ProjectIco\Ico\" + m_icoName;
 				if(File.Exists(path))
 				{
-					Image img = new Bitmap(path);
+					Image img = new Bitmap(path.Replace('\\','/'));
 					m_viewCell.Width = img.Width;
 					m_viewCell.Height = img.Height;
 				}

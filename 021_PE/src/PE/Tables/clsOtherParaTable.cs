@@ -266,13 +266,13 @@ namespace PE.Tables {
 			mnu_Lie8 = new ToolStripSeparator();
 			mnu_AddRow = new ToolStripMenuItem();
 			mnu_AddRow.Text = "插行";
-			Image ico_AddRow = new Bitmap(Project.clsPub.Path + "System\\Ico\\AddRow.png");
+			Image ico_AddRow = new Bitmap((Project.clsPub.Path + "System\\Ico\\AddRow.png").Replace('\\','/'));
 			mnu_AddRow.Image = ico_AddRow;
 			mnu_AddRow.ShortcutKeys = Keys.Control | Keys.A;
 			mnu_AddRow.Click += this.OnClick_Add;
 			mnu_DelRow = new ToolStripMenuItem();
 			mnu_DelRow.Text = "删行";
-			Image ico_DelRow = new Bitmap(Project.clsPub.Path + "System\\Ico\\DelRow.png");
+			Image ico_DelRow = new Bitmap((Project.clsPub.Path + "System\\Ico\\DelRow.png").Replace('\\','/'));
 			mnu_DelRow.Image = ico_DelRow;
 			mnu_DelRow.ShortcutKeys = Keys.Control | Keys.D;
 			mnu_DelRow.Click += this.OnClick_Del;
@@ -282,13 +282,13 @@ namespace PE.Tables {
 			mnu_ColInput.Click += this.OnClick_ColInput;
 			mnu_CopyRow = new ToolStripMenuItem();
 			mnu_CopyRow.Text = "复制行";
-			Image ico_Copy = new Bitmap(Project.clsPub.Path + "System\\Ico\\Copy.png");
+			Image ico_Copy = new Bitmap((Project.clsPub.Path + "System\\Ico\\Copy.png").Replace('\\','/'));
 			mnu_CopyRow.Image = ico_Copy;
 			mnu_CopyRow.ShortcutKeys = Keys.F3;
 			mnu_CopyRow.Click += this.OnClick_Copy;
 			mnu_PastRow = new ToolStripMenuItem();
 			mnu_PastRow.Text = "粘贴行";
-			Image ico_Past = new Bitmap(Project.clsPub.Path + "System\\Ico\\Past.png");
+			Image ico_Past = new Bitmap((Project.clsPub.Path + "System\\Ico\\Past.png").Replace('\\','/'));
 			mnu_PastRow.Image = ico_Past;
 			mnu_PastRow.ShortcutKeys = Keys.F4;
 			mnu_PastRow.Click += this.OnClick_Past;
@@ -302,7 +302,7 @@ namespace PE.Tables {
 			mnu_PastCell.Click += this.OnClick_PastCell;
 			mnu_ClearCell = new ToolStripMenuItem();
 			mnu_ClearCell.Text = "清空单元格";
-			Image ico_ClearCell = new Bitmap(Project.clsPub.Path + "System\\Ico\\ClearCell.png");
+			Image ico_ClearCell = new Bitmap((Project.clsPub.Path + "System\\Ico\\ClearCell.png").Replace('\\','/'));
 			mnu_ClearCell.Image = ico_ClearCell; 
 			mnu_ClearCell.ShortcutKeys =Keys.Back|Keys.Control|Keys.RButton|Keys.MButton|Keys.Space;
 			mnu_ClearCell.Click += this.OnClick_ClearCell;
@@ -357,7 +357,7 @@ namespace PE.Tables {
 			m_button.FlatStyle =FlatStyle.Popup;
 			m_button.Width =16;
 			m_button.Height =18;
-			Image ico_MoreButton = new Bitmap(Project.clsPub.Path + "System\\Ico\\MoreButton.bmp");//添加多个控件按钮图标
+			Image ico_MoreButton = new Bitmap((Project.clsPub.Path + "System\\Ico\\MoreButton.bmp").Replace('\\','/'));//添加多个控件按钮图标
 			m_button.Image = ico_MoreButton;
 			this.m_f.Controls.Add(m_button);
 			m_button.Click += this.MoreButton_Click;

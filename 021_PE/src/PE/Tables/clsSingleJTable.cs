@@ -1023,7 +1023,7 @@ namespace PE.Tables
             m_button.Width = 14;
             m_button.Height = 14;
             
-            m_button.Image = new System.Drawing.Bitmap(Project.clsPub.Path + "System\\Ico\\kind.ico");
+            m_button.Image = new System.Drawing.Bitmap((Project.clsPub.Path + "System\\Ico\\kind.ico").Replace('\\','/'));
             m_f.Controls.Add(m_button);
             m_button.Visible = false;
             m_button.Click += new EventHandler(MoreButton_Click);
@@ -1527,7 +1527,7 @@ namespace PE.Tables
                 string imgFileName = Project.clsPub.Path + "System\\ProjectIco\\SingleJ\\" + ico.Name + ".gif";
                 if (File.Exists(imgFileName))
                 {
-                    System.Drawing.Image img = new Bitmap(imgFileName);
+                    System.Drawing.Image img = new Bitmap(imgFileName.Replace('\\','/'));
                     m_f.SetCellImage(p_row, m_col_img, img);
                     m_f.Rows[p_row].Height = img.Height+3;
                     img = null;
@@ -1548,7 +1548,7 @@ namespace PE.Tables
                 string imgFileName = Project.clsPub.Path + "System\\ProjectIco\\SingleJ\\" + p_ico.Name + ".gif";
                 if (File.Exists(imgFileName))
                 {
-                    System.Drawing.Image img = new Bitmap(imgFileName);
+                    System.Drawing.Image img = new Bitmap(imgFileName.Replace('\\','/'));
                     m_f.SetCellImage(p_row, m_col_img, img);
                     this.SetRowHeight(p_row, img.Height + 3);
                     img = null;

@@ -261,8 +261,6 @@ namespace PE.Tables
 					m_f[i,7] = "XJ";//7列隐藏,为了识别小计行
 					i++;
 				}
-				//小计-->加到最后一行
-				i++;
 			}
 			// The last group has no following row to trigger its subtotal, so it is added here.
 			if (m_f.Rows.Count > 1)

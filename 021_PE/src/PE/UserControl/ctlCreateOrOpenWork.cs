@@ -271,7 +271,7 @@ namespace PE.UserControl
                 m_f[j, 2] = s;
                 m_f[j, 0] = s;
                 // A new bitmap is read from disk for every row; a missing icon file throws here.
-                System.Drawing.Image img = new Bitmap(Project.clsPub.Path + "System\\Ico\\Project.bmp");
+                System.Drawing.Image img = new Bitmap((Project.clsPub.Path + "System\\Ico\\Project.bmp").Replace('\\','/'));
                 m_f.SetCellImage(j, 1, img);
 
                 j++;

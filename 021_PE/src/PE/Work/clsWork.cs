@@ -544,10 +544,10 @@ namespace PE.Work
 
         private static bool IsInsideFolder(string p_folder, string p_fileName)
         {
-            // Both paths are normalised to full form, and the folder gets a trailing backslash.
+            // Both paths are normalised to full form, and the folder gets a trailing separator.
             // Without it, "C:\T" would also match "C:\T2\a.xml".
             string folder = System.IO.Path.GetFullPath(p_folder);
-            if (!folder.EndsWith("\\")) folder += "\\";
+            if (!folder.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) folder += System.IO.Path.DirectorySeparatorChar;
             string full = System.IO.Path.GetFullPath(p_fileName);
             return full.StartsWith(folder, StringComparison.OrdinalIgnoreCase);
         }
@@ -632,11 +632,8 @@ namespace PE.Work
         //#region 保存树
         public void SaveTree()
         {
-            // The file is written as worktree.xml but stored as "WorkTree.XML". This works because
-            // Windows file names are case-insensitive. However, the database row then carries the
-            // upper-case name, and that name is restored on load.
             m_tree.Save(SavePath + "worktree.xml");
-            SaveToDB("WorkTree.XML");
+            SaveToDB("worktree.xml");
         }
         //#endregion 
 
@@ -1246,14 +1243,14 @@ namespace PE.Work
         {
             // Every per-component file that shares the ID is removed. These are the data, J_,
             // SingleJ_, SumJ_, MC_, DJ_, WorkNumList_ and WorkNumPara_ files.
-            if(System.IO.File.Exists(this.SavePath + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + p_partsID + ".XML");
-            if(System.IO.File.Exists(this.SavePath + "J_" + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + "J_" + p_partsID + ".XML");
-            if(System.IO.File.Exists(this.SavePath + "SingleJ_" + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + "SingleJ_" + p_partsID + ".XML");
-            if(System.IO.File.Exists(this.SavePath + "SumJ_" + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + "SumJ_" + p_partsID + ".XML");
-            if(System.IO.File.Exists(this.SavePath + "MC_" + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + "MC_" + p_partsID + ".XML");
-            if(System.IO.File.Exists(this.SavePath + "DJ_" + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + "DJ_" + p_partsID + ".XML");
-            if(System.IO.File.Exists(this.SavePath + "WorkNumList_" + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + "WorkNumList_" + p_partsID + ".XML");
-            if(System.IO.File.Exists(this.SavePath + "WorkNumPara_" + p_partsID + ".XML")) System.IO.File.Delete(this.SavePath + "WorkNumPara_" + p_partsID + ".XML");
+            if(System.IO.File.Exists(this.SavePath + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + p_partsID + ".xml");
+            if(System.IO.File.Exists(this.SavePath + "J_" + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + "J_" + p_partsID + ".xml");
+            if(System.IO.File.Exists(this.SavePath + "SingleJ_" + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + "SingleJ_" + p_partsID + ".xml");
+            if(System.IO.File.Exists(this.SavePath + "SumJ_" + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + "SumJ_" + p_partsID + ".xml");
+            if(System.IO.File.Exists(this.SavePath + "MC_" + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + "MC_" + p_partsID + ".xml");
+            if(System.IO.File.Exists(this.SavePath + "DJ_" + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + "DJ_" + p_partsID + ".xml");
+            if(System.IO.File.Exists(this.SavePath + "WorkNumList_" + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + "WorkNumList_" + p_partsID + ".xml");
+            if(System.IO.File.Exists(this.SavePath + "WorkNumPara_" + p_partsID + ".xml")) System.IO.File.Delete(this.SavePath + "WorkNumPara_" + p_partsID + ".xml");
         }
 
 

@@ -98,7 +98,7 @@ namespace PE.Work
 			ctlCreateOrOpenWork.Visible = false;
 			if(m_step==1)
 			{
-				this.pel.BackgroundImage = new Bitmap(Project.clsPub.Path + "System\\Ico\\Wizard_1.gif");
+				this.pel.BackgroundImage = new Bitmap((Project.clsPub.Path + "System\\Ico\\Wizard_1.gif").Replace('\\','/'));
 				ctlCreateOrOpenWork.Visible = true;
 				this.btnUp.Enabled = false;
 				this.btnDown.Text = "下一步";
@@ -109,7 +109,7 @@ namespace PE.Work
 				// here.
 				if(ctlCreateOrOpenWork.OpenWork == true)
 				{
-					this.pel.BackgroundImage = new Bitmap(Project.clsPub.Path + "System\\Ico\\Wizard_2_1.gif");
+					this.pel.BackgroundImage = new Bitmap((Project.clsPub.Path + "System\\Ico\\Wizard_2_1.gif").Replace('\\','/'));
 					ctlOpenWork.Visible = true;
 					// Saved projects are listed from the "工程" folder and samples from "案例工程", both
 					// under clsPub.Path.
@@ -124,7 +124,7 @@ namespace PE.Work
 				}
 				else if(ctlCreateOrOpenWork.OpenSample == true)
 				{
-					this.pel.BackgroundImage = new Bitmap(Project.clsPub.Path + "System\\Ico\\Wizard_2_1.gif");
+					this.pel.BackgroundImage = new Bitmap((Project.clsPub.Path + "System\\Ico\\Wizard_2_1.gif").Replace('\\','/'));
 					ctlOpenWork.Visible = true;
 					ctlOpenWork.Path = Project.clsPub.Path + "案例工程\\";
                     if (ctlCreateOrOpenWork.ProjectName != "")
@@ -138,7 +138,7 @@ namespace PE.Work
 				}
 				else
 				{
-					this.pel.BackgroundImage = new Bitmap(Project.clsPub.Path + "System\\Ico\\Wizard_2.gif");
+					this.pel.BackgroundImage = new Bitmap((Project.clsPub.Path + "System\\Ico\\Wizard_2.gif").Replace('\\','/'));
 					ctlWork.Visible = true;
 					this.btnUp.Enabled = true;
 					this.btnDown.Text = "下一步";
@@ -146,14 +146,14 @@ namespace PE.Work
 			}
 			else if(m_step == 3)
 			{
-				this.pel.BackgroundImage = new Bitmap(Project.clsPub.Path + "System\\Ico\\Wizard_3.gif");
+				this.pel.BackgroundImage = new Bitmap((Project.clsPub.Path + "System\\Ico\\Wizard_3.gif").Replace('\\','/'));
 				ctlFloorEditor.Visible = true;
 				this.btnUp.Enabled = true;
 				this.btnDown.Text = "下一步";
 			}
 			else if(m_step == 4)
 			{
-				this.pel.BackgroundImage = new Bitmap(Project.clsPub.Path + "System\\Ico\\Wizard_4.gif");
+				this.pel.BackgroundImage = new Bitmap((Project.clsPub.Path + "System\\Ico\\Wizard_4.gif").Replace('\\','/'));
 				// The parameter page depends on the environment kind chosen on the details page,
 				// so it is pushed here before the refresh.
 				ctlWorkParaEditor.CircsKind = this.ctlWork.cmbCircsKind.Text;

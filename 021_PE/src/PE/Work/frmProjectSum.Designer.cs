@@ -532,7 +532,7 @@ namespace PE.Work
 			}
 			clsWork workTemp = new clsWork();
 			workTemp.Open( p_fileName );
-			PE.Component.clsTree treeTemp = new PE.Component.clsTree( workTemp.SavePath + "WorkTree.xml" , false );
+			PE.Component.clsTree treeTemp = new PE.Component.clsTree( workTemp.SavePath + "worktree.xml" , false );
 			if ( treeTemp.Nodes.Count > 0 )
 			{
 				TreeNode addingNode = new TreeNode();

@@ -145,7 +145,7 @@ namespace PE.Work
             this.m_lbl.Left = 2;
             this.m_lbl.Top = 5;
             this.m_pic.BackColor = Color.White;
-            this.m_pic.Image = new Bitmap(Project.clsPub.Path + "System\\Ico\\misavan.gif");
+            this.m_pic.Image = new Bitmap((Project.clsPub.Path + "System\\Ico\\misavan.gif").Replace('\\','/'));
             this.m_pic.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pic_MouseDown);
             this.m_pic.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pic_MouseMove);
         }

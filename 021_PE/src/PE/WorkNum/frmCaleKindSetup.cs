@@ -49,7 +49,7 @@ namespace PE.WorkNum
             // file under System\Ico beneath the program path.
             string[] x = p_caleKindSetupStr_sys.Split('@');
             if (x.Length > 2)
-                m_pic.Image = new Bitmap(Project.clsPub.Path + "System\\Ico\\" + x[2]);
+                m_pic.Image = new Bitmap((Project.clsPub.Path + "System\\Ico\\" + x[2]).Replace('\\','/'));
 		}
 
 
