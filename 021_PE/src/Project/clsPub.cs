@@ -3633,75 +3633,75 @@ namespace Project
         {
             // The load order sets each image's index in the list, so keep the order when adding
             // images. Tree_Close is loaded twice, at 0 and 1. A missing file throws.
-            string tempPath = Path + @"System\ICO\Tree_Close.bmp";
+            string tempPath = Path + @"System\Ico\Tree_Close.bmp";
             Image newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
              
-            tempPath = Path + @"System\ICO\Tree_Close.bmp";
+            tempPath = Path + @"System\Ico\Tree_Close.bmp";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Tree_Child.ico";
+            tempPath = Path + @"System\Ico\Tree_Child.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_Z.ico";
+            tempPath = Path + @"System\Ico\Node_Z.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_L.ico";
+            tempPath = Path + @"System\Ico\Node_L.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_B.ico";
+            tempPath = Path + @"System\Ico\Node_B.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_Q.ico";
+            tempPath = Path + @"System\Ico\Node_Q.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_J.ico";
+            tempPath = Path + @"System\Ico\Node_J.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_T.ico";
+            tempPath = Path + @"System\Ico\Node_T.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_Zhuang.bmp";
+            tempPath = Path + @"System\Ico\Node_Zhuang.bmp";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_JTable.ico";
+            tempPath = Path + @"System\Ico\Node_JTable.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_QL.ico";
+            tempPath = Path + @"System\Ico\Node_QL.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
             
-            tempPath = Path + @"System\ICO\Node_GL.ico";
+            tempPath = Path + @"System\Ico\Node_GL.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_WorkNum.ico";
+            tempPath = Path + @"System\Ico\Node_WorkNum.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_Project.bmp";
+            tempPath = Path + @"System\Ico\Node_Project.bmp";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_Work.bmp";
+            tempPath = Path + @"System\Ico\Node_Work.bmp";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_CircleB.bmp";
+            tempPath = Path + @"System\Ico\Node_CircleB.bmp";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
 
-            tempPath = Path + @"System\ICO\Node_Lock.ico";
+            tempPath = Path + @"System\Ico\Node_Lock.ico";
             newImg = new Bitmap(tempPath.Replace('\\','/'));
             p_imgList.Images.Add(newImg);
         }
