@@ -132,6 +132,19 @@ namespace FenvoRo.LOther
         }
 
         /// <summary>
+        /// The ring beam on top of a strip foundation: L_Out comes from the strip part, and Work is
+        /// taken from it so that named crossings can be looked up.
+        /// </summary>
+        public clsCakeQL_WN(FenvoRo.Other.clsTJ p_TJ) {
+            m_work = p_TJ.Work;
+            m_L_Out = clsPub.ToInt(p_TJ.Parts.GetParaValue("L_Out"));
+        }
+
+        public clsCakeQL_WN Clone() {
+            return (clsCakeQL_WN)this.MemberwiseClone();
+        }
+
+        /// <summary>
         /// Maps the join texts onto four keys: "L", "T", "Join" and "Doc". Any text not listed,
         /// including an empty one, falls into "T". So the end is cut back by A2 or A3, the same as
         /// a T joint.

@@ -3,6 +3,7 @@ using System.Collections;
 using PE;
 using PE.Ico;
 using PE.CaleWorkNum;
+using FenvoRo.LOther;
 using Ruler;
 
 namespace FenvoRo.Other

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using PE.Model_J;
 
 namespace FenvoRo.Other
 {

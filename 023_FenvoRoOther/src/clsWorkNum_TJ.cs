@@ -3,6 +3,7 @@ using PE.Ico;
 using Project;
 using PE.WorkNum;
 using PE.CaleWorkNum;
+using FenvoRo.LOther;
 
 
 namespace FenvoRo.Other
