@@ -19,7 +19,7 @@ namespace PE.GJ
 		public int Style2=0;
 		public int JMSpace=0;		//加密区间距
 		public int FJMSpace=0;		//非加密区间距
-		public int JMRamus=0;		//加密区肢数
+		public int JMRamus=2;		//加密区肢数(缺省双肢)
 		public int FJMRamus=0;		//非加密区肢数
 		public int DelNum=0;
 		public int Len=0;
