@@ -757,9 +757,8 @@ namespace FenvoRo.Other
 												tmp_LeftCorbelKind,tmp_RightCorbelKind,B_QL,
 												clsLeftCorbel.B_QL/2,clsLeftCorbel.B_QL/2,
 												clsRightCorbel.B_QL/2,clsRightCorbel.B_QL/2);
-											// FillSingleID probably tags only entries that still
-											// have no ID, which would mark just the corner bars
-											// added above. This is not shown here.
+											// FillSingleID tags only entries that still have no
+											// ID, so it marks just the corner bars added above.
 											m_JPackages[ m_JPackages.Count - 1 ].JCollection.FillSingleID("" , "转角加筋-#圈梁1" , 1000 * kk + RowID );
 										}
 									}

@@ -61,9 +61,10 @@ namespace PE.GJ
 		}
 		public void FillSingleID(string p_PartsClass,string p_JName,clsTagJ p_tagJ,int p_rowID)
 		{
+			//只给尚无编号的钢筋编号：调用者每添加一组钢筋后即编号一次
 			for(int i=0;i<Count;i++)
 			{
-				this[i].SetID(p_PartsClass,p_JName,p_tagJ,p_rowID);
+				if(this[i].ID=="") this[i].SetID(p_PartsClass,p_JName,p_tagJ,p_rowID);
 			}
 		}
 		public void FillSingleID_WithCode(int p_Code)
