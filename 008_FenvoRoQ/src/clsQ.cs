@@ -1630,7 +1630,7 @@ namespace FenvoRo.Q
 
             // For these bottom styles the first row sits p_Out (half a spacing) above the base;
             // for the rest it sits 50 above.
-            if (l_Ico.Name == "剪力强底部样式3" || l_Ico.Name == "剪力强底部样式4" || l_Ico.Name == "剪力强底部样式5")
+            if (l_Ico.Name == "剪力墙底部样式3" || l_Ico.Name == "剪力墙底部样式4" || l_Ico.Name == "剪力墙底部样式5")
             {
                 //1-墙可以伸入承台根据伸入距离，2-墙插入筏板中：底部基础为筏板即剪力墙底部样式3/样式4
                 l_s = l_Len.ToString() + "-" + p_Out.ToString();

@@ -49,9 +49,10 @@ namespace FenvoRo.StandardParts
                 PE.Para.clsTablePara mpara = (PE.Para.clsTablePara)m_parts.MainPara[i];
                 if (mpara.ParaKind == Project.ParaKind.钢材表.ToString())
                 {
+                    // The steel list is kept in the text form of the bar table in 添加辅筋模式
+                    // (rows split by ';', fields by ' '); that mode gives the table its input rows.
                     PE.Tables.clsSingleJTable table =
-                        new PE.Tables.clsSingleJTable(Project.enumSingleJTableKind.钢材);
-                    table.LoadJ(mpara.Value);
+                        new PE.Tables.clsSingleJTable(mpara.Value, Project.enumSingleJTableKind.添加辅筋模式);
 
                     PE.GJ.clsJCollection parts = table.GetJCollection_Edit;
 
