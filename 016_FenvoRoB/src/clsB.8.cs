@@ -284,7 +284,7 @@ namespace FenvoRo.B
                     int D = p_L - p_B2 - P;
                     tempJ.Len = p_B1 + p_B2 + S + D;
                     tempJ.Wffs = p_B1 + "+" + p_B2 + "+" + S + "+" + D;
-                    tempJ.Code = clsPub.GetJCode("300", p_B1, p_B2, S, D);
+                    tempJ.Code = clsPub.GetJCode("305", p_B1, p_B2, S, D);
                 }
                 this.SetJNum(tempJ, tag.TagJList[i], p_num, p_Lf.ToString() + (p_TNum != 0 ? "|" + p_TNum.ToString() : ""), NumCalcKind);
                 tempJ.Class = m_JClass;
