@@ -40,6 +40,9 @@ namespace PE.Component
             m_pnl_main = new Panel();
 
             m_cell = new clsSelectIcoCell();
+            // The cell paints before any node is picked; a zero size throws in its bitmap.
+            m_cell.Height = 60;
+            m_cell.Width = 100;
             m_cell.DoubleClickIco += new EventHandlerDoubleClickIco(this.OnDoubleClickIco);
             m_cell.Cell.Dock = DockStyle.Fill;
 
