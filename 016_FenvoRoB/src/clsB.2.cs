@@ -712,7 +712,7 @@ namespace FenvoRo.B
 
                 //加分布筋
                 p_wz_fj = p_length_Y - p_width_B2 - p_width_B3;
-                if (p_singleJ_Fujin_Up != "") p_wz_fj -= p_length_L2;
+                if (p_singleJ_Fujin_Right != "") p_wz_fj -= p_length_L2;
                 if (p_singleJ_Fujin_Down != "") p_wz_fj -= p_length_L4;
 
                 if (p_mj > 0)//上板
