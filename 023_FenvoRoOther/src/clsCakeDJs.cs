@@ -14,13 +14,13 @@ namespace FenvoRo.Other
 		private string m_savePath = "";
 
 		/// <summary>
-		/// Reads every row of every 独立基础* part listed in the project tree (WorkTree.xml).
+		/// Reads every row of every 独立基础* part listed in the project tree (worktree.xml).
 		/// Parts in the dustbin (fourth Kind field "1") are left out.
 		/// </summary>
 		public clsCakeDJs(string p_savePath)
 		{
 			m_savePath = p_savePath;
-			string file = p_savePath + "WorkTree.xml";
+			string file = p_savePath + "worktree.xml";
 			if (!System.IO.File.Exists(file)) return;
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;

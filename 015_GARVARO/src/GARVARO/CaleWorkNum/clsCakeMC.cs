@@ -209,7 +209,7 @@ namespace  PE.CaleWorkNum
 						break;
 					}
 				}
-				PE.Component.clsTree p_tree=new PE.Component.clsTree(p_savePath+"WorkTree.xml",false);
+				PE.Component.clsTree p_tree=new PE.Component.clsTree(p_savePath+"worktree.xml",false);
 				if(p_tree.GetNodeByID(p_ID)==null)
 				{
 					continue;
