@@ -37,9 +37,9 @@ namespace PE.CaleWorkNum
                 if (K_L > 0)
                 {
                     double k = K_L / 2d / 1000d;
-                    // The radius is half the length, e.g. 600 mm gives "-3.24*0.3*0.3*n"; with
+                    // The radius is half the length, e.g. 600 mm gives "-3.14*0.3*0.3*n"; with
                     // neither size nothing is deducted.
-                    v_kwffs = "-3.24*" + k.ToString() + "*" + k.ToString() + "*" + K_Num.ToString();
+                    v_kwffs = "-3.14*" + k.ToString() + "*" + k.ToString() + "*" + K_Num.ToString();
                 }
             }
             return v_wffs + v_kwffs;
