@@ -397,17 +397,9 @@ namespace FenvoRo.L
         /// </summary>
         private void CaleJ_FPF()
         {
-            m_JPackages.AddNewPackage(m_name);
-            m_JPackages[m_JPackages.Count - 1].Num = m_num * m_floorNum;
-            int l_count = m_JPackages.Count - 1;
+            int l_count = AddPackages(m_L, m_name, m_num * m_floorNum);
             if (m_L.Count == 0)
                 return;
-            for (int j = 0; j < m_L.Count; j++)
-            {
-                int l_index = j + 1;
-                m_JPackages.AddNewPackage(m_name + "(第" + l_index.ToString() + "跨)");
-                m_JPackages[m_JPackages.Count - 1].Num = m_num * m_floorNum;
-            }
             PE.GJ.clsJCollection l_jCollection;
             PE.GJ.clsTagJs l_list;
             //放置上部贯通筋
@@ -425,18 +417,9 @@ namespace FenvoRo.L
                     l_left = sp_str[0];
                     l_right = sp_str[1];
                 }
-                l_list = new clsTag(clsPub.GetSplitString(l_str, ',', 0)).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    // 未给锚固方式时按平法规则自动判断两端锚固
-                    if (l_mao == "")
-                        l_jCollection = m_L.GetJCollection_UpGuanTong(l_list[i], l_info);
-                    else
-                        l_jCollection = m_L.GetJCollection_UpGuanTong(l_list[i], l_info, l_left, l_right);
-                    l_jCollection.FillSingleID("非平法梁", "上部贯通筋-#" + k.ToString(), l_list[i], 0);
-                    m_JPackages[l_count].Add(l_jCollection);
-                }
+                // 未给锚固方式时按平法规则自动判断两端锚固
+                AddTagJ(clsPub.GetSplitString(l_str, ',', 0), m_JPackages[l_count], "非平法梁", "上部贯通筋-#" + k.ToString(), 0,
+                    (t, info) => l_mao == "" ? m_L.GetJCollection_UpGuanTong(t, info) : m_L.GetJCollection_UpGuanTong(t, info, l_left, l_right));
             }
             //放置贯通腰筋
             string l_yao = m_parts.GetParaValue("J_Yao");
@@ -445,14 +428,8 @@ namespace FenvoRo.L
             {
                 string l_str = clsPub.GetSplitString(l_yao, '|', k);
                 string l_wz = clsPub.GetSplitString(l_str, ',', 1);
-                l_list = new clsTag(clsPub.GetSplitString(l_str, ',', 0)).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = m_L.GetJCollection_GuanTongYao_FPF(l_list[i], l_info, l_wz);
-                    l_jCollection.FillSingleID("非平法梁", "贯通腰筋-#" + k.ToString(), l_list[i], 0);
-                    m_JPackages[l_count].Add(l_jCollection);
-                }
+                AddTagJ(clsPub.GetSplitString(l_str, ',', 0), m_JPackages[l_count], "非平法梁", "贯通腰筋-#" + k.ToString(), 0,
+                    (t, info) => m_L.GetJCollection_GuanTongYao_FPF(t, info, l_wz));
             }
             for (int j = 0; j < m_L.Count; j++)
             {
@@ -520,14 +497,7 @@ namespace FenvoRo.L
                     }
                 }
                 //放置下部筋
-                l_list = new clsTag(m_L[j].J_D).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = m_L.GetJCollection_D(l_list[i], l_info, j);
-                    l_jCollection.FillSingleID("非平法梁", "下部筋", l_list[i], j);
-                    m_JPackages[l_pk].Add(l_jCollection);
-                }
+                AddTagJ(m_L[j].J_D, m_JPackages[l_pk], "非平法梁", "下部筋", j, (t, info) => m_L.GetJCollection_D(t, info, j));
                 //放置本跨腰筋
                 l_yao = m_parts.GetOtherParaValue(j, "J_Yao");
                 l_n = clsPub.GetSplitCount(l_yao, '|');
@@ -535,14 +505,8 @@ namespace FenvoRo.L
                 {
                     string l_str = clsPub.GetSplitString(l_yao, '|', k);
                     string l_wz = clsPub.GetSplitString(l_str, ',', 1);
-                    l_list = new clsTag(clsPub.GetSplitString(l_str, ',', 0)).TagJList;
-                    for (int i = 0; i < l_list.Count; i++)
-                    {
-                        PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                        l_jCollection = m_L.GetJCollection_GuanTongYao_FPF(l_list[i], j, j, l_info, l_wz);
-                        l_jCollection.FillSingleID("非平法梁", "腰筋-#" + k.ToString(), l_list[i], j);
-                        m_JPackages[l_pk].Add(l_jCollection);
-                    }
+                    AddTagJ(clsPub.GetSplitString(l_str, ',', 0), m_JPackages[l_pk], "非平法梁", "腰筋-#" + k.ToString(), j,
+                        (t, info) => m_L.GetJCollection_GuanTongYao_FPF(t, j, j, info, l_wz));
                 }
                 //架立筋长度扣除两端加强筋伸入长度
                 l_jCollection = GetJCollection_JiaLi(j, l_CakeLen_Left, l_CakeLen_Right);
@@ -564,97 +528,63 @@ namespace FenvoRo.L
         /// </summary>
         private void CaleJ_PF(PE.Model_J.clsL p_L, string p_name, int p_num)
         {
-            m_JPackages.AddNewPackage(p_name);
-            m_JPackages[m_JPackages.Count - 1].Num = p_num;
-            int l_count = m_JPackages.Count - 1;
+            int l_count = AddPackages(p_L, p_name, p_num);
             if (p_L.Count == 0)
                 return;
-            for (int j = 0; j < p_L.Count; j++)
-            {
-                int l_index = j + 1;
-                m_JPackages.AddNewPackage(p_name + "(第" + l_index.ToString() + "跨)");
-                m_JPackages[m_JPackages.Count - 1].Num = p_num;
-            }
-            PE.GJ.clsJCollection l_jCollection;
             //放置上部贯通筋
-            PE.GJ.clsTagJs l_list = new clsTag(p_L.J_GuanTong_Up).TagJList;
-            for (int i = 0; i < l_list.Count; i++)
-            {
-                PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                l_jCollection = p_L.GetJCollection_UpGuanTong(l_list[i], l_info);
-                l_jCollection.FillSingleID("平法梁", "上部贯通筋", l_list[i], 0);
-                m_JPackages[l_count].Add(l_jCollection);
-            }
+            AddTagJ(p_L.J_GuanTong_Up, m_JPackages[l_count], "平法梁", "上部贯通筋", 0, (t, info) => p_L.GetJCollection_UpGuanTong(t, info));
             //放置贯通腰筋
-            l_list = new clsTag(p_L.J_GuanTong_Yao).TagJList;
-            for (int i = 0; i < l_list.Count; i++)
-            {
-                PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                l_jCollection = p_L.GetJCollection_GuanTongYao(l_list[i], l_info);
-                l_jCollection.FillSingleID("平法梁", "贯通腰筋", l_list[i], 0);
-                m_JPackages[l_count].Add(l_jCollection);
-            }
+            AddTagJ(p_L.J_GuanTong_Yao, m_JPackages[l_count], "平法梁", "贯通腰筋", 0, (t, info) => p_L.GetJCollection_GuanTongYao(t, info));
             for (int j = 0; j < p_L.Count; j++)
             {
                 int l_pk = l_count + j + 1;
+                PE.GJ.clsJPackage l_pkg = m_JPackages[l_pk];
                 // A、B、C位置筋会在传入的标注项上扣减已由相邻位置放置的根数，每个位置重新解析标注
-                l_list = new clsTag(p_L[j].J_A).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = p_L.GetJCollection_A(l_list[i], l_info, j);
-                    l_jCollection.FillSingleID("平法梁", "A位置筋", l_list[i], j);
-                    m_JPackages[l_pk].Add(l_jCollection);
-                }
-                l_list = new clsTag(p_L[j].J_B).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = p_L.GetJCollection_B(l_list[i], l_info, j);
-                    l_jCollection.FillSingleID("平法梁", "B位置筋", l_list[i], j);
-                    m_JPackages[l_pk].Add(l_jCollection);
-                }
-                l_list = new clsTag(p_L[j].J_C).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = p_L.GetJCollection_C(l_list[i], l_info, j);
-                    l_jCollection.FillSingleID("平法梁", "C位置筋", l_list[i], j);
-                    m_JPackages[l_pk].Add(l_jCollection);
-                }
+                AddTagJ(p_L[j].J_A, l_pkg, "平法梁", "A位置筋", j, (t, info) => p_L.GetJCollection_A(t, info, j));
+                AddTagJ(p_L[j].J_B, l_pkg, "平法梁", "B位置筋", j, (t, info) => p_L.GetJCollection_B(t, info, j));
+                AddTagJ(p_L[j].J_C, l_pkg, "平法梁", "C位置筋", j, (t, info) => p_L.GetJCollection_C(t, info, j));
                 //下部筋（含加腋筋）
-                l_list = new clsTag(p_L[j].J_D).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = p_L.GetJCollection_D(l_list[i], l_info, j);
-                    l_jCollection.FillSingleID("平法梁", "D位置筋", l_list[i], j);
-                    m_JPackages[l_pk].Add(l_jCollection);
-                }
+                AddTagJ(p_L[j].J_D, l_pkg, "平法梁", "D位置筋", j, (t, info) => p_L.GetJCollection_D(t, info, j));
                 //本跨腰筋
-                l_list = new clsTag(p_L[j].J_Yao).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = p_L.GetJCollection_GuanTongYao(l_list[i], j, j, l_info);
-                    l_jCollection.FillSingleID("平法梁", "腰筋", l_list[i], j);
-                    m_JPackages[l_pk].Add(l_jCollection);
-                }
+                AddTagJ(p_L[j].J_Yao, l_pkg, "平法梁", "腰筋", j, (t, info) => p_L.GetJCollection_GuanTongYao(t, j, j, info));
                 //架立筋
-                l_list = new clsTag(p_L[j].J_JiaLi).TagJList;
-                for (int i = 0; i < l_list.Count; i++)
-                {
-                    PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                    l_jCollection = p_L.GetJCollection_JiaLi(l_list[i], l_info, j);
-                    l_jCollection.FillSingleID("平法梁", "架立筋", l_list[i], j);
-                    m_JPackages[l_pk].Add(l_jCollection);
-                }
+                AddTagJ(p_L[j].J_JiaLi, l_pkg, "平法梁", "架立筋", j, (t, info) => p_L.GetJCollection_JiaLi(t, info, j));
                 CaleJ_Span_Other(p_L, j, l_pk);
             }
             if (p_L.XT_Left.L > 0)
                 CaleJ_XT(p_L, "Left", p_name, p_num);
             if (p_L.XT_Right.L > 0)
                 CaleJ_XT(p_L, "Right", p_name, p_num);
+        }
+
+        /// <summary>
+        /// 梁包及其后各跨的包（“梁名(第n跨)”），返回梁包的序号
+        /// </summary>
+        private int AddPackages(PE.Model_J.clsL p_L, string p_name, int p_num)
+        {
+            m_JPackages.AddNewPackage(p_name, p_num);
+            int l_count = m_JPackages.Count - 1;
+            for (int j = 0; j < p_L.Count; j++)
+            {
+                int l_index = j + 1;
+                m_JPackages.AddNewPackage(p_name + "(第" + l_index.ToString() + "跨)", p_num);
+            }
+            return l_count;
+        }
+
+        /// <summary>
+        /// 标注中的每组钢筋：p_get按该组的计算信息生成钢筋，编号后放入钢筋包
+        /// </summary>
+        private void AddTagJ(string p_tag, PE.GJ.clsJPackage p_pkg, string p_partsClass, string p_jName, int p_index,
+            Func<PE.GJ.clsTagJ, PE.Format.clsCaleInfo, PE.GJ.clsJCollection> p_get)
+        {
+            PE.GJ.clsTagJs l_list = new clsTag(p_tag).TagJList;
+            for (int i = 0; i < l_list.Count; i++)
+            {
+                PE.GJ.clsJCollection l_jCollection = p_get(l_list[i], GetCaleInfo(l_list[i]));
+                l_jCollection.FillSingleID(p_partsClass, p_jName, l_list[i], p_index);
+                p_pkg.Add(l_jCollection);
+            }
         }
 
         /// <summary>
@@ -738,22 +668,8 @@ namespace FenvoRo.L
         private void CaleJ_XT_Other(PE.Model_J.clsCakeL_XT p_xt, PE.GJ.clsJPackage p_pkg, int p_rowID, string p_sm)
         {
             PE.GJ.clsJCollection l_jCollection;
-            PE.GJ.clsTagJs l_list = new clsTag(p_xt.J_Down).TagJList;
-            for (int i = 0; i < l_list.Count; i++)
-            {
-                PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                l_jCollection = p_xt.GetJCollection_Down(l_list[i], l_info);
-                l_jCollection.FillSingleID("悬挑梁", p_sm + "下部筋", l_list[i], p_rowID);
-                p_pkg.Add(l_jCollection);
-            }
-            l_list = new clsTag(p_xt.J_Yao).TagJList;
-            for (int i = 0; i < l_list.Count; i++)
-            {
-                PE.Format.clsCaleInfo l_info = GetCaleInfo(l_list[i]);
-                l_jCollection = p_xt.GetJCollection_Yao(l_list[i], l_info);
-                l_jCollection.FillSingleID("悬挑梁", p_sm + "腰筋", l_list[i], p_rowID);
-                p_pkg.Add(l_jCollection);
-            }
+            AddTagJ(p_xt.J_Down, p_pkg, "悬挑梁", p_sm + "下部筋", p_rowID, (t, info) => p_xt.GetJCollection_Down(t, info));
+            AddTagJ(p_xt.J_Yao, p_pkg, "悬挑梁", p_sm + "腰筋", p_rowID, (t, info) => p_xt.GetJCollection_Yao(t, info));
             if (p_xt.J_GuJin != "")
             {
                 l_jCollection = p_xt.GetJCollection_GuJ(m_In);

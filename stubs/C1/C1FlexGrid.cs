@@ -583,10 +583,11 @@ namespace C1.Win.C1FlexGrid
 			}
 			string list = GetCellStyleDisplay(p_row, p_col).ComboList, text = CellText(p_row, p_col);
 			Control ed = m_text;
+			m_editor = ed; m_editRow = p_row; m_editCol = p_col;
 			m_filling = true;
 			if (list != "" && list != "...")
 			{
-				ed = m_combo;
+				ed = m_combo; m_editor = ed;
 				m_combo.Items.Clear();
 				m_combo.Items.AddRange(list.Split('|').Where(x => x != "").Cast<object>().ToArray());
 				m_combo.DropDownStyle = list.StartsWith("|") ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
@@ -595,7 +596,6 @@ namespace C1.Win.C1FlexGrid
 			}
 			else m_text.Text = text;
 			m_filling = false;
-			m_editor = ed; m_editRow = p_row; m_editCol = p_col;
 			RowColEventArgs e = new RowColEventArgs(p_row, p_col);
 			if (StartEdit != null) StartEdit(this, e);
 			if (e.Cancel || m_editor != ed) { if (m_editor == ed) m_editor = null; return false; }

@@ -33,7 +33,9 @@ namespace Project
         public static void ChangeHalfKey(IntPtr p_Handle)
         {
             // Only acts when the input method is open and its conversion status can be read.
-            IntPtr vHimc = ImmGetContext(p_Handle);
+            IntPtr vHimc;
+            // imm32 exists only on Windows; where it is missing there is no input method to switch.
+            try { vHimc = ImmGetContext(p_Handle); } catch (DllNotFoundException) { return; }
             if (ImmGetOpenStatus(vHimc))
             {
                 int b = 0, d = 0;

@@ -777,7 +777,11 @@ namespace PE.Component
         /// </summary>
         public void DelNode()
         {
+            TreeNode parent = this.m_tree.SelectedNode.Parent;
             this.m_tree.SelectedNode.Remove();
+            // The Windows tree view selects another node when the selected one goes; Mono's leaves none,
+            // and the callers go on with the selected node (restore, add), so the parent is selected.
+            if (this.m_tree.SelectedNode == null) this.m_tree.SelectedNode = parent;
         }
         /// <summary>
         /// 根据楼层刷新树

@@ -14,18 +14,12 @@ namespace PE.Form
 	/// System\IcoDir.xml, with its parameters filled in ("name|p1=v1,..."), or a formula typed
 	/// here, returned with the prefix '@' (or the prefix '@'/'#' of the formula it was opened with).
 	/// </summary>
-	public class frmSelectModelByClass : PE.FormDir.ImeForm
+	public class frmSelectModelByClass : frmIcoCellBase
 	{
 		private System.Windows.Forms.TreeView m_tree;
-		private System.Windows.Forms.Label lblback;
-		private System.Windows.Forms.Button btnSure;
-		private System.Windows.Forms.Button btnCancel;
-		private System.ComponentModel.Container components = null;
-
 		private System.Windows.Forms.CheckBox chkWffs;
 		private System.Windows.Forms.TextBox txtWffs;
 
-		private Component.clsIcoCell m_icoCell;
 		private string m_icoString="";
 		private string m_prefix="@";
 
@@ -58,10 +52,7 @@ namespace PE.Form
 				icoString=p_icoString;
 			txtWffs.Enabled=chkWffs.Checked;
 
-			string selectName=null;
-			if(icoString!="")
-				selectName=new clsIco(icoString).Name;
-			TreeNode selNode=FindLeaf(m_tree.Nodes,selectName);
+			TreeNode selNode=(icoString!="")?FindLeaf(m_tree.Nodes,new clsIco(icoString).Name):null;
 			if(selNode!=null)
 			{
 				// The cell is built first, so selecting its own node keeps the values carried in
@@ -72,72 +63,10 @@ namespace PE.Form
 			}
 		}
 
-		private void AddNodes(XmlElement p_ele,TreeNodeCollection p_nodes)
-		{
-			foreach(XmlNode n in p_ele.ChildNodes)
-			{
-				XmlElement ele=n as XmlElement;
-				if(ele==null || ele.Attributes["Name"]==null)continue;
-				TreeNode node=new TreeNode(ele.Attributes["Name"].InnerText);
-				node.Tag=(ele.Attributes["Kind"]!=null)?ele.Attributes["Kind"].InnerText:"Leaf";
-				p_nodes.Add(node);
-				AddNodes(ele,node.Nodes);
-			}
-		}
-
-		/// <summary>
-		/// Finds the first icon node of that name.
-		/// </summary>
-		private TreeNode FindLeaf(TreeNodeCollection p_nodes,string p_name)
-		{
-			foreach(TreeNode node in p_nodes)
-			{
-				if(IsLeaf(node) && node.Text==p_name)
-					return node;
-				TreeNode child=FindLeaf(node.Nodes,p_name);
-				if(child!=null)return child;
-			}
-			return null;
-		}
-
-		private bool IsLeaf(TreeNode p_node)
-		{
-			return p_node.Tag!=null && p_node.Tag.ToString().Split('|')[0]=="Leaf";
-		}
-
-		private void RefreshCell(string p_icoName)
-		{
-			if(m_icoCell!=null&&this.Controls.Contains(m_icoCell.Cell))
-				this.Controls.Remove(m_icoCell.Cell);
-			m_icoCell=new Component.clsIcoCell(p_icoName);
-			m_icoCell.EndParaEnter+=new EventHandler(IcoEndParaEnter);
-			m_icoCell.Cell.Left=lblback.Left+1;
-			m_icoCell.Cell.Top=lblback.Top+1;
-			m_icoCell.Cell.Width=lblback.Width-2;
-			m_icoCell.Cell.Height=lblback.Height-2;
-			this.Controls.Add(m_icoCell.Cell);
-			m_icoCell.Cell.BringToFront();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
 		#region Windows 窗体设计器生成的代码
 		private void InitializeComponent()
 		{
 			this.m_tree = new System.Windows.Forms.TreeView();
-			this.lblback = new System.Windows.Forms.Label();
-			this.btnSure = new System.Windows.Forms.Button();
-			this.btnCancel = new System.Windows.Forms.Button();
 			this.chkWffs = new System.Windows.Forms.CheckBox();
 			this.txtWffs = new System.Windows.Forms.TextBox();
 			this.SuspendLayout();
@@ -150,34 +79,11 @@ namespace PE.Form
 			this.m_tree.Size = new System.Drawing.Size(192, 340);
 			this.m_tree.TabIndex = 0;
 			this.m_tree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.m_tree_AfterSelect);
-			this.m_tree.KeyDown += new System.Windows.Forms.KeyEventHandler(this.m_tree_KeyDown);
-			// 
-			// lblback
-			// 
-			this.lblback.BackColor = System.Drawing.Color.Gray;
-			this.lblback.Location = new System.Drawing.Point(200, 4);
-			this.lblback.Name = "lblback";
-			this.lblback.Size = new System.Drawing.Size(536, 340);
-			this.lblback.TabIndex = 1;
+			this.m_tree.KeyDown += new System.Windows.Forms.KeyEventHandler(this.IcoList_KeyDown);
 			// 
 			// btnSure
 			// 
-			this.btnSure.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnSure.Location = new System.Drawing.Point(568, 352);
-			this.btnSure.Name = "btnSure";
-			this.btnSure.Size = new System.Drawing.Size(80, 24);
-			this.btnSure.TabIndex = 2;
-			this.btnSure.Text = "确定";
 			this.btnSure.Click += new System.EventHandler(this.btnSure_Click);
-			// 
-			// btnCancel
-			// 
-			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCancel.Location = new System.Drawing.Point(656, 352);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Size = new System.Drawing.Size(80, 24);
-			this.btnCancel.TabIndex = 3;
-			this.btnCancel.Text = "取消";
 			// 
 			// chkWffs
 			// 
@@ -197,21 +103,10 @@ namespace PE.Form
 			// 
 			// frmSelectModelByClass
 			// 
-			this.CancelButton = this.btnCancel;
-			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
-			this.ClientSize = new System.Drawing.Size(740, 383);
 			this.Controls.Add(this.txtWffs);
 			this.Controls.Add(this.chkWffs);
-			this.Controls.Add(this.btnCancel);
-			this.Controls.Add(this.btnSure);
-			this.Controls.Add(this.lblback);
 			this.Controls.Add(this.m_tree);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
 			this.Name = "frmSelectModelByClass";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "选择计算式";
 			this.ResumeLayout(false);
 
@@ -229,12 +124,7 @@ namespace PE.Form
 					m_icoString=m_prefix+txtWffs.Text.Trim();
 				return;
 			}
-			// Without an icon shown there is nothing to return, so the dialog stays open.
-			if(m_icoCell==null)
-			{
-				this.DialogResult=DialogResult.None;
-				return;
-			}
+			if(!HasCell())return;
 			m_icoString=m_icoCell.ICO.ToString();
 		}
 
@@ -255,19 +145,5 @@ namespace PE.Form
 			}
 		}
 
-		private void m_tree_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
-		{
-			if(e.KeyCode==Keys.Return && m_icoCell!=null)
-			{
-				// Enter moves to the first parameter; with none, focus goes to OK.
-				if(m_icoCell.ActiveEditPara()==false)
-					btnSure.Focus();
-			}
-		}
-
-		private void IcoEndParaEnter(object sender,EventArgs e)
-		{
-			btnSure.Focus();
-		}
 	}
 }

@@ -668,12 +668,10 @@ namespace PE.Model_J
                     else
                     {
                         // End support of a frame beam: if the room in the support (hc less cover)
-                        // does not exceed the critical straight length, the bar is straight at the
+                        // reaches the critical straight length, the bar is straight at the
                         // critical length; otherwise it runs to the far face and bends. Example:
-                        // hc=600, BHC=25, critical 500 gives 575 > 500, so it bends. Here equality
-                        // counts as straight; the non-frame and bottom-bar branches below use a
-                        // strict <.
-                        if (hc - BHC <= xValueA)
+                        // hc=400, BHC=25, critical 850 gives 375 < 850, so it bends.
+                        if (hc - BHC >= xValueA)
                         {
                             xCCI.A = xValueA;
                             xCCI.B = 0;
@@ -790,7 +788,7 @@ namespace PE.Model_J
                     }
                     else
                     {
-                        if (hc - BHC < xValueA)
+                        if (hc - BHC >= xValueA)
                         {
                             xCCI.A = xValueA;
                             xCCI.B = 0;
@@ -3352,7 +3350,7 @@ namespace PE.Model_J
                     }
                     else
                     {
-                        if (hc - BHC < xValueA)
+                        if (hc - BHC >= xValueA)
                         {
                             xCCI.A = xValueA;
                             xCCI.B = 0;
@@ -3412,7 +3410,7 @@ namespace PE.Model_J
                     }
                     else
                     {
-                        if (hc - BHC < xValueA)
+                        if (hc - BHC >= xValueA)
                         {
                             xCCI.A = xValueA;
                             xCCI.B = 0;

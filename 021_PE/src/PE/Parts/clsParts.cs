@@ -1514,8 +1514,8 @@ namespace PE.Parts
 				if(tp.Name=="PartsKind")
 				{
 					string val=tp.Value;
-					PE.Config.clsGangJClass gjc=new PE.Config.clsGangJClass();
-					var=gjc.Name(val);
+					PE.Config.clsPartsKind pk=new PE.Config.clsPartsKind();
+					var=pk.GetGangJClass(val);
 					break;
 				}
 			}

@@ -107,7 +107,8 @@ namespace PE.UserControl
             tNode.Text = "工程";
             tNode.ImageIndex = 0;
             tNode.SelectedImageIndex = 0;
-            string[] agj = System.IO.Directory.GetFiles(m_path, "*.lbgj");
+            // The patterns are written in the case the files are saved with (.LBGJ/.LBGJ5), as a case-sensitive file system needs.
+            string[] agj = System.IO.Directory.GetFiles(m_path, "*.LBGJ");
             for (int i = 0; i < agj.Length; i++)
             {
                 System.Windows.Forms.TreeNode a = new System.Windows.Forms.TreeNode();
@@ -120,7 +121,7 @@ namespace PE.UserControl
                 tNode.Nodes.Add(a);
             }
 
-            agj = System.IO.Directory.GetFiles(m_path, "*.lbgj5");
+            agj = System.IO.Directory.GetFiles(m_path, "*.LBGJ5");
             for (int i = 0; i < agj.Length; i++)
             {
                 System.Windows.Forms.TreeNode a = new System.Windows.Forms.TreeNode();
@@ -165,7 +166,7 @@ namespace PE.UserControl
                 node.SelectedImageIndex = 1;
 
 
-                string[] arr = System.IO.Directory.GetFiles(pathArr[i], "*.lbgj");
+                string[] arr = System.IO.Directory.GetFiles(pathArr[i], "*.LBGJ");
                 for (int j2 = 0; j2 < arr.Length; j2++)
                 {
                     System.Windows.Forms.TreeNode a = new System.Windows.Forms.TreeNode();
@@ -176,7 +177,7 @@ namespace PE.UserControl
                     node.Nodes.Add(a);
                 }
 
-                arr = System.IO.Directory.GetFiles(pathArr[i], "*.lbgj5");
+                arr = System.IO.Directory.GetFiles(pathArr[i], "*.LBGJ5");
                 for (int j2 = 0; j2 < arr.Length; j2++)
                 {
                     System.Windows.Forms.TreeNode a = new System.Windows.Forms.TreeNode();
@@ -348,7 +349,7 @@ namespace PE.UserControl
                     
                     // The node is removed only after the file is gone, so the tree never loses an
                     // entry whose file still exists.
-                    m_tree.Nodes.Remove(m_tree.SelectedNode);
+                    m_tree.SelectedNode.Remove();
                 }
             }
         }

@@ -145,8 +145,8 @@ namespace PE.UserControl
 			// This raises cmbStandard_SelectedIndexChanged, which is what fills cmbCircsKind for
 			// the first time, so the handler must already be wired by InitializeComponent.
 			cmbStandard.SelectedIndex = 0;
-			//写默认值
-			txtWorkCode.Text = System.DateTime.Now.ToShortDateString() ;
+			//写默认值 (the save name is a file name, so the date keeps no '/')
+			txtWorkCode.Text = System.DateTime.Now.ToShortDateString().Replace('/', '-') ;
 			txtEditDate.Text = System.DateTime.Now.ToShortDateString() ;
 			
             PE.Sys.clsSystemSetup theSystemSetup = new PE.Sys.clsSystemSetup();

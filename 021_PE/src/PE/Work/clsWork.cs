@@ -316,8 +316,8 @@ namespace PE.Work
         public void OpenTemp(string p_DirName, System.Windows.Forms.Form Mdifrm)
         {
             //解析工程代码
-            string[] ss = p_DirName.Split(new char[]{'\\'});
-            // The last folder name gives the code. A leading "D" is stripped because SavePath
+            string[] ss = p_DirName.Split(new char[]{'\\','/'});
+            // The last folder name gives the code (the path may use either separator). A leading "D" is stripped because SavePath
             // names temp folders "D" + code. For example, ...\Temp\D2041 gives code 2041.
             Code = ss[ss.Length-1];
             if (Code.Substring(0,1) == "D")

@@ -564,11 +564,11 @@ namespace PE.Work
 			{
 				if ( values[0] == "Dir" &&values.Length > 1 && values[1] == "Work" )			//工程文件夹
 				{
-					m_ProjectTree.Nodes.Remove( m_ProjectTree.SelectedNode );
+					m_ProjectTree.SelectedNode.Remove();
 				}
 				else		//菜单详细文件夹
 				{
-					m_ProjectTree.Nodes.Remove( m_ProjectTree.SelectedNode );
+					m_ProjectTree.SelectedNode.Remove();
 				}
 			}
 		}

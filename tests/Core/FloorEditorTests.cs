@@ -1,0 +1,107 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PE.Tests.Core
+{
+    // The rules behind the project dialogs of 021: the floors PE.UserControl.ctlFloorEditor returns, the floor codes
+    // PE.Form.frmSelectCaleFloor returns, and the part kinds PE.Form.frmSelectParts offers for one category.
+    public class FloorEditorTests
+    {
+        static string Text(PE.Floor.clsFloors p_floors)
+        {
+            string s = "";
+            for (int i = 0; i < p_floors.Count; i++)
+                s += p_floors[i].Name + ":" + p_floors[i].SameCount + ":" + p_floors[i].FloorHeight + " ";
+            return s.Trim();
+        }
+
+        static void Click(Control p_parent, string p_button)
+        {
+            ((Button)p_parent.Controls[p_button]).PerformClick();
+        }
+
+        static PE.Floor.clsFloors Floors()
+        {
+            PE.Floor.clsFloors floors = new PE.Floor.clsFloors();
+            floors.AddFloor("1", 1, 4.2);
+            floors.AddFloor("2,3", 2, 3.3);
+            floors.LevelAtBottom = -1.5;
+            return floors;
+        }
+
+        [Fact]
+        public void FloorEditor_ReturnsLoadedAndEditedFloors()
+        {
+            WorkTests.Start();
+            PE.UserControl.ctlFloorEditor ed = new PE.UserControl.ctlFloorEditor();
+            System.Windows.Forms.Form f = new System.Windows.Forms.Form();
+            f.Controls.Add(ed);
+            f.Show();
+            ed.LoadFloors(Floors());
+            Assert.Equal("1:1:4.2 2,3:2:3.3", Text(ed.GetFloors));
+            Assert.Equal(-1.5, ed.GetFloors.LevelAtBottom);
+
+            DataGridView g = (DataGridView)ed.Controls["m_f"];
+            Click(ed, "btnAdd");                                 // a new name, one floor, the height of the floor below
+            Assert.Equal("1:1:4.2 2,3:2:3.3 新建楼层1:1:3.3", Text(ed.GetFloors));
+            g.CurrentCell = g[0, 1];
+            Click(ed, "btnInsert");                              // under the current floor
+            Assert.Equal("1:1:4.2 新建楼层2:1:4.2 2,3:2:3.3 新建楼层1:1:3.3", Text(ed.GetFloors));
+            g.CurrentCell = g[0, 1];
+            Click(ed, "btnDel");
+            g[0, 2].Value = "3";                                 // already one of "2,3": dropped
+            g[0, 0].Value = " ";                                 // no name: skipped
+            Assert.Equal("2,3:2:3.3", Text(ed.GetFloors));
+            f.Close();
+        }
+
+        [Fact]
+        public void SelectCaleFloor_SameFloorsGiveEachCode()
+        {
+            frmSelectCaleFloorTest(new[] { 1 }, "2,3|2|3");
+            frmSelectCaleFloorTest(new[] { 0, 1 }, "1|2,3|2|3");
+            frmSelectCaleFloorTest(new int[0], "");
+        }
+
+        static void frmSelectCaleFloorTest(int[] p_checked, string p_expected)
+        {
+            PE.Form.frmSelectCaleFloor frm = new PE.Form.frmSelectCaleFloor(Floors());
+            frm.Show();
+            CheckedListBox lst = frm.Controls.OfType<CheckedListBox>().First();
+            foreach (int i in p_checked) lst.SetItemChecked(i, true);
+            Click(frm, "btnSure");
+            Assert.Equal(p_expected, string.Join("|", frm.SelectedFloorArray.Cast<string>()));
+            frm.Close();
+        }
+
+        [Fact]
+        public void SelectParts_OffersTheKindsOfOneCategory()
+        {
+            WorkTests.Start();
+            PE.Form.frmSelectParts frm = new PE.Form.frmSelectParts("梁");
+            ArrayList added = new ArrayList();
+            frm.OnAddParts += delegate (string p_name, string p_text) { added.Add(p_name + "/" + p_text); };
+            frm.Show();
+            TreeView tree = frm.Controls.OfType<TreeView>().First();
+            Assert.Equal(1, tree.Nodes.Count);
+            Assert.Equal("梁", tree.Nodes[0].Text);
+            Assert.Equal(21, tree.Nodes[0].Nodes.Count);         // the 梁 kinds of System\PartsDir.xml
+            Assert.Equal("框架梁", frm.Controls["txtName"].Text);   // the first kind, proposed as the part's name
+
+            tree.SelectedNode = tree.Nodes[0].Nodes[1];
+            frm.Controls["txtName"].Text = "L1";
+            Click(frm, "btnAdd");
+            Click(frm, "btnSure");
+            Assert.Equal("次梁/L1", string.Join(",", added.Cast<string>()));
+            Assert.Equal("次梁", frm.PartsName);
+            Assert.Equal("L1", frm.PartsText);
+            tree.SelectedNode = tree.Nodes[0];                    // a folder is no kind
+            Click(frm, "btnSure");
+            Assert.Equal("", frm.PartsName);
+            frm.Close();
+        }
+    }
+}

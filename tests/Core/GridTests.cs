@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using Xunit;
+
+namespace PE.Tests.Core
+{
+    // The grid under 021's main-parameter table (PE.Tables.clsMainParaTable): Refresh fills one row per parameter of
+    // the part; an edit in the value column raises AfterEdit, which applies the table's rules and hands the value on.
+    public class GridTests
+    {
+        const string Def =
+            "<Parts Name=\"{0}\"><MainPara>" +
+            "<Para Name=\"BH_L\" Caption=\"砼标号\" Value=\"C30\" RefValue=\"\" Align=\"居中\" ParaKind=\"砼标号\" Width=\"60\"/>" +
+            "<Para Name=\"BHC_L\" Caption=\"保护层\" Value=\"25\" RefValue=\"\" Align=\"居中\" ParaKind=\"数值\" Width=\"60\"/>" +
+            "<Para Name=\"J_Up\" Caption=\"上部筋\" Value=\"\" RefValue=\"\" Align=\"居中\" ParaKind=\"钢筋信息\" Width=\"60\"/>" +
+            "</MainPara></Parts>";
+
+        internal static PE.Tables.clsMainParaTable Table(string p_save, out C1FlexGrid p_grid)
+        {
+            string name = "测试梁" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            File.WriteAllText(TestDirs.AppDir + "System/Parts/" + name + ".xml", string.Format(Def, name));
+            PE.Parts.clsParts p = new PE.Parts.clsParts(name, p_save, 7);
+            File.Delete(TestDirs.AppDir + "System/Parts/" + name + ".xml");
+            PE.Work.clsWork w = new PE.Work.clsWork();
+            w.SavePath = p_save;
+            w.WorkInfo = new PE.Work.clsWorkInfo();
+            w.WorkInfo.CircsKind = "露天或室内高湿度环境";
+            p.Work = w;
+            PE.Tables.clsMainParaTable t = new PE.Tables.clsMainParaTable();
+            t.Parts = p;
+            System.Windows.Forms.Form f = new System.Windows.Forms.Form();
+            f.Controls.Add(t.Table);
+            f.Show();
+            t.Refresh();
+            p_grid = t.Table.Controls.OfType<C1FlexGrid>().First();
+            return t;
+        }
+
+        // Edits cell (row, 3) as a user would: the editor opens, takes the text, and leaving the cell commits it.
+        static Control Edit(C1FlexGrid p_grid, int p_row, string p_text)
+        {
+            p_grid.Row = p_row;
+            p_grid.Col = 3;
+            p_grid.StartEditing();
+            Control ed = p_grid.Editor;
+            if (ed is ComboBox) ((ComboBox)ed).SelectedItem = p_text;
+            else ed.Text = p_text;
+            p_grid.Row = p_row == 1 ? 2 : 1;
+            return ed;
+        }
+
+        [Fact]
+        public void MainParaTable_RowsFilled_ComboEditRaisesAfterEdit()
+        {
+            string save = WorkTests.Start();
+            C1FlexGrid g;
+            PE.Tables.clsMainParaTable t = Table(save, out g);
+            Assert.Equal(4, g.Rows.Count);
+            Assert.Equal("BH_L 砼标号 C30", g[1, 1] + " " + g[1, 2] + " " + g[1, 3]);
+            Assert.Equal("J_Up", g[3, 1]);
+            Assert.StartsWith("C15|C20|", g.GetCellStyleDisplay(1, 3).ComboList);   // the grades of System\Concrete.XML
+
+            Assert.IsType<ComboBox>(Edit(g, 1, "C20"));
+            Assert.Equal("C20", t.Parts.GetParaValue("BH_L"));
+            Assert.Equal("45", g[2, 3].ToString());               // the cover below follows the grade and the environment
+            Directory.Delete(save, true);
+        }
+
+        [Fact]
+        public void BarText_GradeAdded_InvalidTextRefused()
+        {
+            string save = WorkTests.Start();
+            C1FlexGrid g;
+            PE.Tables.clsMainParaTable t = Table(save, out g);
+            PE.Sys.clsSystemSetup sys = new PE.Sys.clsSystemSetup();
+            Edit(g, 3, "420+222");                                 // no grade given: the project's default (二级钢)
+            Assert.Equal("4" + sys.WithStr_B + "20+2" + sys.WithStr_B + "22", g[3, 3]);
+            Assert.Equal(g[3, 3], t.Parts.GetParaValue("J_Up"));
+
+            WorkTests.Answer(DialogResult.OK);
+            Edit(g, 3, "4" + sys.WithStr_B + "20@@");
+            Assert.NotNull(g.Editor);                              // the edit stays open on the cell
+            Assert.Equal(3, g.Row);
+            Assert.Equal("4" + sys.WithStr_B + "20+2" + sys.WithStr_B + "22", t.Parts.GetParaValue("J_Up"));
+            g.Editor.Text = "";                                    // an empty text is taken
+            g.Row = 1;
+            Assert.Equal("", t.Parts.GetParaValue("J_Up"));
+            Directory.Delete(save, true);
+        }
+    }
+}
