@@ -33,9 +33,7 @@ namespace Project
         public static void ChangeHalfKey(IntPtr p_Handle)
         {
             // Only acts when the input method is open and its conversion status can be read.
-            IntPtr vHimc;
-            // imm32 exists only on Windows; where it is missing there is no input method to switch.
-            try { vHimc = ImmGetContext(p_Handle); } catch (DllNotFoundException) { return; }
+            IntPtr vHimc = ImmGetContext(p_Handle);
             if (ImmGetOpenStatus(vHimc))
             {
                 int b = 0, d = 0;

@@ -14,14 +14,7 @@ namespace PE.FormDir
 		protected override void OnActivated(EventArgs e)
 		{
 			base.OnActivated(e);
-			// imm32 exists only on Windows; where it is missing there is no input method to switch.
-			try
-			{
-				Project.clsAPI.ChangeHalfKey(this.Handle);
-			}
-			catch(TypeLoadException)
-			{
-			}
+			Project.clsAPI.ChangeHalfKey(this.Handle);
 		}
 	}
 }
