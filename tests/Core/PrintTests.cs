@@ -19,13 +19,15 @@ namespace PE.Tests.Core
             t.Interval = 50;
             t.Tick += delegate
             {
+                foreach (System.Windows.Forms.Form f in Application.OpenForms) System.IO.File.AppendAllText("/tmp/h19_dbg.txt", f.GetType().Name + ":" + f.Visible + ":" + f.Text + ":" + (f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) == null ? "" : f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)) + " ");
+                System.IO.File.AppendAllText("/tmp/h19_dbg.txt", "\n");
                 foreach (System.Windows.Forms.Form f in Application.OpenForms)
                 {
-                    if (!(f is PrintPreviewDialog)) continue;
+                    if (!(f is PrintPreviewDialog) || !f.Visible) continue;
                     t.Stop();
                     FieldInfo fi = typeof(PrintDocument).GetField("PrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
                     engine = (Pre.clsPre_MainClass)((Delegate)fi.GetValue(((PrintPreviewDialog)f).Document)).Target;
-                    f.Close();
+                    f.DialogResult = DialogResult.Cancel;
                     return;
                 }
             };

@@ -3857,7 +3857,7 @@ namespace PE.Form
 				frm.Work =m_work;
                 // Formula sheets carry their own norm kind. All other parts use the project's
                 // WithDE parameter.
-                if (m_work.ActiveParts.Name == "计算式")
+                if (m_work.ActiveParts != null && m_work.ActiveParts.Name == "计算式")
                 {
                     PE.Config.clsDEIndex ruleIndex = new Config.clsDEIndex();
                     string deKey = ruleIndex.GetDEKey(m_work.ActiveParts.GetParaValue("DEKind"));

@@ -80,7 +80,7 @@ namespace PE.UserControl
         public PE.GDI.cAxisCarrier AxisCarrier
         {
             get{return m_AxisCarrier;}
-            set{m_AxisCarrier=value;}
+            set{m_AxisCarrier=value;m_AxisCarrier.Grid=m_f;m_AxisCarrier.Cells=m_Cells;}
         }
         /// <summary>
         /// 返回网格
