@@ -54,7 +54,7 @@ namespace Project
         /// <summary>
         /// Edit-state values are set by hand; add new ones with new numbers.
         /// </summary>
-        选择单筋模式=0, 编辑单筋模式= 1, 输入单筋模式 = 2, 添加辅筋模式=3,自定义箍筋 = 4, 钢材 = 5
+        选择单筋模式=0, 编辑单筋模式= 1, 输入单筋模式 = 2, 添加辅筋模式=3,自定义箍筋 = 4
     }
     /// <summary>
     /// 钢筋工程之结构类型
