@@ -935,10 +935,18 @@ namespace C1.Win.C1FlexGrid
 			if (text != "" && c1 == c2 && MergesAt(p_row, p_col, false))
 			{
 				int lo = p_row < m_rows.Fixed ? 0 : m_rows.Fixed, hi = p_row < m_rows.Fixed ? m_rows.Fixed - 1 : m_rows.Count - 1;
-				while (r1 > lo && CellText(r1 - 1, p_col) == text && MergesAt(r1 - 1, p_col, false)) r1--;
-				while (r2 < hi && CellText(r2 + 1, p_col) == text && MergesAt(r2 + 1, p_col, false)) r2++;
+				while (r1 > lo && CellText(r1 - 1, p_col) == text && MergesAt(r1 - 1, p_col, false) && !JoinsAlongRow(r1 - 1, p_col)) r1--;
+				while (r2 < hi && CellText(r2 + 1, p_col) == text && MergesAt(r2 + 1, p_col, false) && !JoinsAlongRow(r2 + 1, p_col)) r2++;
 			}
 			return new CellRange(this, r1, c1, r2, c2);
+		}
+
+		/// <summary>Whether the cell already joins a neighbour along its merging row (so it joins no column block).</summary>
+		private bool JoinsAlongRow(int p_row, int p_col)
+		{
+			string text = CellText(p_row, p_col);
+			int lo = p_col < m_cols.Fixed ? 0 : m_cols.Fixed, hi = p_col < m_cols.Fixed ? m_cols.Fixed - 1 : m_cols.Count - 1;
+			return text != "" && MergesAt(p_row, p_col, true) && ((p_col > lo && CellText(p_row, p_col - 1) == text) || (p_col < hi && CellText(p_row, p_col + 1) == text));
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
@@ -979,7 +987,7 @@ namespace C1.Win.C1FlexGrid
 					CellRange m = MergedRange(r, c);
 					// A merged block is drawn once, from its first cell in view.
 					if (r != Math.Max(m.r1, p_r0) || c != Math.Max(m.c1, p_c0)) continue;
-					Rectangle r1 = GetCellRect(m.r1, m.c1), r2 = GetCellRect(m.r2, m.c2);
+					Rectangle r1 = GetCellRect(m.r1, m.c1), r2 = GetCellRect(m.r2, Math.Min(m.c2, LastVisibleCol()));
 					PaintCell(g, r, c, Rectangle.FromLTRB(r1.Left, r1.Top, r2.Right, r2.Bottom));
 				}
 			}
