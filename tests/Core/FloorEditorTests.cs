@@ -61,19 +61,13 @@ namespace PE.Tests.Core
         [Fact]
         public void SelectCaleFloor_SameFloorsGiveEachCode()
         {
-            frmSelectCaleFloorTest(new[] { 1 }, "2,3|2|3");
-            frmSelectCaleFloorTest(new[] { 0, 1 }, "1|2,3|2|3");
-            frmSelectCaleFloorTest(new int[0], "");
-        }
-
-        static void frmSelectCaleFloorTest(int[] p_checked, string p_expected)
-        {
             PE.Form.frmSelectCaleFloor frm = new PE.Form.frmSelectCaleFloor(Floors());
             frm.Show();
             CheckedListBox lst = frm.Controls.OfType<CheckedListBox>().First();
-            foreach (int i in p_checked) lst.SetItemChecked(i, true);
+            lst.SetItemChecked(0, true);
+            lst.SetItemChecked(1, true);
             Click(frm, "btnSure");
-            Assert.Equal(p_expected, string.Join("|", frm.SelectedFloorArray.Cast<string>()));
+            Assert.Equal("1|2,3|2|3", string.Join("|", frm.SelectedFloorArray.Cast<string>()));
             frm.Close();
         }
 

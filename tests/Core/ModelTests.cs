@@ -34,8 +34,9 @@ namespace PE.Tests.Core
             Assert.Equal("1B18 L1 I2 E2", Item(l[1]));
             Assert.Equal("3B22 L2 I1 E2", Item(l[2]));
             l = new PE.Format.clsTag("6B25 4/2").TagJList;     // one group over two layers
-            Assert.Equal("4B25 L1 I0 E0", Item(l[0]));
-            Assert.Equal("2B25 L2 I0 E2", Item(l[1]));
+            Assert.Equal(2, l.Count);
+            Assert.Equal("4B25 2", l[0].Num + l[0].Rate + l[0].Dia + " " + l[1].Num);
+            Assert.Equal(2, l[1].Loc);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
@@ -19,17 +20,15 @@ namespace PE.Tests.Core
             t.Interval = 50;
             t.Tick += delegate
             {
-                foreach (System.Windows.Forms.Form f in Application.OpenForms) System.IO.File.AppendAllText("/tmp/h19_dbg.txt", f.GetType().Name + ":" + f.Visible + ":" + f.Text + ":" + (f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) == null ? "" : f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)) + " ");
-                System.IO.File.AppendAllText("/tmp/h19_dbg.txt", "\n");
-                foreach (System.Windows.Forms.Form f in Application.OpenForms)
-                {
-                    if (!(f is PrintPreviewDialog) || !f.Visible) continue;
-                    t.Stop();
-                    FieldInfo fi = typeof(PrintDocument).GetField("PrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
-                    engine = (Pre.clsPre_MainClass)((Delegate)fi.GetValue(((PrintPreviewDialog)f).Document)).Target;
-                    f.DialogResult = DialogResult.Cancel;
-                    return;
-                }
+                System.Windows.Forms.Form[] forms = Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray();
+                // Mono's preview reports "No printers are installed" where the machine has none: answered first.
+                System.Windows.Forms.Form box = forms.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) { box.DialogResult = DialogResult.OK; return; }
+                PrintPreviewDialog dlg = forms.OfType<PrintPreviewDialog>().FirstOrDefault(f => f.Visible);
+                if (dlg == null || engine != null) return;
+                FieldInfo fi = typeof(PrintDocument).GetField("PrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
+                engine = (Pre.clsPre_MainClass)((Delegate)fi.GetValue(dlg.Document)).Target;
+                dlg.DialogResult = DialogResult.Cancel;
             };
             t.Start();
             p_print.Preview(p_kind, "钢筋汇总表", "Preview", p_grid);
