@@ -14,7 +14,7 @@ namespace PE.Tests.Core
             App.clsFunction.AppPath = TestDirs.AppDir;
             App.clsFunction.IniRateInfo();
             Ruler.clsFunction.PATH = TestDirs.AppDir;
-            Project.clsPub.UserPower = "Normal";
+            Project.clsPub.UserPower = "TryOut";   // as StartApp leaves it with no dongle
             string save = TestDirs.NewTemp();
             Project.clsPub.SavePath = save;
             return save;
@@ -174,12 +174,10 @@ namespace PE.Tests.Core
         {
             string save = Start();
             PE.Work.clsWork w = NewWork(save, "T" + Guid.NewGuid().ToString("N").Substring(0, 6));
-            Project.clsPub.UserPower = "TryOut";
             w.Tree.SelectedNode = w.Tree.GetNodeByText("楼层[ 1 ]");
             for (int i = 1; i <= 10; i++) w.AddLeaf("KL" + i, "框架梁");
             Answer(DialogResult.OK);
             w.AddLeaf("KL11", "框架梁");
-            Project.clsPub.UserPower = "Normal";
             Assert.Null(w.Tree.GetNodeByText("KL11"));
             Assert.Equal(10, w.Tree.GetLeafNodeArray("框架梁").Count);
             End(w, save);
