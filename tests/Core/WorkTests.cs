@@ -183,6 +183,59 @@ namespace PE.Tests.Core
             End(w, save);
         }
 
+        [Fact]
+        public void SwapGJRate_PartAndSingleBarTable()
+        {
+            string save = Start();
+            PE.Work.clsWork w = NewWork(save, "T" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            TreeNode floor = w.Tree.GetNodeByText("楼层[ 1 ]");
+            w.Tree.SelectedNode = floor;
+            w.AddLeaf("KZ1", "框架柱");
+            w.Tree.SelectedNode = floor;
+            w.AddLeaf("单筋表", "单筋输入");
+            w.Tree.SelectedNode = floor;
+            // Bar text holds the grade symbols, as the tables make them on entry.
+            string a = App.clsFunction.GetWithRate("A"), b = App.clsFunction.GetWithRate("B"), c = App.clsFunction.GetWithRate("C");
+            PE.Parts.clsParts p = new PE.Parts.clsParts("框架柱", w.SavePath, 1);
+            p.Work = w;
+            System.Collections.ArrayList row = new System.Collections.ArrayList();
+            row.Add(new PE.Para.clsBasePara("J_J")); ((PE.Para.clsBasePara)row[0]).Value = "4" + b + "25";
+            row.Add(new PE.Para.clsBasePara("J_GuJ")); ((PE.Para.clsBasePara)row[1]).Value = a + "8@100/200";
+            p.AddNewOtherParaRow(row);
+            p.SaveCake();
+            File.WriteAllText(w.SavePath + "2.xml", "<JTable><Row Name=\"拉筋\" Num=\"4\" Rate=\"" + b + "\" Dia=\"12\"/></JTable>");
+
+            Swap(w, "B", "C");   // 编辑 > 替换钢筋等级 as picked from System\GangJRate.XML
+            Swap(w, "A", "B");
+            PE.Parts.clsParts q = new PE.Parts.clsParts(w.SavePath, 1);
+            Assert.Equal("4" + c + "25", q.GetOtherParaValue(0, "J_J"));
+            Assert.Equal(b + "8@100/200", q.GetOtherParaValue(0, "J_GuJ"));
+            System.Xml.XmlDocument d = new System.Xml.XmlDocument();
+            d.Load(w.SavePath + "2.xml");
+            Assert.Equal(c, d.DocumentElement.FirstChild.Attributes["Rate"].Value);
+            End(w, save);
+        }
+
+        static void Swap(PE.Work.clsWork p_work, string p_from, string p_to)
+        {
+            Timer t = new Timer();
+            t.Interval = 50;
+            t.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form f in Application.OpenForms)
+                {
+                    if (!(f is PE.Form.frmSwapGJRate)) continue;
+                    t.Stop();
+                    f.Controls["cmbRate1"].Text = p_from;
+                    f.Controls["cmbRate2"].Text = p_to;
+                    ((Button)f.Controls["btnSure"]).PerformClick();
+                    return;
+                }
+            };
+            t.Start();
+            p_work.SwapGJRate();
+        }
+
         internal static void Click(System.Windows.Forms.Form p_form, string p_button)
         {
             foreach (Control c in p_form.Controls)

@@ -915,8 +915,8 @@ namespace PE.Work
             if(r == DialogResult.OK)
             {
                 string rateStr1,rateStr2;
-                rateStr1 = frm.GetRate1();
-                rateStr2 = frm.GetRate2();
+                rateStr1 = App.clsFunction.GetWithRate(frm.GetRate1());
+                rateStr2 = App.clsFunction.GetWithRate(frm.GetRate2());
 
                 // Nothing is done if either grade is empty or both are the same.
                 if(rateStr1=="" || rateStr2=="" || rateStr1==rateStr2)
@@ -963,7 +963,7 @@ namespace PE.Work
                         for(int k=0;k<p.Table.Columns.Count;k++)
                         {
                             string tmpStr = p.Table.Rows[j]["C"+k.ToString()].ToString();
-                            if(tmpStr.IndexOf(rateStr1)>0)
+                            if(tmpStr.IndexOf(rateStr1)>=0)
                             {
                                 isHave = true;
                                 tmpStr=tmpStr.Replace(rateStr1,rateStr2);
@@ -976,7 +976,7 @@ namespace PE.Work
                     {
                         Para.clsTablePara cake= (Para.clsTablePara)p.MainPara[j];
                         string tmpStr = cake.Value;
-                        if(tmpStr.IndexOf(rateStr1)>0)
+                        if(tmpStr.IndexOf(rateStr1)>=0)
                         {
                             isHave = true;
                             tmpStr=tmpStr.Replace(rateStr1,rateStr2);
