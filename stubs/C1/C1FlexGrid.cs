@@ -50,7 +50,7 @@ namespace C1.Win.C1FlexGrid
 			m_tree = new GridTree(this);
 			BackColor = SystemColors.Window;
 			m_cols.Count = 10; m_cols.Fixed = 1;
-			m_rows.Count = 1; m_rows.Fixed = 1;
+			m_rows.Count = 50; m_rows.Fixed = 1;
 
 			m_vs.Visible = m_hs.Visible = false;
 			m_vs.Scroll += delegate { if (!m_syncing) ScrollTo(m_vs.Value, m_left); };
@@ -413,13 +413,13 @@ namespace C1.Win.C1FlexGrid
 			// Without scroll bars the cells still scroll to keep the cursor in view.
 			int maxTop = MaxTop(availH), maxLeft = MaxLeft(availW);
 			m_maxTop = maxTop; m_maxLeft = maxLeft;
-			m_top = Math.Max(m_rows.Fixed, Math.Min(m_top, maxTop));
+			m_top = Math.Min(m_top, maxTop);
 			m_left = Math.Max(m_cols.Fixed, Math.Min(m_left, maxLeft));
 			m_vs.Visible = v; m_hs.Visible = h;
 			if (v)
 			{
 				m_vs.SetBounds(all.Right - m_vs.Width, all.Top, m_vs.Width, availH);
-				m_vs.Minimum = m_rows.Fixed; m_vs.LargeChange = 1; m_vs.Maximum = maxTop; m_vs.Value = m_top;
+				m_vs.Minimum = m_rows.Fixed; m_vs.LargeChange = 1; m_vs.Maximum = maxTop; m_vs.Value = TopRow;
 			}
 			if (h)
 			{
@@ -495,7 +495,7 @@ namespace C1.Win.C1FlexGrid
 		{
 			p_top = Math.Max(Math.Min(p_top, m_maxTop), m_rows.Fixed);
 			p_left = Math.Max(Math.Min(p_left, m_maxLeft), m_cols.Fixed);
-			if (p_top == m_top && p_left == m_left) return;
+			if (p_top == TopRow && p_left == m_left) return;
 			CellRange oldR = new CellRange(this, TopRow, LeftCol, TopRow, LeftCol), newR = new CellRange(this, p_top, p_left, p_top, p_left);
 			RangeEventArgs e = new RangeEventArgs(oldR, newR);
 			if (BeforeScroll != null) BeforeScroll(this, e);

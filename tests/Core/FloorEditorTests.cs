@@ -7,7 +7,8 @@ using Xunit;
 namespace PE.Tests.Core
 {
     // The rules behind the project dialogs of 021: the floors PE.UserControl.ctlFloorEditor returns, the floor codes
-    // PE.Form.frmSelectCaleFloor returns, and the part kinds PE.Form.frmSelectParts offers for one category.
+    // PE.Form.frmSelectCaleFloor returns, the part kinds PE.Form.frmSelectParts offers for one category, and the
+    // new-project wizard PE.Work.frmNewWork.
     public class FloorEditorTests
     {
         static string Text(PE.Floor.clsFloors p_floors)
@@ -96,6 +97,47 @@ namespace PE.Tests.Core
             Click(frm, "btnSure");
             Assert.Equal("", frm.PartsName);
             frm.Close();
+        }
+
+        [Fact]
+        public void NewWork_EmptyCodeRefusedOnFinish()
+        {
+            WorkTests.Start();
+            PE.Work.frmNewWork frm = new PE.Work.frmNewWork();
+            frm.Show();
+            Click(frm, "btnDown");                               // 新建工程: the info page
+            frm.Controls.Find("txtWorkCode", true)[0].Text = "";
+            Click(frm, "btnDown");                               // floors
+            Click(frm, "btnDown");                               // parameters
+            WorkTests.Answer(DialogResult.OK);                   // "工程编号不能为空值!"
+            Click(frm, "btnDown");                               // finish
+            Assert.False(frm.OpenWork);
+            Assert.True(frm.Controls["ctlWork"].Visible);        // back on the info page
+            frm.Close();
+        }
+
+        [Fact]
+        public void NewWork_ListsEveryProjectFolder()
+        {
+            WorkTests.Start();
+            string root = Project.clsPub.Path + "工程/", a = "甲" + Guid.NewGuid().ToString("N"), b = "乙" + Guid.NewGuid().ToString("N");
+            System.IO.Directory.CreateDirectory(root + a);
+            System.IO.Directory.CreateDirectory(root + b);
+            PE.Work.frmNewWork frm = new PE.Work.frmNewWork();
+            try
+            {
+                frm.Show();                                      // 采用项目管理模式 lists the folders of 工程
+                C1.Win.C1FlexGrid.C1FlexGrid g = (C1.Win.C1FlexGrid.C1FlexGrid)frm.Controls["ctlCreateOrOpenWork"].Controls.Find("m_f", true)[0];
+                string names = string.Join("|", Enumerable.Range(0, g.Rows.Count).Select(r => g[r, 2]));
+                Assert.Contains("|" + a + "|", "|" + names + "|");
+                Assert.Contains("|" + b + "|", "|" + names + "|");
+            }
+            finally
+            {
+                frm.Close();
+                System.IO.Directory.Delete(root + a);
+                System.IO.Directory.Delete(root + b);
+            }
         }
     }
 }

@@ -2423,15 +2423,15 @@ namespace PE.Form
             //如果当前有打开的工程，则将默认存放位置设置为当前工程目录
             if(m_work!=null)
             {
-                // Drops the trailing backslash and keeps the last folder name as the default
+                // Drops the trailing separator and keeps the last folder name (after \ or /) as the default
                 // project. For example, "D:\Jobs\Tower\" gives "Tower". A path with no further
-                // backslash is kept whole.
+                // separator is kept whole.
                 string tmp1=m_work.ZipFileSavePath.Substring(0,m_work.ZipFileSavePath.Length-1);
 
                 int n=tmp1.Length-1;
                 for(;n>0;n--)
                 {
-                    if(tmp1.Substring(n,1)=="\\")
+                    if(tmp1.Substring(n,1)=="\\"||tmp1.Substring(n,1)=="/")
                     {
                         tmp1=tmp1.Substring(n+1);
                         break;

@@ -129,17 +129,17 @@ namespace Project
             get
             {
                 string str = "";////以下是针对双模型下工程文件路径
-                // This looks for the last backslash that is not the final character, which gives
+                // This looks for the last \ or / that is not the final character, which gives
                 // the parent of m_path. For example, "C:\A\B\" gives "C:\A\", and then a fixed
                 // subfolder name is added.
                 for (int i = m_path.Length - 1; i > 0; i--)
                 {
-                    if (m_path.Substring(i, 1) == "\\" && i < m_path.Length - 1)
+                    if ((m_path.Substring(i, 1) == "\\" || m_path.Substring(i, 1) == "/") && i < m_path.Length - 1)
                     {
                         str = m_path.Substring(0, i + 1); break;
                     }
                 }
-                // When m_path has no such backslash, the result stays "" and no subfolder is
+                // When m_path has no such separator, the result stays "" and no subfolder is
                 // added.
                 if (str != "") str += "蓝博计价管理\\";
                 return str;

@@ -254,7 +254,7 @@ namespace PE.UserControl
                 int j2 = s.Length - 1;
                 while (j2 > 0)
                 {
-                    if (s.Substring(j2, 1) == "\\")
+                    if (s.Substring(j2, 1) == "\\" || s.Substring(j2, 1) == "/")
                     {
                         s = s.Substring(j2 + 1);
                         break;

@@ -138,12 +138,12 @@ namespace PE.UserControl
             {
                 string strPath = pathArr[i];
 
-                // Keeps only the text after the last backslash, i.e. the folder name; index 0 is
+                // Keeps only the text after the last \ or /, i.e. the folder name; index 0 is
                 // never tested.
                 int j = strPath.Length - 1;
                 while (j > 0)
                 {
-                    if (strPath.Substring(j, 1) == "\\")
+                    if (strPath.Substring(j, 1) == "\\" || strPath.Substring(j, 1) == "/")
                     {
                         strPath = strPath.Substring(j + 1);
                         break;

@@ -398,6 +398,12 @@ namespace PE.Work
 			}
 			else if(m_step == 5)
 			{
+				if(!this.ctlWork.EnterInfo())
+				{
+					m_step = 2;
+					RefreshCell();
+					return;
+				}
 				m_workInfo = this.ctlWork.GetWorkInfo;
 				// Default target is SavePath + code + ".LBGJ5". A non-empty project name inserts a
 				// subfolder, e.g. SavePath + "P1\\" + code + ".LBGJ5".
