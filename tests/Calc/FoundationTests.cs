@@ -82,6 +82,18 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void PlainStrip_MainBars_WidthLessCovers_ShortenedOver2500()
+        {
+            // 无梁条基 with its definition's own main parameters: 6000-80 over 150 -> 40+1 bars across the width.
+            PE.GJ.clsJPackages packs = PartRun.Run("二级抗震", PartRun.Xml("无梁条基", new string[0],
+                "Name=TJ1~TJ2", "Num=1~1", "L=6000~6000", "KD=1200~3000", "J1=B12@150~B12@150", "J2=A8@250~A8@250"),
+                w => new FenvoRo.Other.clsOtherParts("TJ", "无梁条基", 1, w).GetGangJPackages());
+            Assert.Equal("41 B12 000|A=1120", PartRun.Of(packs[0], "条基主筋"));
+            // Over L_Spacing 2500: (3000-80)*0.9 = 2628.
+            Assert.Equal("41 B12 000|A=2628", PartRun.Of(packs[1], "条基主筋"));
+        }
+
+        [Fact]
         public void Combined_Plinth_SlopedSides()
         {
             // 基敦-1: 1500 x 1500 base, slopes 300 out over H_J 600.

@@ -168,6 +168,37 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void CaleJByParts_LeafTickedAlone_KeepsFloorCount()
+        {
+            // 选择构件计算: the user ticks only the footing under 楼层[ 2,3 ] (SameCount 2) and presses 确定.
+            string save = PE.Tests.Core.WorkTests.Start();
+            PE.Work.clsWork w = PE.Tests.Core.WorkTests.NewWork(save, "M" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            w.Tree.SelectedNode = w.Tree.GetNodeByText("楼层[ 2,3 ]");
+            w.AddLeaf("J-1", "独立基础");
+            Save(w, 1, "独立基础", "BHC_J=40", Footing);
+            Timer t = new Timer();
+            t.Interval = 50;
+            t.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form o in Application.OpenForms)
+                {
+                    if (!(o is PE.Form.frmCallParts) || !o.Visible) continue;
+                    t.Stop();
+                    object tree = typeof(PE.Form.frmCallParts).GetField("m_tree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                    ((PE.Component.clsTree)tree).GetNodeByText("J-1").Checked = true;
+                    ((Button)o.Controls["btnSure"]).PerformClick();
+                    return;
+                }
+            };
+            t.Start();
+            Call(Main(w), "CaleJByParts");
+            // The row's Num 2 times the floor's 2.
+            XmlElement j = (XmlElement)Root(w.SavePath + "SingleJ_1.xml").FirstChild;
+            Assert.Equal("J-1 4", j.GetAttribute("Name") + " " + j.GetAttribute("Num"));
+            PE.Tests.Core.WorkTests.End(w, save);
+        }
+
+        [Fact]
         public void StartApp_NoDongle_Trial()
         {
             // StartApp takes its folder from the running program (here the test runner's); while its trial warning is

@@ -247,10 +247,7 @@ namespace PE.Form
 			{
 				if(m_tree.GetNodeKind(p_node.Nodes[i])=="Leaf"&&p_node.Nodes[i].Checked)
 				{
-					int tmpId=Project.clsPub.ToInt(m_tree.GetNodeTagString2(p_node.Nodes[i]));
-					string name=p_node.Nodes[i].Text;
-					string icoString=m_tree.GetNodeTagString1(p_node.Nodes[i]);
-					m_partsCollection.Add(tmpId,name,icoString);
+					m_partsCollection.Add(p_node.Nodes[i]);
 				}
 				else if(m_tree.GetNodeKind(p_node.Nodes[i])=="Dir"&&p_node.Nodes[i].Checked)
 				{
