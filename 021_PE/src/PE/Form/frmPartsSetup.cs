@@ -452,9 +452,9 @@ namespace PE.Form
 
         private void OnTreeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-            if (e.Node.Tag != null && e.Node.Tag.ToString() == "Leaf")//构件修改之后，构件表当作修改（名称、存档）
+            if (e.Label != null && e.Node.Tag != null && e.Node.Tag.ToString() == "Leaf")//构件修改之后，构件表当作修改（名称、存档）
             {
-                m_partsCell.Parts.Name = e.Node.Text;
+                m_partsCell.Parts.Name = e.Label;
             }
         }
         private void OnIcoSelected(object sender, EventArgs e)
