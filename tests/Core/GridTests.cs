@@ -90,5 +90,23 @@ namespace PE.Tests.Core
             Assert.Equal("", t.Parts.GetParaValue("J_Up"));
             Directory.Delete(save, true);
         }
+
+        // The table shows the help window 蓝博助手 again on a cell move; showing it leaves the focus in the table.
+        [Fact]
+        public void HelpViewShownOnCellMove_FocusStaysInTable()
+        {
+            string save = WorkTests.Start();
+            C1FlexGrid g;
+            Table(save, out g);
+            Project.clsPub.ShowHelpViewState = 1;
+            g.Focus();
+            g.Row = 2;
+            bool shown = Project.clsPub.HelpView.Visible, focused = g.Focused;
+            Project.clsPub.ShowHelpViewState = 0;
+            Project.clsPub.HelpView.Hide();
+            Assert.True(shown);
+            Assert.True(focused);
+            Directory.Delete(save, true);
+        }
     }
 }

@@ -12,6 +12,7 @@ namespace PE.Form
 	{
 		private System.Windows.Forms.TextBox txt;
 		private System.ComponentModel.Container components = null;
+		private bool m_showing;
 
 		public frmHelpView()
 		{
@@ -72,6 +73,24 @@ namespace PE.Form
 		protected override bool ShowWithoutActivation
 		{
 			get{return true;}
+		}
+
+		/// <summary>
+		/// Mono focuses a form it shows whatever ShowWithoutActivation says, so when this one is shown
+		/// the focus goes back to the control that had it (WM_SETFOCUS names it in WParam).
+		/// </summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			m_showing=value;
+			base.SetVisibleCore(value);
+			m_showing=false;
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+			if(m.Msg==7 && m_showing && Control.FromHandle(m.WParam)!=null)
+				Control.FromHandle(m.WParam).Focus();
 		}
 
 		/// <summary>
