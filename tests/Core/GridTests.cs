@@ -91,6 +91,40 @@ namespace PE.Tests.Core
             Directory.Delete(save, true);
         }
 
+        // A part table turns grade letters into the grade symbols as they are typed, also after a list cell was edited first.
+        [Fact]
+        public void OtherParaTable_GradeLettersSwappedAfterListCellEdited()
+        {
+            string save = WorkTests.Start();
+            string name = "测试柱" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            File.WriteAllText(TestDirs.AppDir + "System/Parts/" + name + ".xml", "<Parts Name=\"" + name + "\"><MainPara/><OtherPara>" +
+                "<Para Name=\"SFY\" Caption=\"满布\" Value=\"否\" RefValue=\"是|否\" Align=\"居中\" ParaKind=\"字符串\" Width=\"60\"/>" +
+                "<Para Name=\"J_J\" Caption=\"纵筋\" Value=\"\" RefValue=\"\" Align=\"居中\" ParaKind=\"钢筋信息\" Width=\"60\"/>" +
+                "</OtherPara></Parts>");
+            PE.Parts.clsParts p = new PE.Component.clsPartsCell(name, save, 7).Parts;
+            File.Delete(TestDirs.AppDir + "System/Parts/" + name + ".xml");
+            PE.Work.clsWork w = new PE.Work.clsWork();
+            w.SavePath = save;
+            p.Work = w;
+            PE.Tables.clsOtherParaTable t = new PE.Tables.clsOtherParaTable();
+            t.Work = w;
+            t.Parts = p;
+            System.Windows.Forms.Form f = new System.Windows.Forms.Form();
+            f.Controls.Add(t.Table);
+            f.Show();
+            t.Refresh();
+            C1FlexGrid g = t.Table.Controls.Find("m_f", true).OfType<C1FlexGrid>().First();
+            g.Row = g.Rows.Fixed; g.Col = 2; g.Col = 1;
+            g.StartEditing();
+            Assert.IsType<ComboBox>(g.Editor);
+            g.Col = 2;
+            g.StartEditing();
+            g.Editor.Text = "4B25";
+            Assert.Equal("4" + new PE.Sys.clsSystemSetup().WithStr_B + "25", g.Editor.Text);
+            f.Close();
+            Directory.Delete(save, true);
+        }
+
         // The table shows the help window 蓝博助手 again on a cell move; showing it leaves the focus in the table.
         [Fact]
         public void HelpViewShownOnCellMove_FocusStaysInTable()

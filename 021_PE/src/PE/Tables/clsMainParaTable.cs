@@ -752,13 +752,10 @@ namespace PE.Tables
 		{
 			if(m_f.Editor!=null)
 			{
-				// The editor control is reused, so the counter makes sure the TextChanged handler
-				// is attached only once and each change is not handled twice.
-				if(m_haveLoadTextChangeEven==0)
-				{
-					m_f.Editor.TextChanged+=new EventHandler(m_f_TextChanged);
-					m_haveLoadTextChangeEven=1;
-				}
+				// The TextBox and the ComboBox editor are reused: each gets the TextChanged handler
+				// once (taken off first), so that no change is handled twice.
+				m_f.Editor.TextChanged-=new EventHandler(m_f_TextChanged);
+				m_f.Editor.TextChanged+=new EventHandler(m_f_TextChanged);
 			}
 			if(e.KeyCode==Keys.Return)
 			{

@@ -699,14 +699,12 @@ namespace PE.Tables
 			#region  当输入时判断
 			if(m_f.Editor != null)
 			{
-				// The two TextChanged handlers are attached once, when the editor first exists.
-				// The flag stops them being added again on every key press.
-				if(m_haveLoadTextChangeEven==0)
-				{
-					m_f.Editor.TextChanged +=new EventHandler(m_f_TextChanged);
-					m_f.Editor.TextChanged +=new EventHandler(m_f_TextChanged_GJ);
-					m_haveLoadTextChangeEven=1;
-				}
+				// The two TextChanged handlers are on each editor once (taken off first, so that no
+				// key press adds them again).
+				m_f.Editor.TextChanged -=new EventHandler(m_f_TextChanged);
+				m_f.Editor.TextChanged -=new EventHandler(m_f_TextChanged_GJ);
+				m_f.Editor.TextChanged +=new EventHandler(m_f_TextChanged);
+				m_f.Editor.TextChanged +=new EventHandler(m_f_TextChanged_GJ);
 				CellRange r=m_f.GetCellRange(m_f.Row,m_f.Col,m_f.Row,m_f.Col);
 				// This only applies to combo lists that do not start with "|" and contain at least
 				// one separator. A digit key then picks an entry instead of being typed.

@@ -31,14 +31,12 @@ namespace PE.Tables {
 
 
             if (m_f.Editor != null) {
-                // The TextChanged handlers are attached once per table because the grid reuses the
-                // same editor control. Without the flag, every edit would add another copy of each
-                // handler.
-                if (m_haveLoadTextChangeEven == 0) {
-                    m_f.Editor.TextChanged += new EventHandler(m_f_TextChanged);
-                    m_f.Editor.TextChanged += new EventHandler(m_f_TextChanged_GJ);
-                    m_haveLoadTextChangeEven = 1;
-                }
+                // The grid reuses its TextBox and its ComboBox editor: each gets the TextChanged
+                // handlers once (taken off first, so that no edit adds another copy).
+                m_f.Editor.TextChanged -= new EventHandler(m_f_TextChanged);
+                m_f.Editor.TextChanged -= new EventHandler(m_f_TextChanged_GJ);
+                m_f.Editor.TextChanged += new EventHandler(m_f_TextChanged);
+                m_f.Editor.TextChanged += new EventHandler(m_f_TextChanged_GJ);
             }
 
             // OtherPara is zero-based while grid data columns start at 1, hence Col - 1. The same
