@@ -176,21 +176,12 @@ namespace PE.Tests.Calc
             w.Tree.SelectedNode = w.Tree.GetNodeByText("楼层[ 2,3 ]");
             w.AddLeaf("J-1", "独立基础");
             Save(w, 1, "独立基础", "BHC_J=40", Footing);
-            Timer t = new Timer();
-            t.Interval = 50;
-            t.Tick += delegate
+            PE.Tests.Core.WorkTests.WhenShown<PE.Form.frmCallParts>(o =>
             {
-                foreach (System.Windows.Forms.Form o in Application.OpenForms)
-                {
-                    if (!(o is PE.Form.frmCallParts) || !o.Visible) continue;
-                    t.Stop();
-                    object tree = typeof(PE.Form.frmCallParts).GetField("m_tree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-                    ((PE.Component.clsTree)tree).GetNodeByText("J-1").Checked = true;
-                    ((Button)o.Controls["btnSure"]).PerformClick();
-                    return;
-                }
-            };
-            t.Start();
+                object tree = typeof(PE.Form.frmCallParts).GetField("m_tree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                ((PE.Component.clsTree)tree).GetNodeByText("J-1").Checked = true;
+                ((Button)o.Controls["btnSure"]).PerformClick();
+            });
             Call(Main(w), "CaleJByParts");
             // The row's Num 2 times the floor's 2.
             XmlElement j = (XmlElement)Root(w.SavePath + "SingleJ_1.xml").FirstChild;

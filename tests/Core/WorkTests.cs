@@ -218,22 +218,31 @@ namespace PE.Tests.Core
 
         static void Swap(PE.Work.clsWork p_work, string p_from, string p_to)
         {
+            WhenShown<PE.Form.frmSwapGJRate>(f =>
+            {
+                f.Controls["cmbRate1"].Text = p_from;
+                f.Controls["cmbRate2"].Text = p_to;
+                ((Button)f.Controls["btnSure"]).PerformClick();
+            });
+            p_work.SwapGJRate();
+        }
+
+        // Acts on the first shown dialog of type T once the modal call that opens it runs.
+        internal static void WhenShown<T>(Action<T> p_act) where T : System.Windows.Forms.Form
+        {
             Timer t = new Timer();
             t.Interval = 50;
             t.Tick += delegate
             {
                 foreach (System.Windows.Forms.Form f in Application.OpenForms)
                 {
-                    if (!(f is PE.Form.frmSwapGJRate)) continue;
+                    if (!(f is T) || !f.Visible) continue;
                     t.Stop();
-                    f.Controls["cmbRate1"].Text = p_from;
-                    f.Controls["cmbRate2"].Text = p_to;
-                    ((Button)f.Controls["btnSure"]).PerformClick();
+                    p_act((T)f);
                     return;
                 }
             };
             t.Start();
-            p_work.SwapGJRate();
         }
 
         internal static void Click(System.Windows.Forms.Form p_form, string p_button)

@@ -89,8 +89,8 @@ namespace PE.Form
 		protected override void WndProc(ref Message m)
 		{
 			base.WndProc(ref m);
-			if(m.Msg==7 && m_showing && Control.FromHandle(m.WParam)!=null)
-				Control.FromHandle(m.WParam).Focus();
+			Control had=m.Msg==7 && m_showing ? Control.FromHandle(m.WParam) : null;
+			if(had!=null) had.Focus();
 		}
 
 		/// <summary>
