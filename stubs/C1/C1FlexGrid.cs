@@ -27,6 +27,7 @@ namespace C1.Win.C1FlexGrid
 
 		private int m_row = -1, m_col = -1, m_rowSel = -1, m_colSel = -1, m_top, m_left;
 		private int m_mouseRow = -1, m_mouseCol = -1;
+		private bool m_cursorMoved;   // the cursor was moved (by the user or the code), not only placed where the grid starts it
 		private Control m_editor;
 		private Cursor m_userCursor;
 		private int m_editRow, m_editCol;
@@ -285,13 +286,14 @@ namespace C1.Win.C1FlexGrid
 			}
 		}
 
-		/// <param name="p_fixedChanged">The fixed count changed: a cursor now on a fixed row or column moves off it.</param>
+		/// <param name="p_fixedChanged">The fixed count changed: a cursor now on a fixed row or column, or one never moved,
+		/// goes to the first scrollable row and column.</param>
 		internal void LayoutChanged(bool p_fixedChanged = false)
 		{
 			m_hidden = null;
 			if (m_rows == null || m_cols == null) return;
-			if (p_fixedChanged && m_row < m_rows.Fixed) m_row = m_rowSel = -1;
-			if (p_fixedChanged && m_col < m_cols.Fixed) m_col = m_colSel = -1;
+			if (p_fixedChanged && (m_row < m_rows.Fixed || !m_cursorMoved)) m_row = m_rowSel = -1;
+			if (p_fixedChanged && (m_col < m_cols.Fixed || !m_cursorMoved)) m_col = m_colSel = -1;
 			// A cursor outside the cells goes to the nearest scrollable one (none when there is none).
 			if (m_row < 0 || m_row >= m_rows.Count) m_row = m_rows.Count <= m_rows.Fixed ? -1 : m_row < 0 ? m_rows.Fixed : m_rows.Count - 1;
 			if (m_col < 0 || m_col >= m_cols.Count) m_col = m_cols.Count <= m_cols.Fixed ? -1 : m_col < 0 ? m_cols.Fixed : m_cols.Count - 1;
@@ -518,7 +520,7 @@ namespace C1.Win.C1FlexGrid
 			RangeEventArgs e = new RangeEventArgs(oldR, newR);
 			if (moved && BeforeRowColChange != null) { BeforeRowColChange(this, e); if (e.Cancel) return false; }
 			if (BeforeSelChange != null) { BeforeSelChange(this, e); if (e.Cancel) return false; }
-			m_row = p_row; m_col = p_col; m_rowSel = p_rowSel; m_colSel = p_colSel;
+			m_row = p_row; m_col = p_col; m_rowSel = p_rowSel; m_colSel = p_colSel; m_cursorMoved = true;
 			ShowCell(m_rowSel, m_colSel);
 			Invalidate();
 			if (moved && AfterRowColChange != null) AfterRowColChange(this, new RangeEventArgs(oldR, newR));

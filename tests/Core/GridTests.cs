@@ -142,5 +142,31 @@ namespace PE.Tests.Core
             Assert.True(focused);
             Directory.Delete(save, true);
         }
+
+        // 系统 > 损耗设置 (frmWaste): the rates edited in the set the form opens on are saved under its name and shown
+        // again when the form is opened anew (its tree has no fixed row, so the cursor starts on row 0).
+        [Fact]
+        public void WasteSetup_EditSavedAndReadBack()
+        {
+            string dir = TestDirs.NewTemp();
+            Directory.CreateDirectory(dir + "System");
+            File.Copy(TestDirs.AppDir + "System/WasteIndex.xml", dir + "System/WasteIndex.xml");
+            File.Copy(TestDirs.AppDir + "System/无损耗.xml", dir + "System/无损耗.xml");
+            Project.clsPub.Path = dir;
+            PE.Config.frmWaste f = new PE.Config.frmWaste();
+            f.Show();
+            C1FlexGrid rates = f.Controls.OfType<C1FlexGrid>().First(g => g.Name == "m_f");
+            Assert.Equal("1", rates[1, 3]);
+            rates[1, 3] = "1.05";
+            f.Controls.OfType<Button>().First(b => b.Text == "保存").PerformClick();
+            f.Close();
+            f = new PE.Config.frmWaste();
+            f.Show();
+            Assert.Equal("1.05", f.Controls.OfType<C1FlexGrid>().First(g => g.Name == "m_f")[1, 3]);
+            f.Close();
+            Assert.Contains("Waste1=\"1.05\"", File.ReadAllText(dir + "System/无损耗.xml"));
+            Project.clsPub.Path = TestDirs.AppDir;
+            Directory.Delete(dir, true);
+        }
     }
 }
