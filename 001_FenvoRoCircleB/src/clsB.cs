@@ -325,6 +325,8 @@ namespace FenvoRo.CircleB
         /// <param name="p_package"></param>
         private void CaleJ_RangleCircle(clsJPackage p_package, int p_Dia, int p_Lf, int p_d, clsTagJ p_tagJ, string p_WZ_Left, string p_WZ_Right, string p_place, string p_JName)
         {
+            if (p_tagJ.JMSpace <= 0)
+                return;
             ArrayList p_paras = new ArrayList();
             clsBasePara p_para = new clsBasePara();
             p_para.Name = "d";
@@ -367,6 +369,8 @@ namespace FenvoRo.CircleB
         /// <param name="p_WZ_Right"></param>
         private void CaleJ_RangleCircle(clsJPackage p_package, int p_Dia, int p_Lf, int p_d, int p_moreLen, clsTagJ p_tagJ, string p_WZ_Left, string p_WZ_Right, string p_place, string p_JName)
         {
+            if (p_tagJ.JMSpace <= 0)
+                return;
             ArrayList p_paras = new ArrayList();
             clsBasePara p_para = new clsBasePara();
             p_para.Name = "d";
