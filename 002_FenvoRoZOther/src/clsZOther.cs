@@ -209,13 +209,13 @@ namespace FenvoRo.ZOther
 			//构件净高度
 			int Hc = Project.clsPub.ToInt(Project.clsPub.CalExpression(m_parts.GetIcoParaValue("Hc", "Main")));	
 			//构造柱与框架梁之间的间距
-			int Hl1 = Project.clsPub.ToInt(m_parts.GetIcoParaValue("Hl1", "Main"));										
+			int Hl1 = Project.clsPub.ToInt(Project.clsPub.CalExpression(m_parts.GetIcoParaValue("Hl1", "Main")));										
 			//构造柱与基础梁之间的间距
 			int Hl2 = Project.clsPub.ToInt(m_parts.GetIcoParaValue("Hl2", "DownMaoKind"));									
 			//构件背墙厚度
-			int B = Project.clsPub.ToInt(m_parts.GetIcoParaValue("B", "Main"));													
+			int B = Project.clsPub.ToInt(Project.clsPub.CalExpression(m_parts.GetIcoParaValue("B", "Main")));													
 			//构件纵墙宽度
-			int H = Project.clsPub.ToInt(m_parts.GetIcoParaValue("H", "Main"));													
+			int H = Project.clsPub.ToInt(Project.clsPub.CalExpression(m_parts.GetIcoParaValue("H", "Main")));													
 
 			//换算单位
 			double h = H/1000.0;
