@@ -75,24 +75,26 @@ namespace App
         }
         public static string GetStringBySwapRate(string p_str)
         {
-            string p_newStr = p_str;
+            string p_newStr = "";
             for (int i = 0; i < p_str.Length; i++)
             {
                 string p_currOld = p_str.Substring(i, 1);
                 // A "*" followed by another character is looked up as a two-character code.
                 if (p_currOld == "*" && p_str.Length > (i + 1))
                     p_currOld = p_str.Substring(i, 2);
+                string p_currNew = p_str.Substring(i, 1);
                 for (int j = 0; j < m_RateLst.Count; j++)
                 {
                     clsRate p_rate = (clsRate)m_RateLst[j];
                     if (p_currOld == p_rate.OldRate)
                     {
-                        // Rewrites every occurrence in the partly rewritten string, while codes
-                        // are still read from the original p_str.
-                        p_newStr = p_newStr.Replace(p_currOld, p_rate.WithRate);
+                        // Codes are read from the original p_str and each is rewritten once.
+                        p_currNew = p_rate.WithRate;
+                        i += p_currOld.Length - 1;
                         break;
                     }
                 }
+                p_newStr += p_currNew;
             }
             return p_newStr;
         }
