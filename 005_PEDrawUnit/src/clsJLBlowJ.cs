@@ -147,6 +147,7 @@ namespace  PE.DrawUnit {
 					// screen Y grows downward.
 					g.DrawLine(pen,p_x - m_L2 / m_scale,p_y,p_x + m_B2 / m_scale,p_y);
 					g.DrawLine(pen,p_x + m_B2 / m_scale,p_y,p_x + m_B2 / m_scale,p_y - m_L1 / m_scale);
+					if (m_DrawRuler == true) {
 					ruler.LSize = m_L1;
 					ruler.Orention = "Y";
 					ruler.Scale = m_scale;
@@ -162,10 +163,12 @@ namespace  PE.DrawUnit {
 					ruler.X = p_x - m_L2 / m_scale;
 					ruler.Y = p_y + m_TagSizeOutLen;
 					ruler.Draw(g);
+					}
 				} else if (JKind == "OneSide_Right") {
 					// Mirror of OneSide_Left: the riser is at B1 left of the point.
 					g.DrawLine(pen,p_x - m_B1 / m_scale,p_y,p_x + m_L2 / m_scale,p_y);
 					g.DrawLine(pen,p_x - m_B1 / m_scale,p_y,p_x - m_B1 / m_scale,p_y - m_L1 / m_scale);
+					if (m_DrawRuler == true) {
 
 					ruler.LSize = m_L1;
 					ruler.Orention = "Y";
@@ -180,10 +183,12 @@ namespace  PE.DrawUnit {
 					ruler.X = p_x;
 					ruler.Y = p_y + m_TagSizeOutLen;
 					ruler.Draw(g);
+					}
 				}
 			} else if (Orention == "Y") {
 				if (JKind == "TwoSide") {
 					g.DrawLine(pen,p_x,p_y - m_L1 / m_scale,p_x,p_y + m_L2 / m_scale);
+					if (m_DrawRuler == true) {
 
 					ruler.LSize = m_L1;
 					ruler.Orention = "Y";
@@ -200,11 +205,13 @@ namespace  PE.DrawUnit {
 					// + L2/scale, makes it cover the segment below the point.
 					ruler.Y = p_y + m_L2 / m_scale;
 					ruler.Draw(g);
+					}
 				} else if (JKind == "OneSide_Up") {
 					// The bend is B2 below the point. L2 runs upward and L1 runs to the left at
 					// the bend height.
 					g.DrawLine(pen,p_x,p_y + m_B2 / m_scale,p_x,p_y - m_L2 / m_scale);
 					g.DrawLine(pen,p_x,p_y + m_B2 / m_scale,p_x - m_L1 / m_scale,p_y + m_B2 / m_scale);
+					if (m_DrawRuler == true) {
 
 					//绘制标尺
 					ruler.LSize = m_L1;
@@ -221,12 +228,14 @@ namespace  PE.DrawUnit {
 					ruler.X = p_x + m_TagSizeOutLen;
 					ruler.Y = p_y;
 					ruler.Draw(g);
+					}
 
 				} else if (JKind == "OneSide_Blow") {
 					// The bend is B1 above the point. L2 runs downward and L1 runs to the left at
 					// the bend height.
 					g.DrawLine(pen,p_x,p_y - m_B1 / m_scale,p_x,p_y + m_L2 / m_scale);
 					g.DrawLine(pen,p_x,p_y - m_B1 / m_scale,p_x - m_L1 / m_scale,p_y - m_B1 / m_scale);
+					if (m_DrawRuler == true) {
 
 					//绘制标尺
 					ruler.LSize = m_L1;
@@ -244,6 +253,7 @@ namespace  PE.DrawUnit {
 					// Starts at the lower end for the same reason as the TwoSide lower ruler.
 					ruler.Y = p_y + m_L2 / m_scale;
 					ruler.Draw(g);
+					}
 				}
 			}
 
