@@ -81,14 +81,20 @@ namespace FenvoRo.L
                 string partsName = m_L.Name;
                 int _partsNum = Project.clsPub.ToInt(strs[j]);
                 PE.Model_J.clsL _l = m_L.L;
+                int[] oldBLs = null;
+                int oldBL_Left = 0, oldBL_Right = 0;
                 if (strs[j].EndsWith("B") || strs[j].EndsWith("b"))
                 {
                     int biao = 1;
                     partsName += "(边梁)";
+                    oldBL_Left = _l.XT_Left.BL;
+                    oldBL_Right = _l.XT_Right.BL;
+                    oldBLs = new int[_l.Count];
                     _l.XT_Left.BL = biao;
                     _l.XT_Right.BL = biao;
                     for (int k = 0; k < _l.Count; k++)
                     {
+                        oldBLs[k] = _l[k].BL;
                         _l[k].BL = biao;
                     }
                 }
@@ -97,6 +103,15 @@ namespace FenvoRo.L
                 // example, "3" on 4 floors gives 12.
                 PE.WorkNum.clsWorkNumPackage workNumPackage = this.GetWorkNumPackageFormOneL(_l, partsName, _partsNum * floorNum);
                 workNumPackages.Add(workNumPackage);
+                if (oldBLs != null)
+                {
+                    _l.XT_Left.BL = oldBL_Left;
+                    _l.XT_Right.BL = oldBL_Right;
+                    for (int k = 0; k < _l.Count; k++)
+                    {
+                        _l[k].BL = oldBLs[k];
+                    }
+                }
             }
 
             return workNumPackages;
@@ -456,21 +471,35 @@ namespace FenvoRo.L
                     {
                         int _partsNum = Project.clsPub.ToInt(strs[idx]);
                         String _name = code;
-                        // BL set here stays on m for the later "+" terms of the same row.
+                        int[] oldBLs = null;
+                        int oldBL_Left = 0, oldBL_Right = 0;
                         if (strs[idx].EndsWith("B") || strs[idx].EndsWith("b"))
                         {
                             int tmpa = 1;
 
                             _name += "(边梁)";
+                            oldBL_Left = m.XT_Left.BL;
+                            oldBL_Right = m.XT_Right.BL;
+                            oldBLs = new int[m.Count];
                             m.XT_Left.BL = tmpa;
                             m.XT_Right.BL = tmpa;
                             for (int k = 0; k < m.Count; k++)
                             {
+                                oldBLs[k] = m[k].BL;
                                 m[k].BL = tmpa;
                             }
                         }
                         PE.WorkNum.clsWorkNumPackage workNumPackage = this.GetWorkNumPackageFormOneL(m, _name, _partsNum * floorNum);
                         workNumPackages.Add(workNumPackage);
+                        if (oldBLs != null)
+                        {
+                            m.XT_Left.BL = oldBL_Left;
+                            m.XT_Right.BL = oldBL_Right;
+                            for (int k = 0; k < m.Count; k++)
+                            {
+                                m[k].BL = oldBLs[k];
+                            }
+                        }
                     }
                     #endregion
 
@@ -555,21 +584,36 @@ namespace FenvoRo.L
                 {
                     int _partsNum = Project.clsPub.ToInt(strs[j]);
                     String _name = code;
+                    int[] oldBLs = null;
+                    int oldBL_Left = 0, oldBL_Right = 0;
 
                     if (strs[j].EndsWith("B") || strs[j].EndsWith("b"))
                     {
                         int biao = 1;
 
                         _name += "(边梁)";
+                        oldBL_Left = m.XT_Left.BL;
+                        oldBL_Right = m.XT_Right.BL;
+                        oldBLs = new int[m.Count];
                         m.XT_Left.BL = biao;
                         m.XT_Right.BL = biao;
                         for (int k = 0; k < m.Count; k++)
                         {
+                            oldBLs[k] = m[k].BL;
                             m[k].BL = biao;
                         }
                     }
                     PE.WorkNum.clsWorkNumPackage workNumPackage = this.GetWorkNumPackageFormOneL(m, _name, _partsNum * floorNum);
                     workNumPackages.Add(workNumPackage);
+                    if (oldBLs != null)
+                    {
+                        m.XT_Left.BL = oldBL_Left;
+                        m.XT_Right.BL = oldBL_Right;
+                        for (int k = 0; k < m.Count; k++)
+                        {
+                            m[k].BL = oldBLs[k];
+                        }
+                    }
                 }
 
                 #endregion
