@@ -34,12 +34,13 @@ namespace FenvoRo.Q
                 // come from clsCakeMC. Any other item is read as literal sizes.
                 if (Project.clsPub.ToInt(L) == 0)
                 {
-                    // Text after '(' is the position part. Only the text before it is used for
+                    // Text between '(' and ')' is the position part. The text outside it is used for
                     // size and count.
                     string[] dkTemp = L.Split('(');
                     if (dkTemp.Length > 1)
                     {
-                        L = dkTemp[0];
+                        int closeIdx = dkTemp[1].IndexOf(')');
+                        L = dkTemp[0] + (closeIdx >= 0 ? dkTemp[1].Substring(closeIdx + 1) : "");
                     }
 
                     string[] lTemp = L.Split('*');
