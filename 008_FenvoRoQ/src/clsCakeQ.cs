@@ -1,8 +1,8 @@
 namespace FenvoRo.Q
 {
     /// <summary>
-    /// Wall record from the model. Clone copies fields one by one, and YL_Left, YL_Right,
-    /// DocKind_Left and DocKind_Right are not copied, so a clone gets their defaults of 0.
+    /// Wall record from the model. Clone copies fields one by one, including YL_Left, YL_Right,
+    /// DocKind_Left and DocKind_Right.
     /// </summary>
     public class clsCakeQ
     {
@@ -55,6 +55,10 @@ namespace FenvoRo.Q
             newObj.T_CrossLen = this.T_CrossLen;
             newObj.Width = this.Width;
             newObj.OutQ = this.OutQ;
+            newObj.YL_Left = this.YL_Left;
+            newObj.YL_Right = this.YL_Right;
+            newObj.DocKind_Left = this.DocKind_Left;
+            newObj.DocKind_Right = this.DocKind_Right;
 
             return newObj;
         }
