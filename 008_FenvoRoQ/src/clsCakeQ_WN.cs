@@ -530,7 +530,7 @@ namespace FenvoRo.Q
                         // A band is a full 3 m only if the clear height (Hc - Hl) reaches its top.
                         // Otherwise it is cut down to the remaining clear height, and it falls to
                         // 0 if nothing remains.
-                        if ((doubHeiH_Cake - (double)Hl / 1000) >= doubHeiH + i * 3)
+                        if ((doubHeiH_Cake - (double)Hl / 1000) < doubHeiH + i * 3)
                             doubT = Math.Round(doubHeiH_Cake - (double)Hl / 1000 - doubHeiH - (i - 1) * 3, 3);
 
 
