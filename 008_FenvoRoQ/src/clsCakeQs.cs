@@ -1115,8 +1115,8 @@ namespace FenvoRo.Q
         public void AddQValue_AZ(string p_AZ)
         {
             if (p_AZ == "") return;
-            // Entries are separated by "/". An entry may carry "(offset)"; the offset is increased
-            // by each floor's L0 in turn as the floors are walked.
+            // Entries are separated by "/". An entry may carry "(offset)"; each floor gets the
+            // offset increased by that floor's L0.
             string[] str = p_AZ.Split('/');
             for (int I = 0; I < str.Length; I++)
             {
@@ -1133,8 +1133,7 @@ namespace FenvoRo.Q
                 {
                     if (p_Str.Length > 1)
                     {
-                        L_Szbshi += this[v_I].L0;
-                        v_AZ = v_AZ + "(" + L_Szbshi.ToString() + ")";
+                        v_AZ = p_Str[0] + "(" + (L_Szbshi + this[v_I].L0).ToString() + ")";
                     }
                     if (this[v_I].AZ != "")
                     {
@@ -1162,17 +1161,19 @@ namespace FenvoRo.Q
                 string L_Szb = v_DK;
                 string[] p_Str = L_Szb.Split('(');
                 int L_Szbshi = 0;
+                string v_Tail = "";
                 if (p_Str.Length > 1)
                 {
                     v_DK = p_Str[0];
                     L_Szbshi = Project.clsPub.ToInt(p_Str[1]);
+                    // Text after ")", such as a count "*2", is kept.
+                    if (p_Str[1].IndexOf(')') >= 0) v_Tail = p_Str[1].Substring(p_Str[1].IndexOf(')') + 1);
                 }
                 for (int v_I = 0; v_I < Count; v_I++)
                 {
                     if (p_Str.Length > 1)
                     {
-                        L_Szbshi += this[v_I].L0;
-                        v_DK = v_DK + "(" + L_Szbshi.ToString() + ")";
+                        v_DK = p_Str[0] + "(" + (L_Szbshi + this[v_I].L0).ToString() + ")" + v_Tail;
                     }
                     if (this[v_I].DK_M != "")
                     {
@@ -1201,10 +1202,12 @@ namespace FenvoRo.Q
                 string[] p_Str = L_Szb.Split('(');
                 int L_Szbshi = 0;
                 int v_Num = 0;
+                string v_Tail = "";
                 if (p_Str.Length > 1)
                 {
                     v_DK = p_Str[0];
                     L_Szbshi = Project.clsPub.ToInt(p_Str[1]);
+                    if (p_Str[1].IndexOf(')') >= 0) v_Tail = p_Str[1].Substring(p_Str[1].IndexOf(')') + 1);
                     // For the "C" openings, a number after a comma is kept as the count and
                     // written back as "(offset,count)".
                     string[] p_Str1 = str[I].Split(',');
@@ -1214,8 +1217,7 @@ namespace FenvoRo.Q
                 {
                     if (p_Str.Length > 1)
                     {
-                        L_Szbshi += this[v_I].L0;
-                        v_DK = v_DK + "(" + L_Szbshi.ToString() + "," + v_Num.ToString() + ")";
+                        v_DK = p_Str[0] + "(" + (L_Szbshi + this[v_I].L0).ToString() + "," + v_Num.ToString() + ")" + v_Tail;
                     }
                     // New openings are appended after any already on the floor, again separated by
                     // "/".
