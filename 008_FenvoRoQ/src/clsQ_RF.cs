@@ -951,7 +951,7 @@ namespace FenvoRo.Q
                     // Inner hoops repeat at the same spacing as the outer hoop, so their count is
                     // the outer count times (hoops per set - 1). For example, 12 positions with 6
                     // legs give 12 * 2 = 24.
-                    jd.Num = Project.clsPub.GetJNum("进位+1", p_Lf, tagJ_i.JMSpace) * (GuJ_Inset - 1);
+                    jd.Num = (tagJ_i.Num > 0 ? tagJ_i.Num : Project.clsPub.GetJNum("进位+1", p_Lf, tagJ_i.JMSpace)) * (GuJ_Inset - 1);
                     jd.Code = Project.clsPub.GetJCode("300", Lf_GuJ, Lf_GuJ2);
                     jd.Class = m_JClass + "G";
                     jCollection.Add(jd);
@@ -973,13 +973,13 @@ namespace FenvoRo.Q
             for (int i = 0; i < tag.TagJList.Count; i++)
             {
                 PE.GJ.clsTagJ tagJ_i = tag.TagJList[i];
-                PE.Format.clsCaleInfo caleInfo_i = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, tag.TagJ, m_JKind, m_BH, m_CoeMao, m_CoeDaJ);
-                int Ramus = tag.TagJ.JMRamus;
+                PE.Format.clsCaleInfo caleInfo_i = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, tagJ_i, m_JKind, m_BH, m_CoeMao, m_CoeDaJ);
+                int Ramus = tagJ_i.JMRamus;
                 int Lf_GuJ = Project.clsPub.GetB_GuJ(p_B, m_BHC, Ramus, DiaNum, Dia, tagJ_i.Dia);
                 int Lf_GuJ2 = Project.clsPub.GetLen_rectangleGuJ(p_H, m_BHC, tagJ_i.Dia);
 
                 int GuJ_Inset = Ramus / 2;
-                PE.GJ.clsSingleJ jd = new PE.GJ.clsSingleJ(tag.TagJ, caleInfo_i);
+                PE.GJ.clsSingleJ jd = new PE.GJ.clsSingleJ(tagJ_i, caleInfo_i);
                 // Each position along p_Lf holds Ramus / 2 closed hoops. For example, 15 positions
                 // with 4 legs give 30 hoops. An odd leg count is rounded down.
                 jd.Num = Project.clsPub.GetJNum("进位+1", p_Lf, tagJ_i.JMSpace) * GuJ_Inset;
