@@ -2689,17 +2689,19 @@ namespace FenvoRo.Q
                         int l_Para_B22 = 0;
                         int l_Para_L = 0;
 
-                        if (l_B2.IndexOf("/") > 0 && l_B21.IndexOf("/") > 0)
+                        if (l_B2.IndexOf("/") > 0 || l_B21.IndexOf("/") > 0)
                         {
                             string[] l_ss1 = l_B2.Split('/');
-                            l_Para_B21 = Project.clsPub.ToInt(l_ss1[0]) + Project.clsPub.ToInt(l_ss1[1]);
+                            int l_Side1 = l_ss1.Length > 1 ? Project.clsPub.ToInt(l_ss1[1]) : 0;
+                            l_Para_B21 = Project.clsPub.ToInt(l_ss1[0]) + l_Side1;
 
                             string[] l_ss2 = l_B21.Split('/');
-                            l_Para_B22 = Project.clsPub.ToInt(l_ss2[0]) + Project.clsPub.ToInt(l_ss2[1]);
+                            int l_Side2 = l_ss2.Length > 1 ? Project.clsPub.ToInt(l_ss2[0]) : 0;
+                            l_Para_B22 = Project.clsPub.ToInt(l_ss2[0]) + (l_ss2.Length > 1 ? Project.clsPub.ToInt(l_ss2[1]) : 0);
 
                             int l_Len = Project.clsPub.ToInt(Project.clsPub.CalExpression(l_L));
 
-                            l_Para_L = l_Len - Project.clsPub.ToInt(l_ss1[1]) - Project.clsPub.ToInt(l_ss2[0]);
+                            l_Para_L = l_Len - l_Side1 - l_Side2;
                         }
                         else
                         {

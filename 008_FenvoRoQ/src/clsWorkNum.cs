@@ -121,17 +121,19 @@ namespace FenvoRo.Q
                                 string L = m_Q.Parts.GetOtherParaValue(i, "L0");
 
                                 //墙厚含斜杠
-                                if (B1.IndexOf("/") > 0 && B2.IndexOf("/") > 0)
+                                if (B1.IndexOf("/") > 0 || B2.IndexOf("/") > 0)
                                 {
                                     string[] BTemp1 = B1.Split('/');
-                                    qs.SetQValue_B1(Project.clsPub.ToInt(BTemp1[0]) + Project.clsPub.ToInt(BTemp1[1]));
+                                    int B1Side = BTemp1.Length > 1 ? Project.clsPub.ToInt(BTemp1[1]) : 0;
+                                    qs.SetQValue_B1(Project.clsPub.ToInt(BTemp1[0]) + B1Side);
 
                                     string[] BTemp2 = B2.Split('/');
-                                    qs.SetQValue_B2(Project.clsPub.ToInt(BTemp2[0]) + Project.clsPub.ToInt(BTemp2[1]));
+                                    int B2Side = BTemp2.Length > 1 ? Project.clsPub.ToInt(BTemp2[0]) : 0;
+                                    qs.SetQValue_B2(Project.clsPub.ToInt(BTemp2[0]) + (BTemp2.Length > 1 ? Project.clsPub.ToInt(BTemp2[1]) : 0));
 
                                     int Temp = Project.clsPub.ToInt(Project.clsPub.CalExpression(L));
 
-                                    qs.SetQValue_L0(Temp - Project.clsPub.ToInt(BTemp1[1]) - Project.clsPub.ToInt(BTemp2[0]));
+                                    qs.SetQValue_L0(Temp - B1Side - B2Side);
                                 }
                                 else
                                 {
