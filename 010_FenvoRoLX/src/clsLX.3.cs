@@ -245,7 +245,7 @@ namespace FenvoRo.LX
                         // The second group is added after group 1 and before the end bars, so
                         // packages list the groups in that order.
                         jcSL = tydata.GetJCollection_SL_C4(tag_J_SL2, caleinfo_SL2, ico.GetParaValue("L_WZ"));
-                        jcSL.FillSingleID(ico.Name, "受力筋2", tag_J_SL.TagJ, lineID);
+                        jcSL.FillSingleID(ico.Name, "受力筋2", tag_J_SL2.TagJ, lineID);
                         m_JPackages[m_JPackages.Count - 1].Add(jcSL);
 
 
@@ -273,7 +273,7 @@ namespace FenvoRo.LX
                         clsCaleInfo caleinfo_SL2 = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, tag_J_SL2.TagJ, m_BH, m_CoeMao, m_CoeDaJ);
 
                         jcSL = tydata.GetJCollection_SL_C4(tag_J_SL2, caleinfo_SL2, ico.GetParaValue("L_WZ"));
-                        jcSL.FillSingleID(ico.Name, "受力筋2", tag_J_SL.TagJ, lineID);
+                        jcSL.FillSingleID(ico.Name, "受力筋2", tag_J_SL2.TagJ, lineID);
                         m_JPackages[m_JPackages.Count - 1].Add(jcSL);
 
                         if (jNum_A > 0 && tydata.L_Left > 0)
@@ -300,7 +300,7 @@ namespace FenvoRo.LX
                         clsCaleInfo caleinfo_SL2 = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, tag_J_SL2.TagJ, m_BH, m_CoeMao, m_CoeDaJ);
 
                         jcSL = tydata.GetJCollection_SL_C4(tag_J_SL2, caleinfo_SL2, ico.GetParaValue("L_WZ"));
-                        jcSL.FillSingleID(ico.Name, "受力筋2", tag_J_SL.TagJ, lineID);
+                        jcSL.FillSingleID(ico.Name, "受力筋2", tag_J_SL2.TagJ, lineID);
                         m_JPackages[m_JPackages.Count - 1].Add(jcSL);
 
                         if (jNum_A > 0 && tydata.L_Left > 0)
@@ -574,6 +574,7 @@ namespace FenvoRo.LX
                     clsCaleInfo caleinfo_FB = Project.clsCaleJ.GetCaleInfo(m_work, m_parts, tag_J_FB.TagJ, m_BH, m_CoeMao, m_CoeDaJ);
 
                     clsJCollection jcFB = tydata.GetJCollection_FBJ(tag_J_FB, caleinfo_FB);
+                    jcFB.FillSingleID(ico.Name, "分布筋", tag_J_FB.TagJ, lineID);
                     m_JPackages[m_JPackages.Count - 1].Add(jcFB);
                 }
                 else if (ico.Name == "挑檐截面样式F-1" || ico.Name == "挑檐截面样式F-2" || ico.Name == "挑檐截面样式F-3"
