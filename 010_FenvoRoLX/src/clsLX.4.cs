@@ -117,7 +117,7 @@ namespace FenvoRo.LX
                 // Integer division gives the number of full intervals. For example, L = 10000 with
                 // L_GB = 3000 gives 3 full pieces, and the 1000 left over is handled by shape2
                 // below.
-                shape.Num = p_L / JG_ZJ;
+                shape.Num = JG_ZJ != 0 ? p_L / JG_ZJ : 0;
 
                 //对于纵向筋 序号3 间隔绘制 需求减去扣减值
                 clsTag tag = new clsTag(p_JX_B);
@@ -319,9 +319,9 @@ namespace FenvoRo.LX
                     shape.B = p_GBY;
                     shape.H = Project.clsPub.ToInt(m_parts.GetOtherParaValue(i, "GB_H"));
                     shape.BHC = BHC_B;
-                    // For rectangular pools the piece count is also put on the shape, while the
-                    // package already carries partNum.
-                    shape.Num = partNum;
+                    // For rectangular pools the shape is one piece, since the package already
+                    // carries partNum.
+                    shape.Num = 1;
 
                     //X方向筋
                     clsTag tag = new clsTag(p_JX);
