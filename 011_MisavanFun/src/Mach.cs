@@ -165,10 +165,14 @@ namespace Misavan.Fun
         {
             int value = (int)p_Value;
 
-            // A fraction of 0.5 or more rounds up: 2.5 gives 3, 2.4 gives 2.
+            // A fraction of 0.5 or more rounds away from zero: 2.5 gives 3, 2.4 gives 2, -2.7 gives -3.
             if ((p_Value - value) >= 0.5)
             {
                 value++;
+            }
+            else if ((p_Value - value) <= -0.5)
+            {
+                value--;
             }
 
             return value;
