@@ -393,6 +393,7 @@ namespace FenvoRo.Zhuang
                 }
 
                 int Num = 0;
+                int _Total = ((PE.GJ.clsJ)_singleJ).Num;
                 // The bars are laid out in pairs that share one length. An odd count gets one
                 // extra pass for a single middle bar. For example, a count of 7 gives 4 passes:
                 // three pairs and one single.
@@ -437,7 +438,7 @@ namespace FenvoRo.Zhuang
 
                     // The per-entry count is rewritten to 2, or to 1 for the last pass of an odd
                     // total, so the entries still add up to the full count.
-                    if (((PE.GJ.clsJ)_singleJ).Num % 2 == 1)
+                    if (_Total % 2 == 1)
                     {
                         if (j == (Num - 1))
                             ((PE.GJ.clsJ)_singleJ).Num = 1;
@@ -578,7 +579,7 @@ namespace FenvoRo.Zhuang
             double Angle = ((double)2 * p_L2) / p_L1;
             double cosAngle = p_L2 / Math.Sqrt((double)p_L2 * p_L2 + p_L1 * p_L1 / 4);
             double tanTh = (Math.Sqrt(Angle * Angle + 1) - 1) / (double)Angle;
-            double coth45 = p_L1 / Math.Sqrt((double)4 * p_L2 * p_L2 + p_L1 * p_L2);
+            double coth45 = p_L1 / Math.Sqrt((double)4 * p_L2 * p_L2 + p_L1 * p_L1);
             int H1 = (int)(2 * p_B1 * tanTh);
             int _H1 = (int)(p_B1 * tanTh + p_B1 / Angle);
             int JLenL = (int)(2 * _H1 * coth45 * Angle);
@@ -629,7 +630,7 @@ namespace FenvoRo.Zhuang
             double Angle = ((double)2 * p_L2) / p_L1;
             double cosAngle = p_L2 / Math.Sqrt((double)p_L2 * p_L2 + p_L1 * p_L1 / 4);
             double tanTh = (Math.Sqrt(Angle * Angle + 1) - 1) / (double)Angle;
-            double coth45 = p_L1 / Math.Sqrt((double)4 * p_L2 * p_L2 + p_L1 * p_L2);
+            double coth45 = p_L1 / Math.Sqrt((double)4 * p_L2 * p_L2 + p_L1 * p_L1);
             int _H1 = (int)(p_B1 * tanTh + p_B1 / Angle);
             int _H2 = (int)(2 * p_B1 + p_L2 - _H1 * cosAngle);
             int liner = (int)(2 * p_B1 * tanTh);
@@ -656,7 +657,7 @@ namespace FenvoRo.Zhuang
             double Angle = ((double)2 * p_L2) / p_L1;
             double cosAngle = p_L2 / Math.Sqrt((double)p_L2 * p_L2 + p_L1 * p_L1 / 4);
             double tanTh = (Math.Sqrt(Angle * Angle + 1) - 1) / (double)Angle;
-            double coth45 = p_L1 / Math.Sqrt((double)4 * p_L2 * p_L2 + p_L1 * p_L2);
+            double coth45 = p_L1 / Math.Sqrt((double)4 * p_L2 * p_L2 + p_L1 * p_L1);
             int _H1 = (int)(p_B1 * tanTh + p_B1 / Angle);
             int JLenL = (int)(_H1 * cosAngle);
             int _JLenL = p_LenH_Out;
