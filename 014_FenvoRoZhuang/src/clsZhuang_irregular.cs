@@ -353,11 +353,11 @@ namespace FenvoRo.Zhuang
                 {
                     WZ = m_parts.GetParaValue("WZ_Down");
                 }
-                FillSingleJ_Heng1(m_JPackages[i], "横向筋1", Jstrh, WZ, L1, L1 + 2 * L2, B1, "Down");
+                FillSingleJ_Heng1(m_JPackages[i], "横向筋1", Jstrh, WZ, L1, L1 + 2 * L2, B2, "Down");
                 m_JPackages[i].JCollection.FillSingleID("六边形桩承台", "横向筋-#1", rowID);
                 FillSingleJ_Heng1(m_JPackages[i], "横向筋2", Jstrh, WZ, L1 + 2 * L2, L1 + 2 * L2, B1, "Down");
                 m_JPackages[i].JCollection.FillSingleID("六边形桩承台", "横向筋-2#", rowID);
-                FillSingleJ_Heng1(m_JPackages[i], "横向筋3", Jstrh, WZ, L1, L1 + 2 * L2, B1, "Down");
+                FillSingleJ_Heng1(m_JPackages[i], "横向筋3", Jstrh, WZ, L1, L1 + 2 * L2, B2, "Down");
                 m_JPackages[i].JCollection.FillSingleID("六边形桩承台", "横向筋-#3", rowID);
                 FillSingleJ_Heng1(m_JPackages[i], "纵向筋1", Jstrz, WZ, B1,  B1 + 2 * B2, L2, "Down");
                 m_JPackages[i].JCollection.FillSingleID("六边形桩承台", "纵向筋-#1", rowID);
@@ -457,6 +457,7 @@ namespace FenvoRo.Zhuang
             PE.GJ.clsSingleJ singleJ = new PE.GJ.clsSingleJ(tag.TagJ);
             for (int j = 0; j < tag.TagJList.Count;j++)
             {
+                singleJ = new PE.GJ.clsSingleJ(tag.TagJ);
                 singleJ.Name = p_JName;
                 singleJ.Rate = tag.TagJ.Rate;
                 singleJ.Dia = tag.TagJ.Dia;
@@ -497,6 +498,7 @@ namespace FenvoRo.Zhuang
             PE.GJ.clsSingleJ singleJ = new PE.GJ.clsSingleJ(tag.TagJ);
             for (int j = 0; j < tag.TagJList.Count; j++)
             {
+                singleJ = new PE.GJ.clsSingleJ(tag.TagJ);
                 singleJ.Name = p_JName;
                 singleJ.Rate = tag.TagJ.Rate;
                 singleJ.Dia = tag.TagJ.Dia;
@@ -526,6 +528,7 @@ namespace FenvoRo.Zhuang
             PE.GJ.clsSingleJ singleJ = new PE.GJ.clsSingleJ(tag.TagJ);
             for (int j = 0; j < tag.TagJList.Count; j++)
             {
+                singleJ = new PE.GJ.clsSingleJ(tag.TagJ);
                 singleJ.Name = p_JName;
                 singleJ.Rate = tag.TagJ.Rate;
                 singleJ.Dia = tag.TagJ.Dia;
@@ -596,7 +599,7 @@ namespace FenvoRo.Zhuang
                             // A bar near the first end loses its overhang measured along the bar,
                             // which is overhang / cos.
                             len = (int)(p_L - p_X3 / p_cosA - 2 * m_BHC);
-                            p_X3 = p_X3 - (i + 1) * (p_RangeOne + (int)singleJ.Dia);
+                            p_X3 = p_X3 - (p_RangeOne + (int)singleJ.Dia);
                             para.Name = "d";
                             para.Value = tag.TagJ.Dia.ToString();
                             list.Add(para);
@@ -619,7 +622,7 @@ namespace FenvoRo.Zhuang
                             // bar with the sine.
                             int z1 = (int)(p_X4 * p_tanA / (1 + p_tanA / p_tanB1));
                             len = (int)(p_L - z1 / p_sinA - 2 * m_BHC);
-                            p_X4 = p_X4 - (i + 1) * (p_RangeOne + (int)singleJ.Dia);
+                            p_X4 = p_X4 - (p_RangeOne + (int)singleJ.Dia);
                             para.Name = "d";
                             para.Value = tag.TagJ.Dia.ToString();
                             list.Add(para);
@@ -674,7 +677,7 @@ namespace FenvoRo.Zhuang
                             singleJ.Dia = tag.TagJ.Dia;
                             singleJ.Num = 1;
                             len = (int)(p_L - p_X3 / p_cosA - 2 * m_BHC);
-                            p_X3 = p_X3 - (i+1)*(p_RangeOne+(int)singleJ.Dia);
+                            p_X3 = p_X3 - (p_RangeOne+(int)singleJ.Dia);
                             list = new System.Collections.ArrayList();
                             para = new PE.Para.clsBasePara();
                             para.Name = "d";
@@ -696,7 +699,7 @@ namespace FenvoRo.Zhuang
                             singleJ.Num = 1;
                             int z12 = (int)(p_X4 * p_tanA / (1 + p_tanA / p_tanB1));
                             len = (int)(p_L - z12 / p_sinA - 2 * m_BHC);
-                            p_X4 = p_X4 - (i+1)*(p_RangeOne+(int)singleJ.Dia)  ;
+                            p_X4 = p_X4 - (p_RangeOne+(int)singleJ.Dia)  ;
                             list = new System.Collections.ArrayList();
                             para = new PE.Para.clsBasePara();
                             para.Name = "d";
@@ -742,6 +745,7 @@ namespace FenvoRo.Zhuang
             PE.GJ.clsSingleJ singleJ = new PE.GJ.clsSingleJ(tag.TagJ);
             for (int j = 0; j < tag.TagJList.Count; j++)
             {
+                singleJ = new PE.GJ.clsSingleJ(tag.TagJList[j]);
                 singleJ.Name = p_JName;
                 singleJ.Rate = tag.TagJList[j].Rate;
                 singleJ.Dia = tag.TagJList[j].Dia;
