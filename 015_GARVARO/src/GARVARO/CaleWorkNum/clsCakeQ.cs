@@ -376,7 +376,7 @@ namespace PE.CaleWorkNum
 
 				}
             }
-            if (DK != "" || DK_C != "")
+            if (GetDKArea() != "")
             {
                 // The opening area is multiplied by the wall thickness to give a volume. Doors
                 // (DK) and windows (DK_C) are combined by GetDKArea.
@@ -643,7 +643,7 @@ namespace PE.CaleWorkNum
                 }
             }
 
-            if (DK != "" || DK_C != "")
+            if (GetDKArea() != "")
             {
                 // Openings cut through the wall, so they are removed once for a single face and
                 // twice ("2*") when both faces are counted.
@@ -1540,8 +1540,9 @@ namespace PE.CaleWorkNum
                 else
                 {
                     string[] mTemp = mCakeQ[i].Split(new char[] { '*' });
-                    if (mTemp.Length > 2)
-                        mNum = Project.clsPub.ToInt(mTemp[2]);
+                    string[] mTempN = mCakeQ[i].Substring(mCakeQ[i].LastIndexOf('-') + 1).Split(new char[] { '*' });
+                    if (mTempN.Length > 2)
+                        mNum = Project.clsPub.ToInt(mTempN[2]);
                     if (mTemp.Length > 1)
                          mH = Project.clsPub.ToInt(mTemp[1]);
                     mW = Project.clsPub.ToInt(mTemp[0]);
@@ -1567,7 +1568,7 @@ namespace PE.CaleWorkNum
 
 
             }
-            return "(" + mValue + ")";
+            return mValue == "" ? mValue : "(" + mValue + ")";
         }
 
         /// <summary>
@@ -1600,8 +1601,9 @@ namespace PE.CaleWorkNum
                 else
                 {
                     string[] mTemp = mCakeQ[i].Split(new char[] { '*' });
-                    if (mTemp.Length > 2)
-                        mNum = Project.clsPub.ToInt(mTemp[2]);
+                    string[] mTempN = mCakeQ[i].Substring(mCakeQ[i].LastIndexOf('-') + 1).Split(new char[] { '*' });
+                    if (mTempN.Length > 2)
+                        mNum = Project.clsPub.ToInt(mTempN[2]);
                     mW = Project.clsPub.ToInt(mTemp[0]);
                     
                     mValue += (double)mW / 1000.0 * (double)mNum;
@@ -1646,8 +1648,9 @@ namespace PE.CaleWorkNum
                 else
                 {
                     string[] mTemp = mCakeQ[i].Split(new char[] { '*' });
-                    if (mTemp.Length > 2)
-                        mNum = Project.clsPub.ToInt(mTemp[2]);
+                    string[] mTempN = mCakeQ[i].Substring(mCakeQ[i].LastIndexOf('-') + 1).Split(new char[] { '*' });
+                    if (mTempN.Length > 2)
+                        mNum = Project.clsPub.ToInt(mTempN[2]);
                     mH = 0;
                     if (mTemp.Length > 1)
                         mH = Project.clsPub.ToInt(mTemp[1]);
@@ -1741,8 +1744,9 @@ namespace PE.CaleWorkNum
                 else
                 {
                     string[] mTemp = mCakeQ[i].Split(new char[] { '*' });
-                    if (mTemp.Length > 2)
-                        mNum = Project.clsPub.ToInt(mTemp[2]);
+                    string[] mTempN = mCakeQ[i].Substring(mCakeQ[i].LastIndexOf('-') + 1).Split(new char[] { '*' });
+                    if (mTempN.Length > 2)
+                        mNum = Project.clsPub.ToInt(mTempN[2]);
                     if (Project.clsPub.ToInt(mTemp[0]) == 0)
                         mNum = 0;
                 }
