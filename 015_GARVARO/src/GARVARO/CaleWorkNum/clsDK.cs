@@ -25,7 +25,7 @@ namespace PE.CaleWorkNum
         /// <summary>
         /// Builds an area formula string for a size code whose items are separated by '/'. Plain
         /// items become "width/1000*height/1000" terms, so "600*400" gives "0.6*0.4". Reference
-        /// items become the saved definition's evaluated formula tagged "@ code@". Returns "()"
+        /// items become the saved definition's evaluated formula tagged "@ code@". Returns "(0)"
         /// when no item contributes, and "" for empty input.
         /// </summary>
         public string GetDKArea(string p_DK)
@@ -159,7 +159,7 @@ namespace PE.CaleWorkNum
             }
 
             // Always wrapped in parentheses, so callers can multiply the whole sum.
-            return "(" + wffs + ")";
+            return "(" + (wffs == "" ? "0" : wffs) + ")";
         }
 
         /// <summary>
@@ -215,9 +215,8 @@ namespace PE.CaleWorkNum
                 }
                 if (type == 1)
                 {
-                    // This passes the whole code, not the current item, so every pair in the
-                    // string is summed once for each pair item.
-                    width += GetWidth_MLC_M(p_DK);
+                    // Only the current item is passed, so each pair is summed once.
+                    width += GetWidth_MLC_M(dk_Items[i]);
                 }
                 else
                 {
@@ -237,10 +236,11 @@ namespace PE.CaleWorkNum
                     }
                     else
                     {
-                        string[] items = dk_Items[i].Split('*');
+                        string[] halves = dk_Items[i].Split('-');
+                        string[] items = halves[halves.Length - 1].Split('*');
                         if (items.Length > 2)
                             num = clsPub.ToInt(items[2]);
-                        int wid = clsPub.ToInt(items[0]);
+                        int wid = clsPub.ToInt(halves[0].Split('*')[0]);
                         width += wid * num;
                     }
                 }
@@ -262,9 +262,9 @@ namespace PE.CaleWorkNum
             {
                 if (Project.clsPub.IsSplitByChar(dk_Items[i], '-'))
                 {
-                    // Like the width, this passes the whole code to the pair routine for each item
-                    // that contains '-'.
-                    height += GetHeight_MLC_M(p_DK);
+                    // Like the width, this passes only the current item to the pair routine for
+                    // each item that contains '-'.
+                    height += GetHeight_MLC_M(dk_Items[i]);
                 }
                 else
                 {
