@@ -29,9 +29,10 @@ namespace  PE.CaleWorkNum
 			m_icoKind=p_icoKind;
 			m_parts=new PE.Parts.clsParts(p_icoKind,p_work.SavePath,p_ID);
 			m_Hc=m_work.GetFloorHeightByFloorCode(m_parts.GetFloorCode());
-			// The whole-part Num multiplies every row's count. A missing value gives 0, which
-			// makes PartsNum 0.
-			m_Num=Project.clsPub.ToInt(m_parts.GetParaValue("Num"));
+			// The whole-part Num multiplies every row's count. A missing value keeps the
+			// default of 1.
+			string p_NumPara=m_parts.GetParaValue("Num");
+			if(p_NumPara.Trim()!="") m_Num=Project.clsPub.ToInt(p_NumPara);
 		}
 
 		/// <summary>
