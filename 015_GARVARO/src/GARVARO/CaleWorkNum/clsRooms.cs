@@ -731,7 +731,7 @@ namespace PE.CaleWorkNum
 
                         mp = new clsMatePackage();
 
-                        _ways = new clsWays(this.m_parts, "TJ", WaysIndex_TJ_Inside);
+                        _ways = new clsWays(this.m_parts, "TJ", WaysIndex_TJ_Inside_1);
                         mp.Name = "踢脚板 " + _ways.Name;
                         mp.Unit = "平方";                        
                         mp.Num = 1;
