@@ -176,6 +176,10 @@ namespace PE.CaleWorkNum
 							l_wffs = l_str_FQ;
 					}
 				}
+				else if(l_H_DC > 0 && m_H > 0)
+				{
+					l_wffs = "3.14*" + l_r_o.ToString() + "*" + l_r_o.ToString() + "*" + m_H.ToString();
+				}
 				else
 				{
 					l_wffs = "";
@@ -214,6 +218,10 @@ namespace PE.CaleWorkNum
 						else
 							l_wffs = l_str_FQ;
 					}
+				}
+				else if(l_H_DC > 0 && m_H > 0)
+				{
+					l_wffs = l_a_o.ToString() + "*" + l_b_o.ToString() + "*" + m_H.ToString();
 				}
 				else
 				{
