@@ -100,9 +100,9 @@ namespace PE.CaleWorkNum.QZ
 			// 墙面勾缝调整量
 			if (this.M_T_Concrete != "") 
 			{
-				// Only a leading '-' is kept here; all other adjustments, including '*', get a '+'
-				// in front, unlike the '+'/operator check used in GetWffs_M.
-				if (this.M_T_Concrete.Substring(0, 1) == "-") 
+				// A leading operator is kept here; other adjustments get a '+' in front, like the
+				// '+'/operator check used in GetWffs_M.
+				if (Project.clsCaleWorkNum.IsOperator(this.M_T_Concrete.Substring(0, 1))) 
 				{
 					m_wffs = m_wffs +  this.M_T_Concrete;
 				}
