@@ -781,9 +781,9 @@ namespace FenvoRo.B
 				clsMD.Para_L2=this.m_parts.GetParaValue("L2_MaDengJ");
 				clsMD.Para_UpDia =iMDUpDia;
 				clsMD.Para_Angle=Project.clsPub.ToInt(this.m_parts.GetParaValue("MD_Angle"));
-				// The chair area is (X0+X)*Y/2 converted to m². For example, X0=1000, X=4000 and
+				// The chair area is (X_Up+X)*Y/2 converted to m². For example, X_Up=1000, X=4000 and
 				// Y=3000 give 7.5 m² before the rate and part count are applied.
-				int L=Project.clsPub.ROUND(this.m_num*MD_Num*(X0+X)*Y/2/1000000);
+				int L=Project.clsPub.ROUND(this.m_num*MD_Num*(X_Up+X)*Y/2/1000000);
 				singleJ=clsMD.GetSingleJ(MDKind,L);
 				singleJ.SetID("单板分割","马凳筋",new PE.GJ.clsTagJ(),0);
 				this.m_JPackages[this.m_JPackages.Count-1].JCollection.Add(singleJ);
@@ -1228,6 +1228,10 @@ namespace FenvoRo.B
 				L_L1L=L_L1+this.m_BHC-A1-A2;
 			else
 				L_L1L=L_L1_in-A2;
+			if(L_L2>0)
+				L_L2L=L_L2+this.m_BHC-A3-A4;
+			else
+				L_L2L=L_L2_in-A4;
 			if(L_T1>0)
 				L_T1L=L_T1+this.m_BHC-B1-B2;
 			else
@@ -2174,9 +2178,9 @@ namespace FenvoRo.B
 				if(sMaoL_YR!="")
 				{
 					L=iB2+iB1X+iB2Y-2*this.m_BHC;
-					// The count run for the right top bars is computed from iH together with the
+					// The count run for the right top bars is computed from iH1 together with the
 					// right-side run A4-A3.
-					num=Project.clsPub.ROUND(Math.Sqrt((double)iH*(double)iH + (double)(iA4-iA3)*(double)(iA4-iA3)));
+					num=Project.clsPub.ROUND(Math.Sqrt((double)iH1*(double)iH1 + (double)(iA4-iA3)*(double)(iA4-iA3)));
 					PE.Format.clsTag tagJ=new PE.Format.clsTag(sMaoL_YR);
 					PE.Format.clsCaleInfo caleInfo=this.GetCaleInfo(tagJ.TagJ);
 					PE.GJ.clsSingleJ singleJ=new PE.GJ.clsSingleJ(tagJ.TagJ,caleInfo);
