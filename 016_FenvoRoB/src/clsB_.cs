@@ -179,7 +179,7 @@ namespace FenvoRo.B
                         int L = p_L + p_A1 + p_A4;
                         int A = clsPub.Max(p_moreLen1, p_moreLen2);
                         tempJ.Wffs = L.ToString() + "-" + this.m_BHC.ToString() + "+" + A.ToString();
-                        tempJ.Len = p_L + -m_BHC + A;
+                        tempJ.Len = L - m_BHC + A;
                     }
                     else if (p_lenKind == "2")
                     {
