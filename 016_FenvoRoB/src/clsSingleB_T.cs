@@ -42,7 +42,7 @@ namespace FenvoRo.B
 		{
 			string s_wffs="";
 			double d_x1x2,d_x2,d_y1,d_y2,d_h;
-			double d_x1,d_x3,d_a1,d_a3,d_a6,d_a7,d_a8;
+			double d_x1,d_x3,d_a1,d_a3,d_a6,d_a8;
 			double d_b1,d_b4,d_b6,d_v_a,d_v,d_v_sum=0;
 			// The integer millimetres are summed before dividing by 1000.0. For example,
 			// 1200+2400+1200 gives 4.8.
@@ -117,9 +117,9 @@ namespace FenvoRo.B
 				}
 				if(M_BKind.Length>3 && M_BKind.Substring(0,1)=="1" && M_BKind.Substring(3,1)=="1")
 				{
-					d_a7=M_A6/1000.0;
+					d_a3=M_A3/1000.0;
 					d_b6=M_B6/1000.0;
-					d_v=d_a7*d_b6*d_h;
+					d_v=d_a3*d_b6*d_h;
 					d_v_sum+=d_v;
 				}
 
