@@ -618,7 +618,7 @@ namespace FenvoRo.B
 
                 //板数量
                 int table_num = Project.clsPub.ToInt(parts.GetOtherParaValue(i, "Num"));
-                package.PartsNum = table_num;
+                package.PartsNum = m_B.Num * table_num;
 
                 #region 两面坡数据
 
@@ -690,7 +690,7 @@ namespace FenvoRo.B
 
                 //初始化工程量参数
                 package.WorkNumPara = new PE.WorkNum.clsWorkNumPara(m_B.Parts.Name);
-                package.WorkNumPara.PartsNum = table_num;
+                package.WorkNumPara.PartsNum = m_B.Num * table_num;
 
 
                 for (int j = 0; j < package.MateCount; j++)
