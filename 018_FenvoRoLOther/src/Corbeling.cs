@@ -190,9 +190,8 @@ namespace FenvoRo.LOther
                     double W3 = Project.clsPub.ToInt(TagIco.GetParaValue("B3")) / 1000.0;
                     double H = Project.clsPub.ToInt(TagIco.GetParaValue("H")) / 1000.0;
                     double H1 = Project.clsPub.ToInt(TagIco.GetParaValue("H1")) / 1000.0;
-                    double W = W1 + W2;
-                    // The upper part uses W2 and the lower part uses B1 + B2; B3 is read but not
-                    // used.
+                    double W = W1 + W3;
+                    // The middle W2 runs the full height H and the two sides B1 + B3 the lower H1.
                     strXJ = "(" + W2.ToString() + "*" + H.ToString() + "+" + W.ToString() + "*" + H1.ToString() + ")*" + L.ToString() + "*" + this.Num.ToString();
                 }
             
