@@ -229,7 +229,7 @@ namespace FenvoRo.LOther
                     string[] arArray1;
                     arArray1 = strV.Split('(');
                     if (arArray1.Length > 1) {
-                        string[] arArray2 = arArray1[1].Split(',');
+                        string[] arArray2 = arArray1[1].Split(')')[0].Split(',');
                         for (int j = 0; j < arArray2.Length; j++) {
                             if (v_defineGL == "")
                             {
@@ -652,9 +652,9 @@ namespace FenvoRo.LOther
                 // it.
                 string v_CrossLenStr = clsPub.GetMidstString("[", "]", arArray1[0]);
                 if (v_CrossLenStr != "") {
-                    int v_CrossLen_First = clsPub.ToInt(v_CrossLenStr);
+                    int v_CrossLen_First = clsPub.ToInt(v_CrossLenStr.Split('-')[0]);
                     // With "[a]" only, the second side falls back to m_L_Out. The first side is
-                    // whatever clsPub.ToInt makes of the whole bracket text.
+                    // the text before the first "-".
                     int v_CrossLen_Last = m_L_Out;
                     string[] arCross = v_CrossLenStr.Split('-');
                     if (arCross.Length > 1) {
