@@ -643,9 +643,7 @@ namespace FenvoRo.LOther
                         string w_GLSize = arrTemp[0];
                         if (arrTemp.Length > 1)
                         {
-                            // The closing ")" is not stripped in this loop, so the last width
-                            // keeps it when passed to ToInt and the crossing-length helper.
-                            string[] arrDelSize = arrTemp[1].Split(',');
+                            string[] arrDelSize = arrTemp[1].Split(')')[0].Split(',');
                             for (int n = 0; n < arrDelSize.Length; ++n)
                             {
                                 string w_ZJ_1 = arrDelSize[n];
@@ -1473,6 +1471,9 @@ namespace FenvoRo.LOther
             //获取长度，端部样式
             clsCaleInfo w_Info = Project.clsCaleJ.GetCaleInfo(m_work, m_parts
                     , w_Tag.TagJ, m_BH, m_CoeMao, m_CoeDaJ);
+
+            // A blank notation adds no bars.
+            if (p_TagStr == "") return;
 
             int w_Lf = 0;
             clsSingleJ w_JSingle = new clsSingleJ();
