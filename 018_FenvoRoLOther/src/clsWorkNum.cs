@@ -666,7 +666,7 @@ namespace FenvoRo.LOther
                     string[] GL_SizeKueN = GL_Size[i].Split('(');
                     if (GL_SizeKueN.Length > 1)
                     {
-                        string[] GL_SizeStr = GL_SizeKueN[1].Split(',');
+                        string[] GL_SizeStr = GL_SizeKueN[1].Split(')')[0].Split(',');
                         for (int j = 0; j < GL_SizeStr.Length; j++)
                         {
                             l_ArrList_DK.Add(GL_SizeStr[j]);
@@ -715,13 +715,13 @@ namespace FenvoRo.LOther
                 l_Cake.L_Out2 = l_L_Out;//表层面积
                 l_Cake.ByH_TY = p_cakeQL.GetByH_TY();
 
-                // A bracketed value sets the outer layer for both sides. When the value has a '-',
-                // the part after it sets the second side.
+                // A bracketed value sets the first side's outer layer, as in the crossing deduction.
+                // When the value has a '-', the part after it sets the second side.
                 string l_L_Out_Str = Project.clsPub.GetMidstString("[", "]", W[0]); //写的时候用[],防止数字相乘冲突
                 if (l_L_Out_Str != "")
                 {
-                    l_Cake.L_Out1 = Project.clsPub.ToInt(l_L_Out_Str);  //默认墙厚的时候
                     string[] L_Out_Str = l_L_Out_Str.Split('-');
+                    l_Cake.L_Out1 = Project.clsPub.ToInt(L_Out_Str[0]);  //默认墙厚的时候
                     if (L_Out_Str.Length > 1)
                     {
                         l_Cake.L_Out2 = Project.clsPub.ToInt(L_Out_Str[1]);  //上跟线是另一个表层
