@@ -648,8 +648,9 @@ namespace PE.Shap
 			{
 				clsEchelon BWithShap=(clsEchelon)p_withShap;
 					
-				// The overlap height is capped at the trapezoid's full height.
-				int BH=Project.clsPub.Min(H,BWithShap.H1+BWithShap.H2);
+				// The overlap height is capped at the trapezoid's full height and floored at its
+				// vertical base height H2.
+				int BH=Project.clsPub.Max(Project.clsPub.Min(H,BWithShap.H1+BWithShap.H2),BWithShap.H2);
 
 				int BL=BWithShap.GetL_Waist(BH);
 				double BS1=(BH-BWithShap.H2)/1000.0;
@@ -665,7 +666,17 @@ namespace PE.Shap
 			}
 			else if(p_withShap.GetName()=="有梁梯形")
 			{
-				clsEchelonWithRectangle BWithShap=(clsEchelonWithRectangle)p_withShap;
+				clsEchelonWithRectangle BWithShap=p_withShap as clsEchelonWithRectangle;
+				if(BWithShap==null)
+				{
+					clsEchelonWithRectangle1 BOther=(clsEchelonWithRectangle1)p_withShap;
+					BWithShap=new clsEchelonWithRectangle();
+					BWithShap.H1=BOther.H1;
+					BWithShap.H2=BOther.H2;
+					BWithShap.H=BOther.H;
+					BWithShap.W_Up=BOther.W_Up;
+					BWithShap.W_Down=BOther.W_Down;
+				}
 				clsEchelon BTemp=new clsEchelon();
 				BTemp.W_Down=BWithShap.W_Down;
 				BTemp.W_Up=BWithShap.W_Up;
