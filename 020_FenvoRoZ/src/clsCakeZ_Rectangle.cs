@@ -1389,7 +1389,7 @@ namespace FenvoRo.Z
             PE.GJ.clsSingleJ l_singleGuJ = new PE.GJ.clsSingleJ();
             //描述 边筋下面
 
-            if (GuJinParallel == 0)
+            if (GuJinParallel == 0 || (l_num_x < 4 && l_num_y < 4))
             {
                 l_singleGuJ = GetSingGuJ(p_B, p_H, p_tagJ_GuJ);
                 l_singleGuJ.Num = l_num;
@@ -1943,6 +1943,8 @@ namespace FenvoRo.Z
             double _Hight = 0;
             if (p_caleKind == "净高")
                 _Hight = (Hc - Hl) / 1000.0;
+            else if (p_caleKind == "层高(不含±0以下)")
+                _Hight = (Hc - H_Blow) / 1000.0;
             else
                 _Hight = Hc / 1000.0;
 
