@@ -339,13 +339,13 @@ namespace FenvoRo.Z
 			double mH0 = 0;
 			int mSCount;
 			double mMianJi;
-			if(p_caleKind_MB == "至层顶")
+			if(p_caleKind_MB == "至梁底")
 			{
-				 mH0 = this.Hc / 1000.0;
+				 mH0 = (this.Hc - this.Hl) / 1000.0;
 			}
 			else
 			{
-				mH0 = (this.Hc - this.Hl) / 1000.0;
+				mH0 = (this.Hc - this.BH) / 1000.0;
 			}
 			//如果超高
 			if(mH0 > mSH)
