@@ -106,6 +106,7 @@ namespace FenvoRo.Z
 
 
 						l_parts.AddNewOtherParaRow(l_paras);
+						i = j;
 
 						//检查是否是同一构件
 						if(j < m_parts.Table.Rows.Count - 1)
@@ -115,8 +116,7 @@ namespace FenvoRo.Z
 							{
 								// Setting i to j lets the outer loop's i++ resume at the next
 								// named row. When the column runs to the end of the table, i is
-								// left unchanged, and the outer loop then steps over the remaining
-								// unnamed rows because their Name is empty.
+								// left at the last row, and the outer loop then ends.
 								i = j;
 								break;
 							}
@@ -124,7 +124,7 @@ namespace FenvoRo.Z
 
 					}
 					// TopKind is read from row i, which is the column's last row after the
-					// gathering loop, or its first row if the column reaches the table end.
+					// gathering loop.
 					if(Project.clsPub.ToInt(m_parts.GetOtherParaValue(i,"TopKind")) == 1)
 					{
 						
