@@ -1092,7 +1092,7 @@ namespace PE.Component
                 // space. The lock item's label then follows that node's lock flag.
                 m_tree.SelectedNode = m_tree.GetNodeAt(e.X, e.Y);
                 // The label shows "解锁" only when the fourth Tag field is exactly "1".
-                if (GetNodeTagString3(m_tree.SelectedNode) == "1")
+                if (m_tree.SelectedNode != null && GetNodeTagString3(m_tree.SelectedNode) == "1")
                 {
                     mnu_Lock.Text = "解锁";
                 }
@@ -1276,6 +1276,7 @@ namespace PE.Component
         /// </summary>
         private void mnuEdit_Lock_Click(object sender, EventArgs e)
         {
+            if (m_tree.SelectedNode == null) return;
             // Any non-empty fourth field, not just "1", takes the unlock branch. The lock path
             // applies only when that field is absent or empty.
             if (GetNodeTagString3(m_tree.SelectedNode) == "")
