@@ -90,6 +90,7 @@ namespace PE.Form
 			foreach(string str1 in p_str.Split('|'))
 			{
 				int iRow=m_f.Rows.Fixed+i;
+				if(iRow>=m_f.Rows.Count)m_f.Rows.Count=iRow+1;
 				int k=0;
 				foreach(string str2 in str1.Split(','))
 				{
@@ -98,6 +99,7 @@ namespace PE.Form
 				}
 				i++;
 			}
+			FillCode();
 		}
 		/// <summary>
 		/// 清理所有正在使用的资源。
