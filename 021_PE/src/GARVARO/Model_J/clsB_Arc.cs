@@ -294,11 +294,11 @@ namespace PE.Model_J
 		public clsJCollection GetJCollection_FuJin_Y(string p_FuJinKind,string p_DocKind,int p_TagLen,clsTag p_tag,clsCaleInfo p_CI)
 		{
 			clsJCollection jc=new clsJCollection();
-			int jnum=Project.clsPub.GetJNum("进位+1",L-B1-B2-100,p_tag.TagJ.JMSpace);
+			int jnum=Project.clsPub.GetJNum("进位+1",L+OutX-B2-B3-100,p_tag.TagJ.JMSpace);
 			clsSingleJ j=GetSingleJ_FuJin(p_FuJinKind,"0-0",p_TagLen,H4,H3,p_tag.TagJ,p_CI);
 			j.Name="纵向负筋";
 			j.Num=jnum*Num;
-			j.NumWffs=Project.clsPub.GetNumWffs("进位+1",L.ToString()+"-"+B1.ToString()+"-"+B2.ToString()+"-100",p_tag.TagJ.JMSpace);
+			j.NumWffs=Project.clsPub.GetNumWffs("进位+1",L.ToString()+"+"+OutX.ToString()+"-"+B2.ToString()+"-"+B3.ToString()+"-100",p_tag.TagJ.JMSpace);
 			j.NumWffs=Project.clsPub.GetNumWffs_WithSameNum(j.NumWffs,Num);
 			jc.Add(j);
 			return jc;
@@ -503,16 +503,16 @@ namespace PE.Model_J
 		}
 		private int GetWaistLen_Y(int p_W)
 		{
-			int i=L*(L-p_W);
-			if(i==0)return 0;
-			int j=H/i;
+			int i=H*(L-p_W);
+			if(L==0)return 0;
+			int j=i/L;
 			return j;
 		}
 		private int GetWaistLen_X(int p_W)
 		{
-			int i=H*(H-p_W);
-			if(i==0)return 0;
-			int j=L/i;
+			int i=L*(H-p_W);
+			if(H==0)return 0;
+			int j=i/H;
 			return j;
 		}
 		#endregion
