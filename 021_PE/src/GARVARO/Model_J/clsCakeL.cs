@@ -760,7 +760,7 @@ namespace PE.Model_J
                                 int num_1=Project.clsPub.GetJNum(NumCalcKind,this.C1,guJ.TagJList[i]);
                                 retJC.Add(this.GetJCollection_GuJ_DL(Project.clsPub.ROUND(this.H+this.C2/2),num_1*2,ramus,guJ.TagJList[i],"加腋区"));
                                 int num_2=Project.clsPub.GetJNum(NumCalcKind,guJ.TagJList[i].Len-this.C1,guJ.TagJList[i]);
-                                retJC.Add(this.GetJCollection_GuJ_DL(this.H,num_1*2,ramus,guJ.TagJList[i],"加密区"));
+                                retJC.Add(this.GetJCollection_GuJ_DL(this.H,num_2*2,ramus,guJ.TagJList[i],"加密区"));
                                 L2=L2+(guJ.TagJList[i].Len-50)*2;
                             }
                             else
@@ -1700,6 +1700,15 @@ namespace PE.Model_J
             ret.Len_DaJie=this.Len_DaJie;
             ret.MinSpace_GuJ=this.MinSpace_GuJ;
             ret.Ply_Str=this.Ply_Str;
+            ret.L_Left_Ply=this.L_Left_Ply;
+            ret.L_Right_Ply=this.L_Right_Ply;
+            ret.CrossL=this.CrossL;
+            ret.T_Concrete=this.T_Concrete;
+            ret.T_Template=this.T_Template;
+            ret.DE_Concrete=this.DE_Concrete;
+            ret.DE_Template=this.DE_Template;
+            ret.Para_WorkNumCaleKind=this.Para_WorkNumCaleKind;
+            ret.Cale_JS=this.Cale_JS;
             ret.NumCalcKind=this.NumCalcKind;
             ret.Is_WM=this.Is_WM;
             return ret;
