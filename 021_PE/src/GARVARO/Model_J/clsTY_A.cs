@@ -125,11 +125,22 @@ namespace PE.Model_J
             int B_In = H_B - 2 * BHC;
             int C_Out = B1 + B2 + B3 - 2 * BHC;
             // The anchorage is the configured MaoLen less the part already inside B1 past the
-            // cover. For example, 500 - (300 - 40) = 240. This value can be zero or negative when
-            // B1 - BHC is at least MaoLen, and it is passed on without any check.
+            // cover. For example, 500 - (300 - 40) = 240. When B1 - BHC is at least MaoLen it is
+            // zero or negative, and the bar takes the straight code as in GetJCollection_SL_A1.
             int p_MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (p_MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("417", A_Out, B_Out, A_In, B_In, C_Out);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("416", A_Out, B_Out, A_In, B_In, C_Out);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("505", A_Out, B_Out, A_In, B_In, C_Out, p_MaoLen);
             }
@@ -252,7 +263,18 @@ namespace PE.Model_J
 
             int p_MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (p_MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("417", A_Out, B_Out, A_In, B_In, C_Out);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("416", A_Out, B_Out, A_In, B_In, C_Out);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("505", A_Out, B_Out, A_In, B_In, C_Out, p_MaoLen);
             }
@@ -374,7 +396,18 @@ namespace PE.Model_J
             int C = B1 + B2;
             int MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("273", A, B, C);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("271", A, B, C);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("356", A, B, C, MaoLen);
             }
@@ -479,7 +512,18 @@ namespace PE.Model_J
             int C = B1 + GetLen2_Angle(p_L_Out);
             int MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("273", A, B, C);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("271", A, B, C);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("356", A, B, C, MaoLen);
             }
@@ -592,7 +636,18 @@ namespace PE.Model_J
             int B = B1 + B2 + B3 - 2 * BHC;
             int MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("118", B, A);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("115", B, A);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("262", B, A, MaoLen);
             }
@@ -650,8 +705,8 @@ namespace PE.Model_J
             }
             else
             {
-                // A positive L_Right overrides the value set for L_Left, so with both ends
-                // positive only the right extension counts. Unlike GetJCollection_FBJ, a Kind
+                // A positive L_Right adds to the value set for L_Left, so with both ends
+                // positive both extensions count. Unlike GetJCollection_FBJ, a Kind
                 // value of "0" does not count here.
                 int LL = L - 2 * BHC;
 
@@ -662,7 +717,7 @@ namespace PE.Model_J
 
                 if (L_Right > 0)
                 {
-                    LL = L + L_Right - B3 + B2 + BHC;
+                    LL = (L_Left > 0 ? LL : L) + L_Right - B3 + B2 + BHC;
                 }
 
                 p.Num = Project.clsPub.GetJNum("进位+1", LL, p_tag.TagJ.JMSpace);
@@ -743,7 +798,18 @@ namespace PE.Model_J
             int B = B1 + GetLen1_Angle(p_L_Out) - 2 * BHC;
             int MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("118", B, A);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("115", B, A);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("262", B, A, MaoLen);
             }
@@ -859,7 +925,18 @@ namespace PE.Model_J
             int D = B1 + B2 + B3 - 2 * BHC;
             int p_MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (p_MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("360-2", A, B, C, D);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("360", A, B, C, D);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("449-2", A, B, C, D, p_MaoLen);
             }
@@ -966,7 +1043,18 @@ namespace PE.Model_J
             int D = B1 + GetLen1_Angle(p_L_Out) - 2 * BHC;
             int p_MaoLen = p_CI.MaoLen - (B1 - BHC);
 
-            if (clsFunction.GetJRate(p.Rate) == 1)
+            if (p_MaoLen <= 0)
+            {
+                if (clsFunction.GetJRate(p.Rate) == 1)
+                {
+                    p.Code = Project.clsPub.GetJCode("360-2", A, B, C, D);
+                }
+                else
+                {
+                    p.Code = Project.clsPub.GetJCode("360", A, B, C, D);
+                }
+            }
+            else if (clsFunction.GetJRate(p.Rate) == 1)
             {
                 p.Code = Project.clsPub.GetJCode("449-2", A, B, C, D, p_MaoLen);
             }
