@@ -135,8 +135,8 @@ namespace PE.Model_J
             int y = H_B - 2 * BHC;
             int x = B1 + B2 - 2 * BHC;
             // The anchor extension is whatever MaoLen leaves after the inner width B1 - BHC. For
-            // example, MaoLen 600, B1 300 and BHC 25 give z = 325, and a negative z passes
-            // straight through.
+            // example, MaoLen 600, B1 300 and BHC 25 give z = 325, and a zero or negative z
+            // gives a straight code in the mid-span case.
             int z = p_CI.MaoLen - (B1 - BHC);
 
 
@@ -147,10 +147,20 @@ namespace PE.Model_J
                     y = H_B + H_T - 2 * BHC;
                 }
 
-                if (App.clsFunction.GetJRate(j.Rate) == 1)
-                    j.Code = Project.clsPub.GetJCode("211", x, z, y);
+                if (z > 0)
+                {
+                    if (App.clsFunction.GetJRate(j.Rate) == 1)
+                        j.Code = Project.clsPub.GetJCode("211", x, z, y);
+                    else
+                        j.Code = Project.clsPub.GetJCode("211-0", x, z, y);
+                }
                 else
-                    j.Code = Project.clsPub.GetJCode("211-0", x, z, y);
+                {
+                    if (App.clsFunction.GetJRate(j.Rate) == 1)
+                        j.Code = Project.clsPub.GetJCode("101", x, y);
+                    else
+                        j.Code = Project.clsPub.GetJCode("100", x, y);
+                }
             }
             else if (p_Kind == 3)
             {
@@ -163,7 +173,14 @@ namespace PE.Model_J
                 z = B3 - 2 * BHC;
                 int g = H_T - BHC;
 
-                if (App.clsFunction.GetJRate(j.Rate) == 1)
+                if (g1 <= 0)
+                {
+                    if (App.clsFunction.GetJRate(j.Rate) == 1)
+                        j.Code = Project.clsPub.GetJCode("308", x, z, y, g);
+                    else
+                        j.Code = Project.clsPub.GetJCode("307", x, z, y, g);
+                }
+                else if (App.clsFunction.GetJRate(j.Rate) == 1)
                     j.Code = Project.clsPub.GetJCode("405", x, y, z, g, g1);
                 else
                     j.Code = Project.clsPub.GetJCode("404", x, y, z, g, g1);
@@ -324,10 +341,20 @@ namespace PE.Model_J
                     y = H_B + H_T - 2 * BHC;
                 }
 
-                if (App.clsFunction.GetJRate(j.Rate) == 1)
-                    j.Code = Project.clsPub.GetJCode("211", x, z, y);
+                if (z > 0)
+                {
+                    if (App.clsFunction.GetJRate(j.Rate) == 1)
+                        j.Code = Project.clsPub.GetJCode("211", x, z, y);
+                    else
+                        j.Code = Project.clsPub.GetJCode("211-0", x, z, y);
+                }
                 else
-                    j.Code = Project.clsPub.GetJCode("211-0", x, z, y);
+                {
+                    if (App.clsFunction.GetJRate(j.Rate) == 1)
+                        j.Code = Project.clsPub.GetJCode("101", x, y);
+                    else
+                        j.Code = Project.clsPub.GetJCode("100", x, y);
+                }
             }
             else if (p_Kind == 3)
             {
@@ -337,7 +364,14 @@ namespace PE.Model_J
                 z = B3 - 2 * BHC;
                 int g = H_T - BHC;
 
-                if (App.clsFunction.GetJRate(j.Rate) == 1)
+                if (g1 <= 0)
+                {
+                    if (App.clsFunction.GetJRate(j.Rate) == 1)
+                        j.Code = Project.clsPub.GetJCode("308", x, z, y, g);
+                    else
+                        j.Code = Project.clsPub.GetJCode("307", x, z, y, g);
+                }
+                else if (App.clsFunction.GetJRate(j.Rate) == 1)
                     j.Code = Project.clsPub.GetJCode("405", x, y, z, g, g1);
                 else
                     j.Code = Project.clsPub.GetJCode("404", x, y, z, g, g1);
