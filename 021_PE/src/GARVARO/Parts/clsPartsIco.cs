@@ -166,7 +166,7 @@ namespace PE.Parts
 				for(int p = m_tableIcoList.Count;p <= p_tableRow;p++)
 				{
 					clsPartsIco zero_ico = Clone();
-					m_tableIcoList.Add(this);
+					m_tableIcoList.Add(zero_ico);
 				}
 			}
 		}
@@ -225,6 +225,7 @@ namespace PE.Parts
             gs.DrawImage(btnImage, 0, ViewCell.Height - btnImage.Height, btnImage.Width, btnImage.Height);
             // The offset is reset so later drawing on the same Graphics is not shifted.
             gs.ResetTransform();
+            btnImage.Dispose();
         }
         #endregion
         #region 获取元素
