@@ -26,9 +26,9 @@ namespace PE.Tables
         {
             get 
             {
-                // Column 0 has zero width and is never filled by LoadSingleJ, so this usually
-                // gives an empty string; GetCurCode reads the visible cell.
-                if (m_f.Row >= 0) return clsPub.GetStringByObject(m_f[m_f.Row, 0]);
+                // Column 0 has zero width and is never filled by LoadSingleJ, so the code is
+                // read from the visible cell through GetCurCode.
+                if (m_f.Row >= 0) return GetCurCode();
                 else return "";
             }
         }
