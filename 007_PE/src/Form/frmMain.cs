@@ -3818,7 +3818,7 @@ namespace PE.Form
 			{
 				proc = new System.Diagnostics.Process ();
                 proc.StartInfo.FileName = path;
-                proc.StartInfo.Arguments = chmPath;
+                proc.StartInfo.Arguments = "\"" + chmPath + "\"";
                 proc.Start();
                 if (proc.HasExited)
 					proc.Kill ();

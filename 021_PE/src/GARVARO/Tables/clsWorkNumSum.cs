@@ -383,7 +383,7 @@ namespace PE.Tables
 			{
 				System.Diagnostics.Process p = new System.Diagnostics.Process();
 				p.StartInfo.FileName = FilePath;
-				p.StartInfo.Arguments = tFilePath;
+				p.StartInfo.Arguments = "\"" + tFilePath + "\"";
 				p.Start();
 
 				if(p.HasExited) p.Kill();

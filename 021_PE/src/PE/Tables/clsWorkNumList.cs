@@ -461,7 +461,7 @@ namespace PE.Tables
 				System.Diagnostics.Process myProcess=new System.Diagnostics.Process();
 
 				myProcess.StartInfo.FileName=fileN;
-				myProcess.StartInfo.Arguments=fileNameWithDE;
+				myProcess.StartInfo.Arguments="\""+fileNameWithDE+"\"";
 				myProcess.Start();
 				
 				if(myProcess.HasExited)  myProcess.Kill();
