@@ -106,6 +106,8 @@ namespace PE.Component
 			// division.
 			int MaxHeight = m_icoList.Count / m_alignCount + 1;
 
+			if(m_width <= 0 || m_height <= 0) return;
+
 			// Each icon is drawn into an off-screen bitmap first and then copied to the target in
 			// one call.
 			Image tImage = new Bitmap(m_width * m_alignCount, MaxHeight * m_height);
