@@ -217,11 +217,16 @@ namespace PE.Config
 
 		private void btnAdd1_Click(object sender, System.EventArgs e)
 		{
-			// Only acts when a data row is current, never on the caption row.
+			// Acts when a data row is current, never on the caption row, or when the grid has no data row yet.
 			if(m_f1.Row>0) 
 			{
 				// The new blank row goes above the current one.
 				m_f1.Rows.Insert(m_f1.Row);	
+				m_f1.Focus();
+			}
+			else if(m_f1.Rows.Count==1)
+			{
+				m_f1.Rows.Count = m_f1.Rows.Count + 1;
 				m_f1.Focus();
 			}
 		}
@@ -238,6 +243,11 @@ namespace PE.Config
 			if(m_f2.Row>0) 
 			{
 				m_f2.Rows.Insert(m_f2.Row);	
+				m_f2.Focus();
+			}
+			else if(m_f2.Rows.Count==1)
+			{
+				m_f2.Rows.Count = m_f2.Rows.Count + 1;
 				m_f2.Focus();
 			}
 		}
