@@ -259,7 +259,7 @@ namespace PE.Config
 			#region 损耗值
 			// Only the set selected in the tree is written; edits to a set that was left without
 			// saving are lost when the grid is reloaded for another row.
-			string name = clsPub.GetStringByObject(m_f_tree[m_f_tree.Row,0]);
+			string name = m_f_tree.Row>=0 ? clsPub.GetStringByObject(m_f_tree[m_f_tree.Row,0]) : "";
 			if(name!="")
 			{
 				path = clsPub.Path+"System\\"+name+".xml";		
@@ -288,6 +288,8 @@ namespace PE.Config
 			// Row is -1 when nothing is selected; the new blank row goes above the current one.
 			if(m_f_tree.Row>=0)
 				m_f_tree.Rows.Insert(m_f_tree.Row);
+			else if(m_f_tree.Rows.Count==0)
+				m_f_tree.Rows.Count=1;
 		}
 
 		private void btnDel_Click(object sender, System.EventArgs e)
@@ -336,7 +338,7 @@ namespace PE.Config
 		private void m_f_tree_AfterRowColChange(object sender, C1.Win.C1FlexGrid.RangeEventArgs e)
 		{
 			// A blank row, such as one just added, shows the "无损耗" rates.
-			string name = clsPub.GetStringByObject(m_f_tree[m_f_tree.Row,0]);
+			string name = m_f_tree.Row>=0 ? clsPub.GetStringByObject(m_f_tree[m_f_tree.Row,0]) : "";
 			if(name!="")
 				LoadWaste(name);
 			else
