@@ -94,11 +94,11 @@ namespace PE.Form
 			// blanks every cell from the cursor to the selection end.
 			if (!( m_f.Row < m_f.Rows.Fixed || m_f.Col < m_f.Cols.Fixed)) 
 			{
-				// The loops run from Row/Col up to RowSel/ColSel, so a selection extended upward
-				// or leftward has its end below its start and clears nothing.
-				for(int row = m_f.Row; row <= m_f.RowSel; row++)
+				// The loops run from the smaller to the larger of Row/RowSel and Col/ColSel, so a
+				// selection extended in any direction is cleared.
+				for(int row = Math.Min(m_f.Row, m_f.RowSel); row <= Math.Max(m_f.Row, m_f.RowSel); row++)
 				{
-					for (int col = m_f.Col; col <= m_f.ColSel; col++) 
+					for (int col = Math.Min(m_f.Col, m_f.ColSel); col <= Math.Max(m_f.Col, m_f.ColSel); col++) 
 					{
 						m_f[row,col] = "";
 					}

@@ -298,11 +298,11 @@ namespace PE.Tables
 
             if (m_f.Row >= m_f.Rows.Fixed && m_f.Col >= m_f.Cols.Fixed)
             {
-                // This loop assumes Row <= RowSel and Col <= ColSel; a reversed selection clears
-                // nothing.
-                for (int i = m_f.Row; i <= m_f.RowSel; i++)
+                // The loops run from the smaller to the larger of Row/RowSel and Col/ColSel, so a
+                // selection extended in any direction is cleared.
+                for (int i = Math.Min(m_f.Row, m_f.RowSel); i <= Math.Max(m_f.Row, m_f.RowSel); i++)
                 {
-                    for (int j = m_f.Col; j <= m_f.ColSel; j++)
+                    for (int j = Math.Min(m_f.Col, m_f.ColSel); j <= Math.Max(m_f.Col, m_f.ColSel); j++)
                     {  
                         m_f[i, j] = "";
                         clsTablePara obj=(clsTablePara)m_parts.OtherPara[j-1];
