@@ -953,15 +953,15 @@ namespace PE.Form
 		#region GetSetupStr() 生成字符串
 		/// <summary>
 		/// Builds the whole string: one '#' record per filled data row, joined with '|'. It returns
-		/// "" when the first data row is empty.
+		/// "" when no data row is filled.
 		/// </summary>
 		private string GetSetupStr()
 		{
 			string ret = "";
 
 			// Rows below the four header rows are read in order and the last grid row is never
-			// read. The loop stops at the first row whose cells are all empty, so rows after a
-			// blank row are not saved.
+			// read. Rows whose cells are all empty are skipped, so rows after a blank row are
+			// still saved.
 			for(int i=this.m_f.Rows.Fixed;i<this.m_f.Rows.Count-1;i++)
 			{
 				string s = GetSetupStr(i);
@@ -973,7 +973,7 @@ namespace PE.Form
 						ret = s;
 				}
 				else
-					break;
+					continue;
 			}
 
 			return ret;
@@ -1038,7 +1038,7 @@ namespace PE.Form
 			if(m_f.Row>0)
 			{
 				// The new empty row is inserted above the current row. An empty row among filled
-				// rows ends saving at that point.
+				// rows is skipped when saving.
 				this.m_f.Rows.Insert(this.m_f.Row);
 				m_f.Focus();
 			}
