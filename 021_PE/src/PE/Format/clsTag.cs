@@ -19,10 +19,13 @@ namespace PE.Format
         private string m_TagStr;
         public string TagStr { get { return m_TagStr; } 
             set {
-                // The setter only flags a trailing " T"; unlike the constructor it neither trims
-                // nor strips it, so the suffix stays in the parsed text.
+                // Like the constructor, the setter trims the text and strips a trailing " T",
+                // keeping it only as the tag class.
+                m_TagClass = "";
+                value = value.TrimEnd(' ');
                 if (value.Length > 2 && value.Substring(value.Length - 2, 2).ToUpper() == " T")
                 {
+                    value = value.Substring(0, value.Length - 2);
                     m_TagClass = "T";
                 }
                 m_TagStr = value;
@@ -311,9 +314,10 @@ namespace PE.Format
                 }
                 else if (style == 18)
                 {
-                    // The item built here is never added, so a plain number gives an empty list.
+                    // A plain number gives a single item holding only the count.
                     clsTagJ tag = new clsTagJ();
                     tag.Num = global::Project.clsPub.ToInt(m_TagStr);
+                    reslut.Add(tag);
                 }
                 else if (style == 19)
                 {
@@ -346,9 +350,9 @@ namespace PE.Format
             else if (style == 1)
             {
                 string dealstr = p_Tag;
-                // A leading letter (N or G in pattern 1) is taken as the bar kind before the count
-                // is read.
-                if (dealstr.Length > 0 && char.IsLetter(dealstr[0]))
+                // Leading letters (N and/or G in pattern 1) are taken as the bar kind before the
+                // count is read.
+                while (dealstr.Length > 0 && char.IsLetter(dealstr[0]))
                 {
                     tag.JKind = dealstr[0].ToString();
                     dealstr = dealstr.Substring(1);
@@ -398,7 +402,7 @@ namespace PE.Format
             else if (style == 3)
             {
                 string dealstr = p_Tag;
-                if (dealstr.Length > 0 && char.IsLetter(dealstr[0]))
+                while (dealstr.Length > 0 && char.IsLetter(dealstr[0]))
                 {
                     tag.JKind = dealstr[0].ToString();
                     dealstr = dealstr.Substring(1);
@@ -517,19 +521,15 @@ namespace PE.Format
             else if (style == 11)
             {
                 string dealstr = p_Tag;
-                // Pattern 11 allows only N or G as the leading kind, so the grade is then the
-                // second character.
-                if (dealstr[0].ToString().ToUpper() == "G" || dealstr[0].ToString().ToUpper() == "N")
+                // Pattern 11 allows only N and/or G as the leading kind, so the grade follows
+                // them.
+                while (dealstr[0].ToString().ToUpper() == "G" || dealstr[0].ToString().ToUpper() == "N")
                 {
                     tag.JKind = dealstr[0].ToString();
-                    tag.Rate = dealstr[1].ToString();
-                    dealstr = dealstr.Substring(2);
-                }
-                else
-                {
-                    tag.Rate = dealstr[0].ToString();
                     dealstr = dealstr.Substring(1);
                 }
+                tag.Rate = dealstr[0].ToString();
+                dealstr = dealstr.Substring(1);
                 tag.Num = 0;
                 tag.Dia = global::Project.clsPub.ToDouble(dealstr);
                 for (int k = 0; k < dealstr.Length; k++)
@@ -540,9 +540,10 @@ namespace PE.Format
                     }
                     else if (dealstr.Substring(k, 1) == "-")
                     {
-                        // Every "-" is read, so when the range also holds "-" the last one
-                        // overwrites BHeight; for "[3-7]" it becomes 7.
+                        // Only the first "-" gives BHeight; a "-" inside the range is left to the
+                        // range reading below.
                         tag.BHeight = global::Project.clsPub.ToInt(dealstr.Substring(k + 1));
+                        break;
                     }
                 }
 
