@@ -168,8 +168,8 @@ namespace PE.GDI
 			this.Height = this.GetHeight( p_Grid );
 
 			//起点位置
-			this.X = p_Grid.GetCellRect( p_Row, p_Col ).X;
-			this.Y = p_Grid.GetCellRect( p_Row, p_Col ).Y;
+			this.X = p_Grid.GetCellRect( this.Row1, this.Col1 ).X;
+			this.Y = p_Grid.GetCellRect( this.Row1, this.Col1 ).Y;
 
 			//绘制位置
 			this.Left = this.X;
@@ -181,8 +181,8 @@ namespace PE.GDI
 			this.Height = this.GetHeight( p_Cells );
 
 			//起点位置
-			this.X = p_Cells.GetCellLeft( p_Col );
-			this.Y = p_Cells.GetCellTop( p_Row );
+			this.X = p_Cells.GetCellLeft( this.Col1 );
+			this.Y = p_Cells.GetCellTop( this.Row1 );
 
 			//绘制位置
 			this.Left = this.X;
