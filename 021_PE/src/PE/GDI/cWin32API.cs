@@ -25,7 +25,7 @@ namespace PE.GDI
 		public static extern bool GetROP2(IntPtr hdc);
 		[DllImport("gdi32.dll")]
 		public static extern int CreatePen(int nPenStytle,int nWidth,int crColor);
-		[DllImport("gdi32.dll")]
+		[DllImport("gdi32.dll", EntryPoint = "CreateSolidBrush")]
 		public static extern long GreateSolidBursh(int crColor);
 		[DllImport("gdi32.dll")]
 		public static extern int GetStockObject(int nIndex);
