@@ -245,10 +245,12 @@ namespace PE.Ico
 				
 				Graphics gs = Graphics.FromImage(img);
 				gs.Clear(Color.White);
+				Point oldP = this.ViewCell.StartP;
 				Point p = new Point(0,0);
 				this.ViewCell.StartP= p;
 
 				Draw(gs);
+				this.ViewCell.StartP = oldP;
 
 				return img;
 			}
@@ -466,6 +468,7 @@ namespace PE.Ico
 				m_viewCell.Width=img.Width;
 				m_viewCell.Height = img.Height;
 				
+				img.Dispose();
 				img=null;
 			}
 			else
@@ -546,6 +549,7 @@ namespace PE.Ico
 
 			g.Dispose();
 			Img.Dispose();
+			if(img != null) img.Dispose();
 			pen.Dispose();
 		}
 
