@@ -124,10 +124,10 @@ namespace PE.Model_J
         /// </summary>
         protected int GetLen_OutR(int p_R, int p_L, int p_H)
         {
-            // The products are int arithmetic, so large radii can overflow before Sqrt.
-            int d = clsPub.ROUND(Math.Sqrt(p_R * p_R - p_L * p_L));
+            // The products are taken in double before Sqrt.
+            int d = clsPub.ROUND(Math.Sqrt((double)p_R * p_R - (double)p_L * p_L));
             int d1 = d + p_H;
-            int d2 = clsPub.ROUND(Math.Sqrt(p_R * p_R - d1 * d1));
+            int d2 = clsPub.ROUND(Math.Sqrt((double)p_R * p_R - (double)d1 * d1));
             return d2;
         }
         /// <summary>
@@ -137,7 +137,7 @@ namespace PE.Model_J
         {
             // The circle's rise at width W, less the part R-H cut off below, leaves the height
             // inside a segment of height H.
-            int h1 = clsPub.ROUND(Math.Sqrt(p_R * p_R - p_W * p_W));
+            int h1 = clsPub.ROUND(Math.Sqrt((double)p_R * p_R - (double)p_W * p_W));
             int h2 = h1 - (p_R - p_H);
             return h2;
         }
