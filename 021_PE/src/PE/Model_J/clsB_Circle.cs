@@ -25,9 +25,8 @@ namespace PE.Model_J
 
             // D=2000, BH=150 gives "3.14*1*1*0.15".
             tReturn = "3.14*" + Banjing.ToString() + "*" + Banjing.ToString() + "*" + BH1.ToString();
-            // A null T_Concrete passes this check and then fails on Substring; only an empty
-            // string skips the extra term.
-            if (T_Concrete != "")
+            // A null or empty T_Concrete skips the extra term.
+            if (!string.IsNullOrEmpty(T_Concrete))
             {
                 // A term that starts with an operator is appended as is, so "-0.2" or "*2" acts on
                 // the base formula; otherwise it is added with "+".
@@ -63,7 +62,7 @@ namespace PE.Model_J
             string tReturn;
             tReturn = "3.14*" + Banjing.ToString() + "*" + Banjing.ToString()
                       + "+3.14*" + Zhijing.ToString() + "*" + BH.ToString();
-            if (T_Template != "")
+            if (!string.IsNullOrEmpty(T_Template))
             {
                 if (clsCaleWorkNum.IsOperator(T_Template.Substring(0, 1)))
                 {
