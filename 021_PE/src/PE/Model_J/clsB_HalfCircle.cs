@@ -223,6 +223,7 @@ namespace PE.Model_J
 			PE.GJ.clsSingleJ objSingle=GetSingleJ_FuJin(p_FuJinKind,"1-0",H+OutY,H1,H2,H3,H4,p_tag.TagJ,p_CI);
 			objSingle.Name="纵向负筋(中)";
 			objSingle.Num=Num;
+			arrReturn.Add(objSingle);
 
 			int HeightStart2=HeightStart-H;//上方定位高度
 			int Num1=Project.clsPub.GetJNum("进位",L/2-B2-50,p_tag.TagJ.JMSpace);
@@ -436,7 +437,7 @@ namespace PE.Model_J
 			// Inner arc: the radius is reduced by both H1 and H2, and the height by H2.
 			int HeightStart=r-(H1+H2);		//下方定位高度
 			int LenTemp=GetLen_Chord(HeightStart,HeightStart-(H-H2));
-			double R=r/1000.0D;
+			double R=HeightStart/1000.0D;
 			double L1_double=(H-H2)/1000.0D;
 			double L2=LenTemp/1000.0D;
 
