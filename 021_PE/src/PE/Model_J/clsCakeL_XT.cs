@@ -213,7 +213,7 @@ namespace PE.Model_J
                     double dbJiaoDu;
                     dbJiaoDu = clsPub.ToDouble(clsPub.GetRulerValue(paraList, "挑梁主筋端部弯折角度", this.m_Standard, this.m_SavePath));
                     //余带斜筋为锚固 B-3*mbc
-                    sin_jiaodu = Math.Sin(dbJiaoDu);
+                    sin_jiaodu = clsPub.SIN(dbJiaoDu);
                     rtn.D = (int)((this.H0 - 3 * this.BHC) / sin_jiaodu);
 
 
@@ -583,19 +583,22 @@ namespace PE.Model_J
             // NumCalcKind rounding plus one.
             int add_num = clsPub.ToInt(clsPub.CalExpressionWithFun(strN));
 
-            // A count written on the tag replaces the spaced formula text, but add_num, which sets
-            // Num, stays the computed value.
+            // A count written on the tag replaces the spaced formula text, and add_num, which sets
+            // Num, follows the same value.
             if (tag_GuJin.TagJ.Num > 0)
             {
                 strN = tag_GuJin.TagJ.Num.ToString();
+                add_num = tag_GuJin.TagJ.Num;
             }
             if (tag_GuJin.TagJ.AddNum > 0)
             {
                 strN = strN + "+" + tag_GuJin.TagJ.AddNum.ToString();
+                add_num = add_num + tag_GuJin.TagJ.AddNum;
             }
             else if (tag_GuJin.TagJ.Len > 0 && tag_GuJin.TagJ.Len < 50)
             {
                 strN = strN + "+" + tag_GuJin.TagJ.Len.ToString();
+                add_num = add_num + tag_GuJin.TagJ.Len;
             }
 
             
@@ -722,9 +725,9 @@ namespace PE.Model_J
                 add_num = add_num + tag_GuJin.TagJ.AddNum;
             else
             {
-                // In this method Len is subtracted, whereas GetJCollection_GuJ adds it.
+                // In this method Len is added, as GetJCollection_GuJ adds it.
                 if (tag_GuJin.TagJ.Len > 0 && tag_GuJin.TagJ.Len < 50)
-                    add_num = add_num - tag_GuJin.TagJ.Len;
+                    add_num = add_num + tag_GuJin.TagJ.Len;
             }
             
             int iRamus = tag_GuJin.TagJ.JMRamus;
