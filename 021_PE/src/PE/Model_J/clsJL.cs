@@ -325,7 +325,7 @@ namespace PE.Model_J
                 if (p_tagJ.Num > 0)
                 {
                     l = GetCakeInfo_StrideNode(p_tagJ, p_index, p_CI);
-                    r = GetCakeInfo_Mao_DL(p_tagJ, "多出筋弯锚.下部", p_index, "Right", p_CI);
+                    r = GetCakeInfo_Mao_DL(p_tagJ, "多出筋弯锚", p_index, "Right", p_CI);
                     sj = GetSingleJ_Down(p_tagJ, l, r, p_CI);
                     sj.Name = "C位置筋(弯锚)";
                     jCol.Add(sj);
@@ -388,8 +388,9 @@ namespace PE.Model_J
             {
                 n = iFrom + 1;
                 // Each node with a section change closes one segment, [iFrom, n-1], and starts the
-                // next at n. The new segment runs to the last span. For example, Count=4 with a
+                // next at n. The new segment runs to the end of the range. For example, Count=4 with a
                 // change at node 2 gives [0,1] and [2,3].
+                t = iTo;
                 while (n <= iTo)
                 {
                     m = GetJMKind_Down_Left(n);
@@ -398,7 +399,7 @@ namespace PE.Model_J
                         iTo = n - 1;
                         jCol.Add(GetJCollection_B(p_tagJ, iFrom, iTo, p_CI));
                         iFrom = n;
-                        iTo = Count - 1;
+                        iTo = t;
                     }
                     if (n == iTo)
                     {
@@ -880,6 +881,7 @@ namespace PE.Model_J
             else
             {
                 n = iFrom + 1;
+                t = iTo;
                 while (n <= iTo)
                 {
                     m = GetJMKind_Top_Left(n);
@@ -888,7 +890,7 @@ namespace PE.Model_J
                         iTo = n - 1;
                         jCol.Add(GetJCollection_D(p_tagJ, iFrom, iTo, p_CI));
                         iFrom = n;
-                        iTo = Count - 1;
+                        iTo = t;
                     }
                     if (n == iTo)
                     {
@@ -1024,14 +1026,18 @@ namespace PE.Model_J
             sj.Name = "上部贯通筋";
             jCol.Add(sj);
 
-            // When a single span overflows at both ends, one extra set with bends at both ends is
-            // made, counted by yn1 only.
-            if (yn1 > 0 && yn2 > 0 && p_startIndex == p_endIndex)
+            // When both ends overflow, one extra set with bends at both ends is made for yn1, and
+            // the yn2 set keeps the left overhang anchorage.
+            if (yn1 > 0 && yn2 > 0)
             {
                 p_maoKindLeft = "端弯锚.上部";
                 p_maoKindRight = "端弯锚.上部";
                 sj = GetSingleJ_D(p_tagJ, p_startIndex, p_endIndex, p_maoKindLeft, p_maoKindRight, p_CI);
                 sj.Num = yn1;
+                sj.Name = "上部贯通筋";
+                jCol.Add(sj);
+                sj = GetSingleJ_D(p_tagJ, p_startIndex, p_endIndex, "外伸端弯锚.上部", p_maoKindRight, p_CI);
+                sj.Num = yn2;
                 sj.Name = "上部贯通筋";
                 jCol.Add(sj);
             }
@@ -1777,8 +1783,8 @@ namespace PE.Model_J
                                                                 }
                                                                 else
                                                                 {
-                                                                    aLen = this[p_index].B3;
-                                                                    aTrueLen = this[p_index].B4;
+                                                                    aLen = this[p_index].B4;
+                                                                    aTrueLen = this[p_index].B3;
                                                                     given_Len = GetChangeJMLen_Down(p_index + 1);
                                                                     lastH = this[p_index + 1].H;
                                                                 }
