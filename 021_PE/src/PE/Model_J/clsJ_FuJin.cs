@@ -131,7 +131,7 @@ namespace PE.Model_J
 			else
 			{
 				//右弯折
-				LenWan1=GetVerLen_FuJin();
+				LenWan1=GetVerLen_FuJin(p_OutDoc.Substring(2,1),p_B1,p_B2,p_tagJ,p_CI);
 			}
 			p_Code=Project.clsPub.GetJCode(p_Code,L,LenWan1,LenWan3);
 			return p_Code;
