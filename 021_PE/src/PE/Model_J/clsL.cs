@@ -2796,7 +2796,7 @@ namespace PE.Model_J
                     else
                     {
                         //跨支座终点为下一跨的左边界限
-                        xhc = this[0].B2 + this[0].B3;
+                        xhc = this[0].B3 + this[0].B4;
                         xSingleJ = GetSingleJ_Yie1(this[0].C1, this[0].C2, xhc, p_tagJ, "Right", p_CI);
                         xSingleJ.Num = xLen;
                         xJCollection.Add(xSingleJ);
@@ -2840,22 +2840,27 @@ namespace PE.Model_J
                         }
                         else
                         {
-                            if (p_index < Count - 1 && this[p_index + 1].C1 > 0 && this[p_index + 1].C2 > 0)
-                            {
-                                xhc = this[p_index].B3 + this[p_index].B4;
+                            xhc = this[p_index].B1 + this[p_index].B2;
 
-                                xSingleJ = GetSingleJ_Yie2(this[p_index].C1, this[p_index].C2, this[p_index + 1].C1, this[p_index + 1].C2, xhc, p_tagJ, p_CI);
-                                xSingleJ.Num = xLen;
-                                xJCollection.Add(xSingleJ);
-                            }
-                            else
-                            {
-                                xhc = this[p_index].B3 + this[p_index].B4;
-                                xSingleJ = GetSingleJ_Yie1(this[p_index].C1, this[p_index].C2, xhc, p_tagJ, "Right", p_CI);
-                                xSingleJ.Num = xLen;
-                                xJCollection.Add(xSingleJ);
-                            }
+                            xSingleJ = GetSingleJ_Yie1(this[p_index].C1, this[p_index].C2, xhc, p_tagJ, "Left", p_CI);
+                            xSingleJ.Num = xLen;
+                            xJCollection.Add(xSingleJ);
+                        }
 
+                        if (p_index < Count - 1 && this[p_index + 1].C1 > 0 && this[p_index + 1].C2 > 0)
+                        {
+                            xhc = this[p_index].B3 + this[p_index].B4;
+
+                            xSingleJ = GetSingleJ_Yie2(this[p_index].C1, this[p_index].C2, this[p_index + 1].C1, this[p_index + 1].C2, xhc, p_tagJ, p_CI);
+                            xSingleJ.Num = xLen;
+                            xJCollection.Add(xSingleJ);
+                        }
+                        else
+                        {
+                            xhc = this[p_index].B3 + this[p_index].B4;
+                            xSingleJ = GetSingleJ_Yie1(this[p_index].C1, this[p_index].C2, xhc, p_tagJ, "Right", p_CI);
+                            xSingleJ.Num = xLen;
+                            xJCollection.Add(xSingleJ);
                         }
 
                     }
