@@ -233,7 +233,7 @@ namespace PE.Model_J
             // Checks whether the hook fits inside the width less cover. If not, it is clipped to
             // p_B - p_BHC, for example 400-25=375, and the straight leg from p_MinWZ is evaluated
             // with d set to the bar diameter.
-            if(p_CI.MaoLen <= p_B - BHC)//弯钩长度小于等于长边保护层厚度
+            if(p_CI.MaoLen <= p_B - p_BHC)//弯钩长度小于等于长边保护层厚度
             {
                 cakeInfo.A = p_CI.MaoLen;
                 cakeInfo.B = 0;
@@ -249,7 +249,7 @@ namespace PE.Model_J
                 int intMWZD2 = Project.clsPub.ToInt(Project.clsPub.CalExpression(Project.clsPub.GetWffsBySwapPara(paras,p_MinWZ)));//弯钩直段
                 cakeInfo.A = p_B - p_BHC;
                 cakeInfo.B = intMWZD2;
-                cakeInfo.Wffs = p_B.ToString() + "-" + BHC.ToString() + "+" + p_MinWZ;
+                cakeInfo.Wffs = p_B.ToString() + "-" + p_BHC.ToString() + "+" + p_MinWZ;
             }
             return cakeInfo;
         }
@@ -258,7 +258,7 @@ namespace PE.Model_J
             PE.Format.clsCaleInfo p_CI, int p_B, int p_BHC, string p_MinWZ)
         {
             clsCakeInfo cakeInfo = new clsCakeInfo();
-            if (p_CI.MaoLen <= p_B - BHC)//弯钩长度小于等于长边保护层厚度
+            if (p_CI.MaoLen <= p_B - p_BHC)//弯钩长度小于等于长边保护层厚度
             {
                 // Enforces a minimum anchorage of B/2+5d. Example: B=400 and d=20 give
                 // 200+100=300, which replaces any shorter hook.
@@ -285,7 +285,7 @@ namespace PE.Model_J
                 int intMWZD2 = Project.clsPub.ToInt(Project.clsPub.CalExpression(Project.clsPub.GetWffsBySwapPara(paras, p_MinWZ)));//弯钩直段
                 cakeInfo.A = p_B - p_BHC;
                 cakeInfo.B = intMWZD2;
-                cakeInfo.Wffs = p_B.ToString() + "-" + BHC.ToString() + "+" + p_MinWZ;
+                cakeInfo.Wffs = p_B.ToString() + "-" + p_BHC.ToString() + "+" + p_MinWZ;
             }
             return cakeInfo;
         }
