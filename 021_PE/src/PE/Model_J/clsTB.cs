@@ -354,7 +354,7 @@ namespace PE.Model_J
 				 lv_len=lv_haocha+clsPub.ROUND(p_C1/Math.Cos(lv_Angle));
 			// Horizontal part, less the horizontal projection of the sloped segment. The cast
 			// truncates instead of rounding.
-			lv_A=A1+B1-BHC-(int)(lv_haocha*Math.Sin(lv_Angle));
+			lv_A=A1+B1-BHC-(int)(lv_haocha*Math.Cos(lv_Angle));
 
 			if(clsFunction.GetJRate(p_tag.TagJ.Rate)==1)
 				lv_J.Code=clsPub.GetJCode("237",lv_H,lv_len,lv_A);//两端弯下
@@ -473,7 +473,7 @@ namespace PE.Model_J
 			else
 				lv_len=clsPub.ROUND(p_C2/Math.Cos(lv_Angle))+lv_haocha;
 			// Right horizontal part, less the projection of the top-side slope length. This uses
-			// cos, where FXD uses sin for the same kind of step.
+			// cos, as FXD does for the same kind of step.
 			lv_A=B2+A2-BHC-(int)(lv_haocha*Math.Cos(lv_Angle));
 			lv_Mao=GetLen_Mao(p_tag.TagJ,p_WZ);
 			if(lv_Mao<=0)
