@@ -261,9 +261,9 @@ namespace PE.Model_J
 			// As in the straight A3, only one cover is taken off B.
 			B=B1+GetLen_Angle(p_L_Out)-BHC;
 			if (App.clsFunction.GetJRate(SJ.Rate)==1)
-				SJ.Code=Project.clsPub.GetJCode("211", B, H ,H_B-2*BHC);
+				SJ.Code=Project.clsPub.GetJCode("211", B, GetLen_MaoInB(p_tag.TagJ,p_MaoInB) ,H_B-2*BHC);
 			else
-				SJ.Code=Project.clsPub.GetJCode("210", B, H ,H_B-2*BHC);
+				SJ.Code=Project.clsPub.GetJCode("210", B, GetLen_MaoInB(p_tag.TagJ,p_MaoInB) ,H_B-2*BHC);
 			JC.Add(SJ);
 			return JC;
 		}
@@ -319,9 +319,8 @@ namespace PE.Model_J
 		{
 			ArrayList ArrWffsPara = new ArrayList();
 			Para.clsBasePara BasePara = new Para.clsBasePara();
-			// The same BasePara object is added twice, so both list entries point to the one
-			// object and end up with its last name and value.
 			BasePara.Name="d";	BasePara.Value=p_tagJ.Dia.ToString();	ArrWffsPara.Add(BasePara);
+			BasePara = new Para.clsBasePara();
 			BasePara.Name="B";	BasePara.Value=B2.ToString();ArrWffsPara.Add(BasePara);
 			int p_Output;
 			p_Output=Project.clsPub.ToInt(Project.clsPub.CalExpression(Project.clsPub.GetWffsBySwapPara(ArrWffsPara,p_MaoInB)));
