@@ -292,6 +292,8 @@ namespace PE.Parts
 							FillElementToParaArrayList(ele,m_otherPara); 
 						}
 					}
+					//表格参数的开始位置的保存
+					AddOtherPara_RowID();
 					//初始化 表格
 					this.m_table.Columns.Clear(); 
 					for(int i = 0; i < this.m_otherPara.Count; i++)
@@ -374,6 +376,8 @@ namespace PE.Parts
 							FillElementToParaArrayList(ele,m_otherPara); 
 						}
 					}
+					//表格参数的开始位置的保存
+					AddOtherPara_RowID();
 					//初始化 表格
 					this.m_table.Columns.Clear(); 
 					for(int i = 0; i < this.m_otherPara.Count; i++)
@@ -707,7 +711,7 @@ namespace PE.Parts
 				System.Windows.Forms.DialogResult dlr=fb.ShowDialog();
 				if(dlr==System.Windows.Forms.DialogResult.OK)
 				{
-					for(int i=1;i<m_icoList.Count;i++)
+					for(int i=0;i<m_icoList.Count;i++)
 					{
 						clsPartsIco pi=(clsPartsIco)m_icoList[i];
 						if(pi.Equals(this.m_selectedIco))
@@ -729,7 +733,7 @@ namespace PE.Parts
 					System.Windows.Forms.DialogResult dlr=fb.ShowDialog();
 					if(dlr==System.Windows.Forms.DialogResult.OK && fb.SelectedIco != null)
 					{
-						for(int i=1;i<m_icoList.Count;i++)
+						for(int i=0;i<m_icoList.Count;i++)
 						{
 							clsPartsIco pi=(clsPartsIco)m_icoList[i];
 							if(pi.Equals(this.m_selectedIco))
@@ -996,6 +1000,10 @@ namespace PE.Parts
 				this.m_otherPara=fsp.ParaList;
 				this.AddOtherPara_RowID();
 				if(this.ChangeOtherParaSetup!=null)  this.ChangeOtherParaSetup(this.m_otherPara, new System.EventArgs());
+			}
+			else
+			{
+				this.AddOtherPara_RowID();
 			}
 		} 
 		#endregion
