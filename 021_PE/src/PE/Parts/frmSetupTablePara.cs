@@ -180,8 +180,8 @@ namespace PE.Parts
 		{
 			m_f.AllowSorting = C1.Win.C1FlexGrid.AllowSortingEnum.None;
 			m_f.Cols.Count = 12;
-			// The row count is fixed at 100, so at most 99 parameters can be loaded and edited.
-			m_f.Rows.Count = 100;
+			// The row count is at least 100, and grows so that every loaded parameter has a row.
+			m_f.Rows.Count = Math.Max(100, m_paraList.Count + 1);
 			m_f.Cols[0].Width = 12;
 			m_f.Cols[1].Width = 70;
 			m_f.Cols[2].Width = 160;
@@ -239,7 +239,7 @@ namespace PE.Parts
 			style = m_f.Styles.Add("Place");
 			style.DataType = typeof(string);
 			style.ComboList = "居左|居右|居中";
-			// The style covers only the rows that exist at load time, 1 to 99.
+			// The style covers only the rows that exist at load time.
 			rg = m_f.GetCellRange(1,5,m_f.Rows.Count-1,5);
 			rg.Style = m_f.Styles["Place"];
 
