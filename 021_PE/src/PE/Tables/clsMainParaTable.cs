@@ -209,6 +209,11 @@ namespace PE.Tables
                 // is pushed to the part and saved.
                 string mt = clsPub.GetStringByObject(m_f[m_f.Row, 1]);
                 string v = clsPub.GetStringByObject(m_f[m_f.Row, 3]);
+                PE.Para.clsTablePara head = (PE.Para.clsTablePara)m_parts.MainPara[m_f.Row - 1];
+                if (head.ParaKind == Project.ParaKind.模型.ToString() || head.ParaKind == Project.ParaKind.节点模型.ToString()
+                    || head.ParaKind == Project.ParaKind.自定义单筋.ToString() || head.ParaKind == Project.ParaKind.算量设置.ToString()
+                    || head.Name == "WorkNumSetup")
+                    v = clsPub.GetStringByObject(m_f[m_f.Row, 4]);
                 m_parts.ChangeMainParaValue(mt, v);
                 m_parts.SaveCake();
             }
