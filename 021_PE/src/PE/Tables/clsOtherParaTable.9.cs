@@ -461,7 +461,9 @@ namespace PE.Tables {
                             break;
                         }
                     }
+                    string v_prevWffs = v_wffs;
                     v_wffs = clsPub.GetStringBySwapString(v_wffs, "D(" + v_Code + ")", v_tempStr);
+                    if (v_wffs == v_prevWffs) break;
                 }
                 v_wffs = clsPub.GetWffsBySwapPara(v_arrayList, v_wffs);
                 double t = clsPub.ToDouble(clsPub.CalExpressionWithFun(v_wffs));

@@ -141,7 +141,9 @@ namespace  PE.CaleWorkNum.Wffs
 							break;
 						}
 					}
+					string p_prevWffs=p_wffs;
 					p_wffs=Project.clsPub.GetStringBySwapString(p_wffs,"D("+p_key+")",p_Value);
+					if(p_wffs==p_prevWffs) break;
 				}
                 // The parameter-and-note form must be taken before the parameters are substituted,
                 // because the next line overwrites p_wffs. It becomes the text shown to the user.
