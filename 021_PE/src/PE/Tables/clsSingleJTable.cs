@@ -689,9 +689,8 @@ namespace PE.Tables
             }
 
             // This loop walks bottom-up so that inserting a heading row at i does not shift rows
-            // that have not been visited yet. The extra i-- skips the newly inserted row. Each run
-            // of equal rounded diameters gets a heading named by grade+diameter, taken from the
-            // row below it.
+            // that have not been visited yet. Each run of equal rounded diameters gets a heading
+            // named by grade+diameter, taken from the row below it.
             for (int i = m_f.Rows.Count - 1; i > 0; i--)
             {
                 int curDia = Project.clsPub.ROUND(Project.clsPub.GetStringByObject(m_f[i, m_col_dia]));
@@ -701,22 +700,24 @@ namespace PE.Tables
                     m_f.Rows.Insert(i);
                     m_f[i, m_col_name] = Project.clsPub.GetStringByObject(m_f[i+1, m_col_rate]) +  Project.clsPub.GetStringByObject(m_f[i+1, m_col_dia]);
                     m_f[i, m_col_rowKind] = "SM";
-                    i--;
                 }
             }
 
-            for (int i = 1; i < m_f.Rows.Count-1; i++)
+            for (int i = 1; i < m_f.Rows.Count; i++)
             {
                 int curDia = Project.clsPub.ROUND(Project.clsPub.GetStringByObject(m_f[i, m_col_dia]));
-                int nextDia = Project.clsPub.ROUND(Project.clsPub.GetStringByObject(m_f[i + 1, m_col_dia]));
+                int nextDia = i + 1 < m_f.Rows.Count ? Project.clsPub.ROUND(Project.clsPub.GetStringByObject(m_f[i + 1, m_col_dia])) : 0;
                 string  curClass = Project.clsPub.GetStringByObject(m_f[i,col_order + 3]);
-                string nextClass = Project.clsPub.GetStringByObject(m_f[i + 1, col_order + 3]);
+                string nextClass = i + 1 < m_f.Rows.Count ? Project.clsPub.GetStringByObject(m_f[i + 1, col_order + 3]) : "";
                 // A subtotal row goes after the last row of each diameter/class run. Heading rows
                 // inserted above have no diameter, so curDia is 0 and no subtotal is placed after
                 // them.
                 if ((curDia != nextDia || curClass != nextClass) && curDia > 0)
                 {
-                    m_f.Rows.Insert(i + 1);
+                    if (i + 1 == m_f.Rows.Count)
+                        m_f.Rows.Add();
+                    else
+                        m_f.Rows.Insert(i + 1);
                     m_f[i + 1, m_col_wffs] = "      小计";
                     m_f[i + 1, m_col_rowKind] = "SM";
                     double weight = 0;
@@ -860,10 +861,14 @@ namespace PE.Tables
                 }
 
                 // The lap cell is written only when there is a lap length. If DaJCount is 0, the
-                // previous lap text stays in the cell and is still added to the length below.
+                // lap cell is cleared so no lap is added to the length below.
                 if (DaJCount > 0 && Project.clsPub.GetStringByObject(m_f[p_row, m_col_DaJLen]) != "")
                 {
                     m_f[p_row, m_col_DaJ] = DaJCount.ToString() + "*" + m_f[p_row, m_col_DaJLen].ToString();
+                }
+                else if (DaJCount == 0)
+                {
+                    m_f[p_row, m_col_DaJ] = "";
                 }
 
                 string tempStr = "";
