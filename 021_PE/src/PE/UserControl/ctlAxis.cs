@@ -806,7 +806,7 @@ namespace PE.UserControl
                 // An auxiliary axis followed by a main axis gives its size to the row above; any
                 // other auxiliary axis gives it to the row below. In both cases the total length
                 // is unchanged.
-                if(m_Cells.Row(mCurrentRow).IsAidedAxis && mCurrentRow<m_f.Rows.Count-1 && m_Cells.Row(mCurrentRow+1).IsMainAxis )
+                if(m_Cells.Row(mCurrentRow).IsAidedAxis && (mCurrentRow==m_f.Rows.Count-1 || m_Cells.Row(mCurrentRow+1).IsMainAxis) )
                 { 
                     m_Cells.Row(mCurrentRow-1).Size=m_Cells.Row(mCurrentRow-1).Size+m_Cells.Row(mCurrentRow).Size;
                     this.RefreshRowStyle(mCurrentRow-1);
@@ -848,7 +848,7 @@ namespace PE.UserControl
                     this.RefreshColStyle(k+1);
                 }
 				
-                if(m_Cells.Col(k).IsAidedAxis && k<m_f.Cols.Count-1 && m_Cells.Col(k+1).IsMainAxis )
+                if(m_Cells.Col(k).IsAidedAxis && (k==m_f.Cols.Count-1 || m_Cells.Col(k+1).IsMainAxis) )
                 { 
                     m_Cells.Col(k-1).Size=m_Cells.Col(k-1).Size+m_Cells.Col(k).Size;
                     this.RefreshColStyle(k-1);
@@ -1128,7 +1128,7 @@ namespace PE.UserControl
                 m_Cells.Col(col+1).Size=m_Cells.Col(col+1).Size-(n-m_Cells.GetColWidth(col));
                 this.RefreshColStyle(col+1);
             }
-            else if(m_Cells.Col(col).IsAidedAxis && col<m_f.Cols.Count-1 && m_Cells.Col(col+1).IsMainAxis )
+            else if(m_Cells.Col(col).IsAidedAxis && (col==m_f.Cols.Count-1 || m_Cells.Col(col+1).IsMainAxis) )
             {
                 int n=Project.clsPub.ToInt(s);
                 if(n-m_Cells.GetColWidth(col)>m_Cells.GetColWidth(col-1))
@@ -1184,7 +1184,7 @@ namespace PE.UserControl
                 m_Cells.Row(row+1).Size=m_Cells.Row(row+1).Size-(n-m_Cells.GetRowHeight(row));
                 this.RefreshRowStyle(row+1);
             }
-            else if(m_Cells.Row(row).IsAidedAxis && row<m_f.Rows.Count-1 && m_Cells.Row(row+1).IsMainAxis )
+            else if(m_Cells.Row(row).IsAidedAxis && (row==m_f.Rows.Count-1 || m_Cells.Row(row+1).IsMainAxis) )
             {
                 int n=Project.clsPub.ToInt(s);
                 if(n-m_Cells.GetRowHeight(row)>m_Cells.GetRowHeight(row-1))
