@@ -296,6 +296,7 @@ namespace PE.UserControl
                 {
                     Project.clsPub.ShowWarning("输入的项目名称已经存在");
                     e.Cancel = true;
+                    m_f[m_f.Row, 2] = sOldName;
                 }
                 else
                 {
@@ -317,6 +318,7 @@ namespace PE.UserControl
                 {
                     Project.clsPub.ShowWarning("修改的项目名称已经存在");
                     e.Cancel = true;
+                    m_f[m_f.Row, 2] = sOldName;
                 }
                 else
                 {
