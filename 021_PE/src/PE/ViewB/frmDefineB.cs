@@ -236,7 +236,7 @@ namespace PE.ViewB {
         /// </summary>
         private void ReDo() {
             // The index is advanced before the check, so it can pass m_MaxStep; the check below
-            // then disables redo.
+            // then steps it back and disables redo.
             m_StepIndex++;
             string fileName = Project.clsPub.Path + "Doing\\" + m_StepIndex.ToString() + ".xml";
             // A redo step reloads the whole snapshot file, not a difference, so grid and parts
@@ -246,8 +246,10 @@ namespace PE.ViewB {
                 ctlAxis.RefreshView();
 
                 tUnDo.Enabled = true;
-            } else
+            } else {
+                m_StepIndex--;
                 tReDo.Enabled = false;
+            }
 
             if (m_StepIndex >= m_MaxStep) {
                 tReDo.Enabled = false;
@@ -260,14 +262,16 @@ namespace PE.ViewB {
             // button.
             m_StepIndex--;
             string fileName = Project.clsPub.Path + "Doing\\" + m_StepIndex.ToString() + ".xml";
-            // A missing snapshot file only disables undo; the index stays decremented.
+            // A missing snapshot file disables undo and steps the index back.
             if (m_StepIndex >= 0 && File.Exists(fileName)) {
                 LoadFile(fileName);
                 ctlAxis.RefreshView();
 
                 tReDo.Enabled = true;
-            } else
+            } else {
+                m_StepIndex++;
                 tUnDo.Enabled = false;
+            }
 
             if (m_StepIndex <= 0)
                 tUnDo.Enabled = false;
@@ -931,7 +935,9 @@ namespace PE.ViewB {
             if (m_Creater == null) return;
 
             Point p = new Point(e.X, e.Y);
-            m_Creater.MouseMove(ctlAxis.Grid.CreateGraphics(), p, ctlAxis.AxisCarrier);
+            using (Graphics g = ctlAxis.Grid.CreateGraphics()) {
+                m_Creater.MouseMove(g, p, ctlAxis.AxisCarrier);
+            }
         }
 
         // ctlAxis_GridMouseDown
