@@ -25,9 +25,8 @@ namespace PE.ViewCell
         /// <param name="p_Str">信息串，串形式为:行号,列号,信息串</param>
         public clsCellStr(string p_Str)
         {
-            // Any comma inside the text splits off more parts and only the third part is kept, so
-            // text with commas does not round-trip.
-            string[] strs =p_Str.Split(new char[]{','});
+            // Split into at most three parts, so any comma inside the text stays in the third part.
+            string[] strs =p_Str.Split(new char[]{','}, 3);
             if (strs.Length > 2)
             {
                 Row = clsPub.ToInt(strs[0]);
