@@ -100,8 +100,8 @@ namespace PE.ViewCell
                 int m_JiaJianZhi2 = 0;
 
                 // For the X kind the left neighbour of the first column and the right neighbour of
-                // the last column are tested; for the Y kind both checks use the first row and
-                // column, above and below.
+                // the last column are tested; for the Y kind the neighbour above the first row and
+                // the neighbour below the last row are tested, both in the first column.
                 if (m_CellJs[i].Kind == "GuJin_In_X")
                 {
                     m_JiaJianZhi1 = GetCrossCellState(m_CellJs[i].Row1, m_CellJs[i].Col1, 1);
@@ -110,7 +110,7 @@ namespace PE.ViewCell
                 else if (m_CellJs[i].Kind == "GuJin_In_Y")
                 {
                     m_JiaJianZhi1 = GetCrossCellState(m_CellJs[i].Row1, m_CellJs[i].Col1, 2);
-                    m_JiaJianZhi2 = GetCrossCellState(m_CellJs[i].Row1, m_CellJs[i].Col1, 4);
+                    m_JiaJianZhi2 = GetCrossCellState(m_CellJs[i].Row2, m_CellJs[i].Col1, 4);
                 }
 
                 // The two neighbour flags are joined with no separator, giving one field such as
