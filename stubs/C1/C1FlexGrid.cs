@@ -85,6 +85,7 @@ namespace C1.Win.C1FlexGrid
 		public event EventHandler ChangeEdit, SelChange;
 		public event KeyEditEventHandler KeyDownEdit;
 		public event KeyPressEditEventHandler KeyPressEdit;
+		public event ValidateEditEventHandler ValidateEdit;
 		#endregion
 
 		#region properties
@@ -628,12 +629,21 @@ namespace C1.Win.C1FlexGrid
 			else m_combo.SetBounds(r.X, r.Y, Math.Max(r.Width, 1), m_combo.Height);
 		}
 
-		/// <summary>Closes the editor; with p_commit the text goes into the cell and AfterEdit is raised. When the
-		/// AfterEdit handler cancels, editing goes on in the same cell and false is returned.</summary>
+		/// <summary>Closes the editor; with p_commit ValidateEdit is raised first, then the text goes into the cell and
+		/// AfterEdit is raised. When either handler cancels, editing goes on in the same cell and false is returned;
+		/// a cancelled ValidateEdit leaves the cell as it was.</summary>
 		private bool FinishEditing(bool p_commit)
 		{
 			if (m_editor == null) return true;
 			if (m_finishing) return false;
+			if (p_commit && ValidateEdit != null)
+			{
+				ValidateEditEventArgs v = new ValidateEditEventArgs(m_editRow, m_editCol);
+				m_finishing = true;
+				try { ValidateEdit(this, v); }
+				finally { m_finishing = false; }
+				if (v.Cancel) return false;
+			}
 			m_finishing = true;
 			bool reopen = false;
 			int r, c;

@@ -36,12 +36,18 @@ namespace C1.Win.C1FlexGrid
 	public delegate void RangeEventHandler(object sender, RangeEventArgs e);
 	public delegate void KeyEditEventHandler(object sender, KeyEditEventArgs e);
 	public delegate void KeyPressEditEventHandler(object sender, KeyPressEditEventArgs e);
+	public delegate void ValidateEditEventHandler(object sender, ValidateEditEventArgs e);
 
 	public class RowColEventArgs : EventArgs
 	{
 		public int Row, Col;
 		public bool Cancel;
 		public RowColEventArgs(int p_row, int p_col) { Row = p_row; Col = p_col; }
+	}
+
+	public class ValidateEditEventArgs : RowColEventArgs
+	{
+		public ValidateEditEventArgs(int p_row, int p_col) : base(p_row, p_col) { }
 	}
 
 	public class RangeEventArgs : EventArgs
@@ -333,6 +339,9 @@ namespace C1.Win.C1FlexGrid
 			m_grid.LayoutChanged();
 			return row;
 		}
+
+		/// <summary>Adds a row at the bottom.</summary>
+		public Row Add() { return Insert(m_list.Count); }
 
 		/// <summary>Inserts an outline node row of that level.</summary>
 		public Node InsertNode(int p_index, int p_level)

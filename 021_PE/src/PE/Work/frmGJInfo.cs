@@ -132,6 +132,7 @@ namespace PE.Work
 			this.m_f.AfterRowColChange += new C1.Win.C1FlexGrid.RangeEventHandler(this.m_f_AfterRowColChange);
 			this.m_f.StartEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.m_f_StartEdit);
 			this.m_f.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.m_f_AfterEdit);
+			this.m_f.ValidateEdit += new C1.Win.C1FlexGrid.ValidateEditEventHandler(this.m_f_ValidateEdit);
 			this.m_f.KeyDownEdit += new C1.Win.C1FlexGrid.KeyEditEventHandler(this.m_f_KeyDownEdit);
 			this.m_f.Click += new System.EventHandler(this.m_f_Click);
 			this.m_f.DoubleClick += new System.EventHandler(this.m_f_DoubleClick);
@@ -406,6 +407,20 @@ namespace PE.Work
 				clsTag Tag=new clsTag(tempString);
 				// An empty spec is allowed. A non-empty invalid one cancels the edit, so the user
 				// stays in the cell until it is fixed or cleared.
+				if(tempString!=""&&(!Tag.isValidate(tempString)))
+				{
+					clsPub.ShowWarning("输入的钢筋格式无效！");
+					e.Cancel=true;//不允许编辑该项
+				}
+			}
+		}
+
+		private void m_f_ValidateEdit(object sender, C1.Win.C1FlexGrid.ValidateEditEventArgs e)
+		{
+			if(e.Col==2&&m_f.Editor!=null)
+			{
+				string tempString=m_f.Editor.Text;
+				clsTag Tag=new clsTag(tempString);
 				if(tempString!=""&&(!Tag.isValidate(tempString)))
 				{
 					clsPub.ShowWarning("输入的钢筋格式无效！");
