@@ -386,7 +386,7 @@ namespace PE.Work
 			this.RefreshCell();
 			// Opening a saved project finishes on the Next click that takes the step from 2 to 3.
 			// If the selected file does not exist, the form stays open.
-			if(((m_step==3)&&(ctlCreateOrOpenWork.OpenWork))||ctlCreateOrOpenWork.OpenSample)
+			if((m_step==3)&&(ctlCreateOrOpenWork.OpenWork||ctlCreateOrOpenWork.OpenSample))
 			{
 				string filename = ctlOpenWork.OpenWorkFileName;
 				if(System.IO.File.Exists(filename))
@@ -394,6 +394,11 @@ namespace PE.Work
 					m_OpenWorkFileName = ctlOpenWork.OpenWorkFileName;
 					m_openWork = true;
 					Close();
+				}
+				else
+				{
+					m_step = 2;
+					this.RefreshCell();
 				}
 			}
 			else if(m_step == 5)
