@@ -729,6 +729,11 @@ namespace PE.Work
 
 		private void btnSum_Click( object sender , EventArgs e )
 		{
+			if ( m_work == null )
+			{
+				clsPub.ShowWarning( "项目中没有工程，无法汇总！" );
+				return;
+			}
 			LoadTable();
 		}
 
