@@ -448,7 +448,7 @@ namespace PE.WorkNum
 
 		private void OnTreeLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
-			SaveTree();
+			this.BeginInvoke(new MethodInvoker(SaveTree));
 		}
 		/// <summary>
 		/// Writes the tree to the file of the edition currently selected in btnKind.
