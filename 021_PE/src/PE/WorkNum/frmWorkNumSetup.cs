@@ -216,13 +216,17 @@ namespace PE.WorkNum
                     if (!flag)
                     {
                         num++;
+                        if (num >= this.m_f.Rows.Count)
+                        {
+                            this.m_f.Rows.Count = num + 1;
+                        }
                         this.FillStringToTable(num, strArray2);
                     }
                 }
             }
-            // Resetting the count trims rows appended past 30 by the merge and keeps a fixed block
-            // of blank rows for new items.
-            this.m_f.Rows.Count = 0x1f;
+            // Resetting the count keeps a fixed block of 31 rows, or every row in use plus 30 blank
+            // rows once the items fill that block, so blank rows remain for new items.
+            this.m_f.Rows.Count = (num < 0x1e) ? 0x1f : (num + 0x1f);
             CellStyle style2 = this.m_f.Styles.Add("Style4");
             style2.DataType = typeof(string);
             style2.ComboList = "是|否";
