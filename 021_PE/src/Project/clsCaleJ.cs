@@ -83,8 +83,7 @@ namespace Project
             if (MaoVlaen > 0)
             {
                 // With a positive hook the formula lists the hook, and the code picks 100 for the
-                // left end and 116 otherwise. With no hook, A also adds p_B2, but the formula does
-                // not show it.
+                // left end and 116 otherwise. With no hook, A is the same sum without the hook.
                 SingleJ.Wffs = p_VerMao + "+" + p_B1.ToString() + "-" + p_BHC.ToString() + "+" + p_L.ToString();
                 A = p_B1 + p_L - p_BHC;
                 B = MaoVlaen;
@@ -96,9 +95,8 @@ namespace Project
             else
             {
                 SingleJ.Wffs = p_B1.ToString() + "-" + p_BHC.ToString() + "+" + p_L.ToString();
-                // Unlike the hooked branch, p_B2 is added to A here but is missing from the Wffs
-                // text.
-                A = p_B1 + p_B2 + p_L - p_BHC;
+                // As in the hooked branch, A matches the Wffs text.
+                A = p_B1 + p_L - p_BHC;
                 if (App.clsFunction.GetJRate(SingleJ.Rate) == 1)
                     SingleJ.Code = "001|A=" + A.ToString();
                 else
@@ -2529,8 +2527,7 @@ namespace Project
         /// <returns></returns>
         public static clsCaleInfo GetCaleInfo(clsWork p_work, PE.Parts.clsParts p_parts, clsTagJ p_tagJ, string p_JRate, string p_BH,string p_CoeMao,string p_CoeDaJ)
         {
-            // An empty or non-numeric Dia_HJ gives zero here, and then the check below switches
-            // every bar of positive diameter to HJKind.
+            // An empty or non-numeric Dia_HJ gives zero here, which turns the check below off.
             int Dia_HJ = clsPub.ToInt(p_parts.GetParaValue("Dia_HJ"));
             string JoinKind = p_parts.GetParaValue("JoinKind_Default");            //钢筋的默认连接方式
             // With no default join kind set on the component, lapping (绑扎) is used.
@@ -2663,9 +2660,9 @@ namespace Project
             }
 
             // Diameter thresholds override the join kind chosen above: bars thicker than Dia_HJ
-            // use HJKind, and bars thicker than a positive Dia_HJ_Next then use HJKind_Next, so
-            // the later check wins.
-            if (p_tagJ.Dia > Dia_HJ)    //默认情况 钢筋的连接方式(制定部分的直径可以采用焊接)
+            // use HJKind when Dia_HJ is positive, and bars thicker than a positive Dia_HJ_Next
+            // then use HJKind_Next, so the later check wins.
+            if (Dia_HJ > 0 && p_tagJ.Dia > Dia_HJ)    //默认情况 钢筋的连接方式(制定部分的直径可以采用焊接)
             {
                 CI.JoinKind = HJKind;
                 CI.JoinWffs = wffs_hj;
