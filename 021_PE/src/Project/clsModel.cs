@@ -233,9 +233,9 @@ namespace Project
                 // before evaluation, so the hook length scales with the bar. For example, a
                 // formula of 6.25*d with d=20 gives 125.
                 int m_wan = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(m_paraList, m_wffs)));
-                // Only one cover is taken from the length here, while the displayed formula
-                // subtracts two. The code and the Wffs text therefore differ by one cover.
-                m_len = m_len - p_BHC;
+                // Two covers are taken from the length here, as in the displayed formula, so the
+                // code and the Wffs text agree.
+                m_len = m_len - 2 * p_BHC;
                 if (App.clsFunction.GetJRate(p_Rate) == 1)
                     m_obj.Code = clsPub.GetJCode("250", m_len, m_wan, m_wan); //抗震（一级）
                 else
@@ -1209,7 +1209,7 @@ namespace Project
                     double m_temp = m_L_YGap - m_W1Gap;
                     if (m_flag_Y2 == m_flag_Y3 && m_flag_Y2 == 0)
                     {
-                        if (m_flag_Y3 == 0)
+                        if (m_flag_Y1 == 0)
                             m_temp = m_temp + m_W1Gap / 2.0;
                         else
                             m_temp = m_temp + m_W1Gap;
