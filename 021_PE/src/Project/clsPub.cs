@@ -530,10 +530,12 @@ namespace Project
                             // gets no bracket at all.
                             if (clp.Name != "") valueSM = valueSM + "[" + clp.Name + "]";//加参数的单位
                         }
-                        n_wffs = GetWffsBySwapPara(n_wffs, p_Name, valueSM, i);
+                        int pos = i;
+                        while (pos < n_wffs.Length && !char.IsLetter(n_wffs, pos)) pos++;
+                        n_wffs = GetWffsBySwapPara(n_wffs, p_Name, valueSM, pos);
                         // The index skips the value and the bracketed text together, so the
                         // inserted name is not taken as a new parameter.
-                        i += valueSM.Length;
+                        i = pos + valueSM.Length - 1;
                         b = true;
                         break;
                     }
@@ -786,11 +788,15 @@ namespace Project
         public static int ROUND(double p_Value)
         {
             int p_RtValue = (int)p_Value;
-            // This rounds half up for positive values, so 2.5 gives 3 and 2.49 gives 2. A negative
-            // value like -2.5 gives -2, because the fraction is negative.
+            // A fraction of 0.5 or more rounds away from zero: 2.5 gives 3, 2.49 gives 2, and
+            // -2.7 gives -3.
             if (p_Value - p_RtValue >= 0.5)
             {
                 p_RtValue += 1;
+            }
+            else if (p_Value - p_RtValue <= -0.5)
+            {
+                p_RtValue -= 1;
             }
             return p_RtValue;
         }
@@ -1014,21 +1020,22 @@ namespace Project
                 // A function name is the first run of characters that starts with a letter and
                 // ends at an operator or bracket. In "JW(4900/200)+1" that run is "JW".
                 string l_FunName = GetLetterNameFromWffs(tempExp);
+                int l_Start = 0;
                 while (l_FunName != "")
                 {
                     int k = 0; int index1 = 0; string fun = "";
                     string strFun = "";
 
-                    // IndexOf finds the first place the name appears anywhere in the text. If the
-                    // same letters appear earlier inside another token, the bracket scan starts
-                    // from that earlier place.
-                    int index = tempExp.IndexOf(l_FunName, 0);
+                    // IndexOf looks from the current search start, so the bracket scan begins
+                    // where the token itself begins.
+                    int index = tempExp.IndexOf(l_FunName, l_Start);
                     int n = index + 1;
                     // The scan counts bracket depth. It records where the first "(" opens and
                     // stops where the depth returns to 0, which gives the whole call text and its
                     // argument text.
                     for (int i = n; i < tempExp.Length; i++)
                     {
+                        if (k == 0 && "+-*/)[]".IndexOf(tempExp[i]) >= 0) break;
                         if (tempExp.Substring(i, 1) == "(")
                         {
                             k++;
@@ -1085,10 +1092,12 @@ namespace Project
                         // identical calls give identical values.
                         tempExp = GetStringBySwapString(tempExp, fun, strReturn);
                         l_FunName = GetLetterNameFromWffs(tempExp);
+                        l_Start = 0;
                     }
                     else
                     {
-                        l_FunName = GetLetterNameFromWffs(index + l_FunName.Length, tempExp);
+                        l_Start = index + l_FunName.Length;
+                        l_FunName = GetLetterNameFromWffs(l_Start, tempExp);
                     }
                 }
                 
@@ -3565,8 +3574,8 @@ namespace Project
             int index2 = p_str.IndexOf(p_rightChar);
             if (index1 >= 0 && index2 > index1)
             {
-                // The length includes the right delimiter. For example, "(abc)" gives "abc)".
-                rtString = p_str.Substring(index1 + 1, index2 - index1);
+                // The length stops before the right delimiter. For example, "(abc)" gives "abc".
+                rtString = p_str.Substring(index1 + 1, index2 - index1 - 1);
             }
             return rtString;
         }
