@@ -287,9 +287,9 @@ namespace FenvoRo.Other
                     }
                     if (h > 0)
                     {
-                        // These tier-3 terms already begin with "+", and the join below adds
-                        // another, which gives "++" in the expression.
-                        v2 = "+" + l1_3 + "*" + l2_3 + "*" + h;
+                        // The join below adds the "+" that separates this term from the tiers
+                        // before it.
+                        v2 = l1_3 + "*" + l2_3 + "*" + h;
                     }
                 }
                 else
@@ -312,7 +312,7 @@ namespace FenvoRo.Other
                         else
                         {
                             double suf_z = System.Math.Round(System.Math.Sqrt(l1_2 * l2_2 * l1_3 * l2_3), 2);
-                            v2 = "+(" + l1_2 + "*" + l2_2 + "+" + l1_3 + "*" + l2_3 + "+" + suf_z + ")*" + h + "/3";
+                            v2 = "(" + l1_2 + "*" + l2_2 + "+" + l1_3 + "*" + l2_3 + "+" + suf_z + ")*" + h + "/3";
                         }
                     }
                 }
@@ -485,9 +485,17 @@ namespace FenvoRo.Other
                 string v2 = "";
                 if (h_3 > 0)
                 {
-                    // The upper prism tier uses the full h_3 with no blow-block reduction and a
-                    // leading "+", unlike the volume calculation.
-                    v2 = "+2*(" + l1_3 + "+" + l2_3 + ")*" + h_3;
+                    // The upper prism tier uses its height above the blow-block void, as in the
+                    // volume calculation.
+                    double h = h_3;
+                    if (blowH > 0 && blowH > h_1 + h_2)
+                    {//减去吹气块体积
+                        h = h_3 - (blowH - h_1 - h_2);
+                    }
+                    if (h > 0)
+                    {
+                        v2 = "2*(" + l1_3 + "+" + l2_3 + ")*" + h;
+                    }
                 }
                 else
                 {//阴角四棱台
