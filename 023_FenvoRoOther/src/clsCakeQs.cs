@@ -166,8 +166,11 @@ namespace FenvoRo.Other
                         if (B_Mod == 0)
                         {
                             m_Q2.W = m_Q.W + m * 2;
-                            m_Q2.GetLeftKind = p_CakeQL.JoinKind_Left;
-                            m_Q2.GetRightKind = p_CakeQL.JoinKind_Right;
+                            if (p_CaleKind_TJ != "轴线长度")
+                            {
+                                m_Q2.GetLeftKind = p_CakeQL.JoinKind_Left;
+                                m_Q2.GetRightKind = p_CakeQL.JoinKind_Right;
+                            }
                             m_Q2.Cross_KZ = m_Q.Cross_KZ;
                             m_Q2.Cross_GZ = m_Q.Cross_GZ;
                             if (p_CaleKind_TJ == "轴线长度")
@@ -188,8 +191,11 @@ namespace FenvoRo.Other
                             // widened from that wall's own width.
                             clsCakeQ m_Q4 = m_Q2.Clone();
                             m_Q4.W = m_Q3.W + m * 2;
-                            m_Q4.GetLeftKind = p_CakeQL_Next.JoinKind_Left;
-                            m_Q4.GetRightKind = p_CakeQL_Next.JoinKind_Right;
+                            if (p_CaleKind_TJ != "轴线长度")
+                            {
+                                m_Q4.GetLeftKind = p_CakeQL_Next.JoinKind_Left;
+                                m_Q4.GetRightKind = p_CakeQL_Next.JoinKind_Right;
+                            }
                             m_Q4.Cross_GZ = m_Q3.Cross_GZ;
                             m_Q4.Cross_KZ = m_Q3.Cross_KZ;
                             if (p_CaleKind_TJ == "轴线长度")
