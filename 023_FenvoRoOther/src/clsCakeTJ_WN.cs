@@ -237,7 +237,7 @@ namespace FenvoRo.Other
                 if (Codes.Length == 2)
                 {
                     s.B1 = clsPub.ToInt(Codes[1]);
-                    s.B4 = B_J - s.B1;
+                    s.B4 = B_J - s.B1 - B_JL0;
                     s.B0 = B_JL0;
                 }
                 else
@@ -1139,9 +1139,9 @@ namespace FenvoRo.Other
                             // The beam height is the total height less the two lower section
                             // heights.
                             double H = (clsPub.ToInt(m_Ico.GetParaValue("H_J")) - clsPub.ToInt(m_Ico.GetParaValue("H1")) - clsPub.ToInt(m_Ico.GetParaValue("H2")))/1000.0; 
-                            // Each crossing wall with a beam width replaces the running value
-                            // instead of adding to it, so only the last matching code counts.
-                            numS = W * H * L;
+                            // Each crossing wall with a beam width adds its beam volume, times
+                            // any multiplier on its code.
+                            numS += W * H * L * num;
                         }
                     }
                 }
