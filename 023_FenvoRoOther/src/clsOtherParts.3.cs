@@ -108,7 +108,7 @@ namespace FenvoRo.Other
                     s.DaJKind = caleInfo.JoinKind;
                     s.DaJLen = caleInfo.JoinWffs;
                     s.Class = m_JClass;
-                    s.Wffs =p_L.ToString()  + "-" + m_BHC.ToString() + "+" + p_WZ;
+                    s.Wffs = WZ > 0 ? p_L.ToString() + "-" + m_BHC.ToString() + "+" + p_WZ : p_L.ToString() + "-" + m_BHC.ToString();
                    len =p_L - m_BHC;
                     // Rate 1 bars get the 126/127 codes, other rates 115/116. "Up" picks the first
                     // of each pair.
@@ -126,6 +126,8 @@ namespace FenvoRo.Other
                         else
                             ((PE.GJ.clsJ)s).Code = Project.clsPub.GetJCode("116", len, WZ);
                     }
+                    if (WZ <= 0)
+                        ((PE.GJ.clsJ)s).Code = Project.clsPub.GetJCode(App.clsFunction.GetJRate(((PE.GJ.clsJ)s).Rate) == 1 ? "003" : "000", len, WZ);
                     p_JPackage.JCollection.Add(s);
                     num -= residueNum;
                     wffs = wffs + "-" + residueNum.ToString();
