@@ -455,7 +455,7 @@ namespace FenvoRo.Other
             // the run C1, the enlarged length and the rise H2.
             FillSingleJ_X(m_JPackages[0], tagJ.TagJ, 2, i_C1, i_A1 + 2 * i_D1, i_H2, "坡面横向底筋");
             //坡面纵向底筋
-            tagJ = new PE.Format.clsTag(strJ_Blow1);
+            tagJ = new PE.Format.clsTag(strJ_Blow2);
             FillSingleJ_X(m_JPackages[0], tagJ.TagJ, 2, i_C1, i_B1 + 2 * i_D1, i_H2, "坡面纵向底筋");
         }
     }
