@@ -1062,8 +1062,8 @@ namespace FenvoRo.Other
 			clsIco ico1 = Project.clsPub.GetIcoFormPartsByTagValue( this.m_parts , p_Code1 ); 
 			clsIco ico2 = Project.clsPub.GetIcoFormPartsByTagValue( this.m_parts , p_Code2 ); 
 
-			// Both passes compare beam 1's bar fields. Only the width field changes: B_JL for pass
-			// 1, B_JL1 for pass 2.
+			// Pass 1 compares beam 1's width and bar fields. Pass 2 compares beam 2's, read from
+			// the fields ending in "1".
 			if(p_LIndex == 1)
 			{
 				if(ico1 != null && ico2 != null )
@@ -1099,11 +1099,11 @@ namespace FenvoRo.Other
 
 
 					if(h1 == h2 && w1 == w2
-						&& ComparingTwoJ( ico1.GetParaValue("J_Up_JL") , ico2.GetParaValue("J_Up_JL")) 
-						&& ComparingTwoJ( ico1.GetParaValue("J_Down_JL") , ico2.GetParaValue("J_Down_JL")) 
-						&& ComparingTwoJ( ico1.GetParaValue("GuJ_JL") , ico2.GetParaValue("GuJ_JL")) 
-						&& ComparingTwoJ( ico1.GetParaValue("J_Yao") , ico2.GetParaValue("J_Yao")) 
-						&& ComparingTwoJ( ico1.GetParaValue("LaJ_JL") , ico2.GetParaValue("LaJ_JL")) 
+						&& ComparingTwoJ( ico1.GetParaValue("J_Up_JL1") , ico2.GetParaValue("J_Up_JL1")) 
+						&& ComparingTwoJ( ico1.GetParaValue("J_Down_JL1") , ico2.GetParaValue("J_Down_JL1")) 
+						&& ComparingTwoJ( ico1.GetParaValue("GuJ_JL1") , ico2.GetParaValue("GuJ_JL1")) 
+						&& ComparingTwoJ( ico1.GetParaValue("J_Yao1") , ico2.GetParaValue("J_Yao1")) 
+						&& ComparingTwoJ( ico1.GetParaValue("LaJ_JL1") , ico2.GetParaValue("LaJ_JL1")) 
 						)
 					{
 						re = true;
@@ -1219,7 +1219,7 @@ namespace FenvoRo.Other
 			{
 				flag = true;
 			}
-			else if(p_Ico.Name == "暗梁条基剖面(双暗梁 带变形缝) 带上排筋")
+			else if(p_Ico.Name == "暗梁条基剖面(双暗梁 带变形缝 带上排筋)")
 			{
 				flag = true;
 			}
@@ -1543,7 +1543,7 @@ namespace FenvoRo.Other
 					int B_Mod_JL = Project.clsPub.ToInt(ico.GetParaValue("B_Mod_JL"));//模数墙宽度
 					// On a double-beam section, the bars fill both outer strips plus the modular
 					// wall strip.
-					int w = B_J - 2*m_BHC - B_JL - B_JL1 - B_Mod_JL;
+					int w = (B_J - 2*m_BHC - B_JL - B_JL1 - B_Mod_JL)/2;
 					ico_Q.Num = Project.clsPub.GetJNum( m_NumCalcKind + "+1" , w , tTag.TagJ.JMSpace) * 2;
 					ico_Q.Num = ico_Q.Num + Project.clsPub.GetJNum( m_NumCalcKind + "+1" , B_Mod_JL , tTag.TagJ.JMSpace);
 					ico_Q.NumWffs = Project.clsPub.GetNumWffs( m_NumCalcKind + "+1" , w.ToString() , tTag.TagJ.JMSpace);
