@@ -130,6 +130,7 @@ namespace FenvoRo.Other
                     for (int i = 0; i < l_Codes.Length; i++)
                     {
                         l_ico = clsPub.GetIcoFormPartsByTagValue(l_parts, l_Codes[i]);
+                        if (l_ico == null) continue;
                         l_CakeTJ = new clsCakeTJ_WN(m_TJ, l_ico);
 
                         //端部基础扣减处理
