@@ -16,7 +16,7 @@ namespace PE.Tests.Calc
             PE.Work.clsWork w = ColumnTests.Work(save);
             PE.GJ.clsJPackages p;
             if (p_kind == "基础梁(平法)") p = new FenvoRo.L.clsJL("JL1", p_kind, 1, w).GetGangJPackages();
-            else if (p_kind == "圈梁" || p_kind == "过梁") p = new FenvoRo.LOther.clsLOther("L1", p_kind, 1, w).GetGangJPackages();
+            else if (p_kind == "圈梁" || p_kind == "过梁" || p_kind == "连梁(连输)") p = new FenvoRo.LOther.clsLOther("L1", p_kind, 1, w).GetGangJPackages();
             else p = new FenvoRo.L.clsL("KL1", p_kind, 1, w).GetGangJPackages();
             return ColumnTests.Load(w, p);
         }
@@ -31,8 +31,8 @@ namespace PE.Tests.Calc
                 "Code=1~2;L=6000~6000;B1=200~200;B2=200~200;B3=~200;B4=~200;J_A=4B25~;J_C=4B25~4B25;J_D=4B25~4B25");
             Assert.Equal(3, p.Count);
             Assert.Equal("KL1(第2跨)", p[2].Name);
-            // 375 + 15d at each end, 12000-400 between
-            ColumnTests.Bar(p[0].JCollection[0], "上部贯通筋", 2, "210|A=12350,B=375,C=375,D=0,E=0,F=0,G=0,H=0", 13100);
+            // 375 + 15d at each end, 12000-400 between, lap 1.2*34*25 = 1020
+            ColumnTests.Bar(p[0].JCollection[0], "上部贯通筋", 2, "210|A=12350,B=375,C=375,D=0,E=0,F=0,G=0,H=0", 14120);
             PE.GJ.clsJCollection jc = p[1].JCollection;
             Assert.Equal(4, jc.Count);
             // 4B25 less the 2 through bars; end: 375+375, Ln/3 = 1866.7 into the span
@@ -73,6 +73,25 @@ namespace PE.Tests.Calc
             ColumnTests.Bar(jc[2], "箍筋", 11, "300|A=202,B=312", 1200);
         }
 
+        [Fact]
+        public void FrameBeam_EdgeBeamThenPlainBeam_Formwork()
+        {
+            // Num "1B+1": an edge beam, then a plain one; slab 120 on both sides, clear span 5600. The edge beam keeps
+            // one side whole, the plain beam loses the slab on both.
+            string save = PE.Tests.Core.WorkTests.Start();
+            File.WriteAllText(save + "1.xml", ColumnTests.Part("框架梁", KL + ";Num=1B+1;WorkNumSetup=MB|模板|平方||是|",
+                "Code=1;L=6000;B1=200;B2=200;B3=200;B4=200;BH=120"));
+            PE.Work.clsWork w = ColumnTests.Work(save);
+            FenvoRo.L.clsL l = new FenvoRo.L.clsL("KL1", "框架梁", 1, w);
+            l.GetGangJPackages();
+            PE.WorkNum.clsWorkNumPackages wn = new FenvoRo.L.clsWorkNum(l).GetWorkNumPackages();
+            Directory.Delete(save, true);
+            Assert.Equal("KL1(边梁)", wn[0].PartsName);
+            Assert.Equal("(0.3+0.6+0.48)*5.6", wn[0].GetMatePackage(0).GetWffs(0).Wffs);
+            Assert.Equal("KL1", wn[1].PartsName);
+            Assert.Equal("(0.3+0.48+0.48)*5.6", wn[1].GetMatePackage(0).GetWffs(0).Wffs);
+        }
+
         const string JL = "Kind=基础主梁;Num=1;B=500;H=900;BHC_L=40;BH_L=C30;J_UpGuanTong=4B22;J_DownGuanTong=4B25;J_Gu=A10@200(4)";
 
         [Fact]
@@ -81,9 +100,9 @@ namespace PE.Tests.Calc
             // Spans 6000 on 600 wide supports; no end bend given: H/2 = 450
             PE.GJ.clsJPackages p = Calc("基础梁(平法)", JL, "L=6000~6000;B1=300~300;B2=300~300;B3=~300;B4=~300;J_A=6B25~");
             Assert.Equal(3, p.Count);
-            // 12000+600-2*40 between the bends
-            ColumnTests.Bar(p[0].JCollection[0], "上部贯通筋", 4, "210|A=12520,B=450,C=450", 13420);
-            ColumnTests.Bar(p[0].JCollection[1], "下部贯通筋", 4, "200|A=12520,B=450,C=450", 13420);
+            // 12000+600-2*40 between the bends, lap 1.2*30*d: 792 for B22, 900 for B25
+            ColumnTests.Bar(p[0].JCollection[0], "上部贯通筋", 4, "210|A=12520,B=450,C=450", 14212);
+            ColumnTests.Bar(p[0].JCollection[1], "下部贯通筋", 4, "200|A=12520,B=450,C=450", 14320);
             PE.GJ.clsJCollection jc = p[1].JCollection;
             // 6B25 less 4 through: from the end (300-40) to l0/3 = 2000 past the axis
             ColumnTests.Bar(jc[0], "A位置筋", 2, "100|A=2260,B=450,C=0", 2710);
@@ -106,6 +125,16 @@ namespace PE.Tests.Calc
             Assert.Equal(2, jc[0].Num);
             Assert.Equal(0, jc[1].Num);
             Assert.Equal(2710, jc[0].Len);
+        }
+
+        [Fact]
+        public void FoundationBeam_HaunchedMiddleSpan_HaunchBarsAtBothEnds()
+        {
+            PE.GJ.clsJPackages p = Calc("基础梁(平法)", JL,
+                "L=6000~6000~6000;B1=300~300~300;B2=300~300~300;B3=~~300;B4=~~300;Y=~300*200~;J_JaYe=~2B16~");
+            int n = 0;
+            for (int i = 0; i < p[2].JCollection.Count; i++) if (p[2].JCollection[i].Name == "加腋筋") n++;
+            Assert.Equal(2, n);
         }
 
         [Fact]
@@ -134,6 +163,16 @@ namespace PE.Tests.Calc
             // Kind 1: stirrups over the opening only, JW(1400/200)+1; bars and section from the row above
             Assert.Equal(1950, p[1].JCollection[0].Len);
             Assert.Equal(8, p[1].JCollection[1].Num);
+        }
+
+        [Fact]
+        public void CouplingBeams_NoBracingBars_AddNone()
+        {
+            // 连梁(连输) leaves the bracing bars J_AC and J_Gu_AC blank by default.
+            PE.GJ.clsJPackages p = Calc("连梁(连输)", "BHC_L=25;BH_L=C30",
+                "Name=LL1;Num=1;B=200;H=600;L0=1200;B1=600;B2=600;J_Top=2B20;J_Down=2B20;J_Gu=A8@100(2);RowID=1");
+            PE.GJ.clsJCollection jc = p[0].JCollection;
+            for (int i = 0; i < jc.Count; i++) Assert.NotEqual("暗撑纵筋", jc[i].Name);
         }
     }
 }

@@ -51,6 +51,21 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void SumpMiddle_SlopeFaceBars_TakeTheirOwnTags()
+        {
+            // 单孔集水井(中间) with its picture's defaults (A1 = B1 1500, D1 200), the bottom bars across and along differing.
+            PE.GJ.clsJPackages packs = PartRun.Run("二级抗震", PartRun.Xml("单孔集水井(中间)", new[] { "BHC_J=40", "CaleKind=进位+1",
+                "Ico=单孔集水井(中间)|J_Blow1=B16@200,J_Blow2=B12@150" }),
+                w => new FenvoRo.Other.clsOtherParts("JSJ", "单孔集水井(中间)", 1, w).GetGangJPackages());
+            PE.GJ.clsJPackage p = packs[0];
+            // Two slopes, run C1 600 over rise H2 600: 848-40 = 808 up each, less the bottom bar; the bars are
+            // (1900+1900+600+600)/2-80 long. Across, J_Blow1 B16@200: 进位(808/200)+1-1 = 5 a slope.
+            Assert.Equal("10 B16 000|A=2420", PartRun.Of(p, "坡面横向底筋"));
+            // Along, J_Blow2 B12@150: 进位(808/150)+1-1 = 6 a slope.
+            Assert.Equal("12 B12 000|A=2420", PartRun.Of(p, "坡面纵向底筋"));
+        }
+
+        [Fact]
         public void StripFooting_CornerTee_FreeEndButt_IntoFooting()
         {
             // Section TJ-1: 1200 wide (600 each side of the axis), B12@150 across, A8@250 along. Row 3 starts in the
@@ -79,6 +94,27 @@ namespace PE.Tests.Calc
             // Footing end: back 2400/2 and 50 more, free end on 560: 5310 -> 36+1; distribution 6000-1200+216+560.
             Assert.Equal("37 B12 000|A=1120", PartRun.Of(packs[2], "条基主筋"));
             Assert.Equal("6 A8 001|A=5576", PartRun.Of(packs[2], "分布筋"));
+        }
+
+        [Fact]
+        public void StripFooting_Quantities_RowWithAnUnknownSegmentCode()
+        {
+            // A run of two segments, TJ-1 and TJ-9, the second not yet defined.
+            PE.WorkNum.clsWorkNumPackages wn = null;
+            PartRun.Run("二级抗震", PartRun.Xml("条形基础", new[] { "WorkNumSetup=HNT|混凝土|立方||是,",
+                "JM1=无梁条基剖面|Code=TJ-1,B_J=1200,B1_J=400,J_J=B12@150,FBJ_J=A8@250" },
+                "Name=TJ1", "Num=1", "L=6000,3000", "Code=TJ-1,TJ-9", "Kind_Left=独立端", "Code_Left=", "Kind_Right=独立端", "Code_Right="),
+                w =>
+                {
+                    FenvoRo.Other.clsTJ tj = new FenvoRo.Other.clsTJ("TJ", "条形基础", 1, w);
+                    wn = new FenvoRo.Other.clsWorkNum_TJ(tj).GetWorkNumPackages();
+                    return tj.GetGangJPackages();
+                });
+            // TJ-9 is no section of the part: only TJ-1 is taken off, 1.2*0.2 + (1.2+0.4)/2*0.2 over 6000 and the
+            // free end's 600.
+            Assert.Equal(1, wn.Count);
+            wn[0].GetMatePackage(0).CaleWorkNum();
+            Assert.Equal(2.64, wn[0].GetMatePackage(0).WorkNum);
         }
 
         [Fact]

@@ -43,6 +43,36 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void IsoscelesThreePileCap_OddSlantedCount_DistributionBars()
+        {
+            // L1 1000, height L2 1200 (slanted side 1300), edge B1 300: tan = 2.4, slanted run 4*300*(2/3)*(12/13) = 738.
+            PE.GJ.clsJPackages packs = PartRun.Run("二级抗震", PartRun.Xml("等腰三桩承台", new[] { "BHC_J=40", "CaleKind=进位+1" },
+                "Name=CT3", "Num=1", "L1=1000", "L2=1200", "B1=300", "H1=800", "J_Up_L=B12@200", "J_Down_L=B16@150",
+                "J_Up_R=B12@200", "J_Down_R=B16@150", "J_Up=B12@200", "J_Down=B16@150", "J_Gu=A8@200", "J_FBJin=A8@200"),
+                w => new FenvoRo.Zhuang.clsZhuang("承台", "等腰三桩承台", 1, w).GetGangJPackages());
+            PE.GJ.clsJCollection jc = packs[0].JCollection;
+            // 进位(638/200)+1 = 5 slanted bars: two pairs and a single middle bar.
+            Assert.Equal("2 2 1", jc[0].Num + " " + jc[1].Num + " " + jc[2].Num);
+            // Half-angle sine 500/1300: (2*325*500/1300*2.4 + 1800 - 160)/2 = 1120; (400 + 1400+250 - 160)/2 = 945.
+            Assert.Equal("6 A8 001|A=1120", PartRun.Of(packs[0], "纵向分布筋2"));
+            Assert.Equal("9 A8 001|A=945", PartRun.Of(packs[0], "横向分布筋1"));
+        }
+
+        [Fact]
+        public void OctagonalCap_SlopedStripsOverB2()
+        {
+            // Middle 1000 x 1200 (L1 x B1), sloped strips L2 500 and B2 400; bends 10d = 160.
+            PE.GJ.clsJPackages packs = PartRun.Run("二级抗震", PartRun.Xml("八边形桩承台",
+                new[] { "BHC_J=40", "CaleKind=进位+1", "whetherWZ=是", "WZ_Down=10*d" },
+                "Name=CT8", "Num=1", "L1=1000", "L2=500", "B1=1200", "B2=400", "H2=1000", "J_Heng=B16@200", "J_Zong=B16@200"),
+                w => new FenvoRo.Zhuang.clsZhuang_irregular("承台", "八边形桩承台", 1, w).GetGangJPackages());
+            // Sloped strips: mean of 1000 and 2000 less 80, over 400-40: 进位 -> 2; middle 2000-80 over 1200: 进位+1 -> 7.
+            Assert.Equal("2 B16 200|A=1420,B=160,C=160", PartRun.Of(packs[0], "横向筋1"));
+            Assert.Equal("7 B16 200|A=1920,B=160,C=160", PartRun.Of(packs[0], "横向筋2"));
+            Assert.Equal("2 B16 200|A=1420,B=160,C=160", PartRun.Of(packs[0], "横向筋3"));
+        }
+
+        [Fact]
         public void StandardPart_TwoRowSteelTable_AndQuantities()
         {
             // Steel table rows "num grade dia shape-code JCode name"; PartsKind 预制构件 gives class Y.

@@ -133,6 +133,27 @@ namespace PE.Tests.Calc
             Assert.Equal(32.4, Qty(packs[1], "回填土"));
         }
 
+        // A reference typed without its closing bracket is left as it is: the calculation ends.
+        [Fact]
+        public void Formula_UnclosedReference_CalculationEnds()
+        {
+            PE.Work.clsWork w = Save("计算式", 8, "DE,Name,Unit,Num,Wffs", "1-1;平整场地;平方;;2*3", "1-2;回填土;立方;;D(1-1*0.3");
+            System.Threading.Tasks.Task<clsWorkNumPackages> t = System.Threading.Tasks.Task.Run(
+                () => new PE.CaleWorkNum.Wffs.clsWffs("计算", "计算式", 8, w).GetWorkNumPackages());
+            Assert.True(t.Wait(30000));
+            Assert.Equal(2, t.Result.Count);
+            Directory.Delete(w.SavePath, true);
+        }
+
+        [Fact]
+        public void Formula_ShownWithParameterValueAndName()
+        {
+            PE.Work.clsWork w = Save("计算式", 9, "DE,Name,Unit,Num,Wffs", "1-1;平整场地;平方;;L=12", ";;;;20*L");
+            clsWorkNumPackages packs = new PE.CaleWorkNum.Wffs.clsWffs("计算", "计算式", 9, w).GetWorkNumPackages();
+            Directory.Delete(w.SavePath, true);
+            Assert.Equal("20*12[L]", packs[0].GetMatePackage(0).GetWffs(1).Wffs_User);
+        }
+
         [Fact]
         public void DoorWindow_CountsOpenings()
         {

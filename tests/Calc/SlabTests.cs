@@ -32,7 +32,7 @@ namespace PE.Tests.Calc
             w.WorkInfo.Standard = "图集03G101";
             w.WorkInfo.JRate = "二级抗震";
             PE.GJ.clsJPackages packs;
-            if (p_kind == "圆形板") packs = new FenvoRo.CircleB.clsB("B1", p_kind, 7, w).GetGangJPackages();
+            if (p_kind.StartsWith("圆形板")) packs = new FenvoRo.CircleB.clsB("B1", p_kind, 7, w).GetGangJPackages();
             else if (p_kind == "三角形板1") packs = new FenvoRo.B.clsAbnormityB("B1", p_kind, 7, w).GetGangJPackages();
             else packs = new FenvoRo.B.clsB("B1", p_kind, 7, w).GetGangJPackages();
             Directory.Delete(save, true);
@@ -112,6 +112,33 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void TwoSlopeRoof_QuantityPieces_TimesTheSlabCount()
+        {
+            // 坡屋面板(两面坡样式2) as frmMain takes its quantities: 构件数量 2 times the row's 数量 3, as the other shapes count.
+            string save = PE.Tests.Core.WorkTests.Start();
+            File.WriteAllText(save + "7.xml", PartRun.Xml("坡屋面板(两面坡样式2)", new[] { "Num=2" },
+                "Name=WB1", "Num=3", "L1=3000", "L2=3000", "B=6000", "H1=1500", "H2=1500", "H3=1500", "Hc=3000"));
+            PE.Work.clsWork w = ColumnTests.Work(save);
+            PE.WorkNum.clsWorkNumPackages wn = new FenvoRo.B.clsWorkNum(new FenvoRo.B.clsB("B1", "坡屋面板(两面坡样式2)", 7, w)).GetWorkNumPackages();
+            Directory.Delete(save, true);
+            Assert.Equal(6, wn[0].PartsNum);
+            Assert.Equal(6, wn[0].WorkNumPara.PartsNum);
+        }
+
+        [Fact]
+        public void SectorSlab_NoRadius_BottomBarsShortenTowardsTheSlantEdge()
+        {
+            // 整体楼板(扇形板) with R 0: a triangle of X1 1500 by Y1 1000, supports 100 (A2, A3, B2, B3), bars @500.
+            PE.GJ.clsJPackages packs = Calc("整体楼板(扇形板)", "", "Name=B1;Num=1;R=0;X1=1500;X2=0;Y1=1000;Y2=0;" +
+                "A1=0;A2=100;A3=100;A4=0;B1=0;B2=100;B3=100;B4=0;J_X=B10@500;J_Y=B10@500", "");
+            Assert.StartsWith(
+                // X: JW((1000-300)/500)+1 = 3 bars at 150, 650 and 1000-150 up; each 1500*(1000-y)/1000 long
+                "横向底筋 B10 000|A=1275 x1\n横向底筋 B10 000|A=525 x1\n横向底筋 B10 000|A=225 x1\n" +
+                // Y: JW((1500-300)/500)+1 = 4 bars at 150, 650, 1150 and 1500-150 across; each 1000*(1500-x)/1500 long
+                "纵向底筋 B10 000|A=900 x1\n纵向底筋 B10 000|A=566 x1\n纵向底筋 B10 000|A=233 x1\n纵向底筋 B10 000|A=100 x1\n", Bars(packs));
+        }
+
+        [Fact]
         public void RoundSlab_ChordsFromTheCentre_OrSymmetric()
         {
             // Diameter 3000, cover 15: R0 = 1485; a bar at offset a is 2*ROUND(sqrt(1485^2-a^2)) long.
@@ -126,6 +153,24 @@ namespace PE.Tests.Calc
             Assert.Equal(7, packs[0].JCollection.Count);
             Assert.Equal("000|A=2964,B=0,C=0", packs[0].JCollection[0].Code);
             Assert.Equal(2, packs[0].JCollection[6].Num);
+        }
+
+        [Fact]
+        public void RoundSlabBand_NoBottomBarsGiven_NoneAdded()
+        {
+            // A band 1000 wide from 300 off the centre: JW(900/200)+1 = 6 top bars; the bottom bar cell is left empty.
+            PE.GJ.clsJPackages packs = Calc("圆形板(区域布筋1)", "", "Name=YB1;Num=1;Dia=3000;Lf=1000;d=300;J_Up=B10@200;J_Down=", "");
+            Assert.Equal(6, packs[0].JCollection.Count);
+            Assert.DoesNotContain("横向下部筋", Bars(packs));
+        }
+
+        [Fact]
+        public void SegmentSlab_YTopBars_WithTheMiddleBar()
+        {
+            // 整体楼板(弓形板), Y top bars of kind 2 (bent at both ends): the bar over the middle is among them.
+            PE.GJ.clsJPackages packs = Calc("整体楼板(弓形板)", "", "Name=B1;Num=1;X=4000;Y1=1000;Y2=0;A1=100;A2=100;A3=100;A4=100;" +
+                "B1=100;B2=100;B3=100;B4=100;J_X=B10@200;J_Y=B10@200;J_F_X=;Kind_X=4;J_F_Y=B8@200;Kind_Y=2;RowID=1", "");
+            Assert.Contains("纵向负筋(中) B8 ", Bars(packs));
         }
     }
 }

@@ -105,6 +105,28 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void ShearWall_Superhigh_FormworkInThreeMetreBands()
+        {
+            // 8000 high, slab 120, 3000 long: formwork over 3.6 m in JW(4.4/3) = 2 bands, the first a full 3 m (2 faces
+            // x 3 x 3), the last up to the clear height 7.88 (2 x 3 x 1.28), weighted by its band number.
+            PE.WorkNum.clsWorkNumPackages wn = null;
+            PartRun.Run("二级抗震", PartRun.Xml("剪力墙",
+                new[] { "Num=1", "BH_Q=C30", "BHC_Q=15", "Kind=剪力墙底部样式3", "JKind=二级抗震",
+                    "WorkNumSetup=MB|模板|平方||是|净高,MBCG|超高模板|平方||是|3.6," },
+                "Code=Q1", "C_Start=1", "C_End=1", "Num=1", "Hl=8000/120", "Width=200", "L0=3000", "B1=0", "B2=0",
+                "J_Y_Out=B12@200", "J_Y_In=B12@200", "J_X_Out=B10@200", "J_X_In=B10@200", "J_LaJie=A6@600", "DK="),
+                w =>
+                {
+                    FenvoRo.Q.clsQ q = new FenvoRo.Q.clsQ("墙", "剪力墙", 1, w);
+                    PE.GJ.clsJPackages p = q.GetGangJPackages();
+                    wn = new FenvoRo.Q.clsWorkNum(q).GetWorkNumPackages();
+                    return p;
+                });
+            Assert.Equal("MBCG", wn[0].GetMatePackage(1).Code);
+            Assert.Equal("18+7.68*2", wn[0].GetMatePackage(1).GetWffs(0).Wffs);
+        }
+
+        [Fact]
         public void CivilDefenceDoorFrame_FourFrames()
         {
             // Door 1000 x 2000; side frames 400 wide on 300 supports, 300 thick; 300 haunches below and above, 200 roof slab.

@@ -117,6 +117,20 @@ namespace PE.Tests.Core
         }
 
         [Fact]
+        public void NewWork_OpenWithNoProjectChosen_StaysOnTheList()
+        {
+            WorkTests.Start();
+            PE.Work.frmNewWork frm = new PE.Work.frmNewWork();
+            frm.Show();
+            ((RadioButton)frm.Controls.Find("rdoOpen", true)[0]).Checked = true;
+            Click(frm, "btnDown");                               // the saved projects
+            Click(frm, "btnDown");                               // 完成 with none chosen
+            Assert.False(frm.OpenWork);
+            Assert.True(frm.Controls["ctlOpenWork"].Visible);    // not the floors page of a new project
+            frm.Close();
+        }
+
+        [Fact]
         public void NewWork_ListsEveryProjectFolder()
         {
             WorkTests.Start();

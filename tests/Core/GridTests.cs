@@ -143,6 +143,19 @@ namespace PE.Tests.Core
             Directory.Delete(save, true);
         }
 
+        // 表格输入 (frmTableInput, opened on a 表格 parameter with the cell's text): a text of more rows than the grid's
+        // first 50 opens again, and 确定 gives every row back.
+        [Fact]
+        public void TableInput_MoreRowsThanTheGrid_OpenedAgainWhole()
+        {
+            string rows = string.Join("|", Enumerable.Range(1, 60).Select(i => i + ",B10@200"));
+            PE.Form.frmTableInput f = new PE.Form.frmTableInput("长度|钢筋");
+            f.InputString = rows;
+            WorkTests.WhenShown<PE.Form.frmTableInput>(o => ((Button)o.Controls["btnSure"]).PerformClick());
+            Assert.Equal(DialogResult.OK, f.ShowDialog());
+            Assert.Equal(rows, f.InputString);
+        }
+
         // 系统 > 损耗设置 (frmWaste): the rates edited in the set the form opens on are saved under its name and shown
         // again when the form is opened anew (its tree has no fixed row, so the cursor starts on row 0).
         [Fact]

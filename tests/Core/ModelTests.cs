@@ -73,6 +73,14 @@ namespace PE.Tests.Core
             Assert.Equal(0, bad.TagJ.Num);
         }
 
+        [Fact]
+        public void Tag_BothKindPrefixes_AndPlainCount()
+        {
+            clsTagJ t = new PE.Format.clsTag("NG4B16").TagJ;     // N and G before the count
+            Assert.Equal("4B16", t.Num + t.Rate + t.Dia);
+            Assert.Equal(3, new PE.Format.clsTag("3").TagJ.Num); // a plain count
+        }
+
         static clsSingleJ Bar(string p_name, double p_dia, int p_num, string p_wffs)
         {
             clsSingleJ j = new clsSingleJ();

@@ -72,6 +72,7 @@ namespace PE.Tests.Core
             Assert.Equal("C35", q.GetParaValue("BH_L"));
             Assert.Equal("4800", q.GetOtherParaValue(1, "KLen"));
             Assert.Equal("6000", q.GetOtherParaValue(0, "KLen"));
+            Assert.Equal("", q.GetOtherParaValue(1, "J_Up"));      // the last column is not taken for the row ids
             File.Delete(TestDirs.AppDir + "System/Parts/" + name + ".xml");
             Directory.Delete(save, true);
         }

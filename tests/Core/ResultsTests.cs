@@ -80,5 +80,30 @@ namespace PE.Tests.Core
             }
             Directory.Delete(save, true);
         }
+
+        // 分组统计 of the bar list (clsSingleJTable.GroupJ): a heading before and a subtotal after each diameter run.
+        [Fact]
+        public void BarList_Grouped_EachDiameterHeadedAndSubtotalled()
+        {
+            string save = WorkTests.Start();
+            PE.Work.clsWork w = new PE.Work.clsWork();
+            w.SavePath = save;
+            PE.GJ.clsJPackages ps = new PE.GJ.clsJPackages();
+            ps.AddNewPackage("KL1", 1);
+            ps[0].Add(Bar("a", "B", 20, 1, "1000", "X", ""));
+            ps[0].Add(Bar("b", "B", 18, 1, "1000", "X", ""));
+            ps[0].Add(Bar("c", "B", 22, 1, "1000", "X", ""));
+            PE.Tables.clsSingleJTable t = new PE.Tables.clsSingleJTable(Project.enumSingleJTableKind.选择单筋模式);
+            t.Work = w;
+            t.LoadJ(ps);
+            t.GroupJ();
+            C1.Win.C1FlexGrid.C1FlexGrid f = (C1.Win.C1FlexGrid.C1FlexGrid)t.Table;
+            string rate = App.clsFunction.GetWithRate("B");
+            string[] rows = { rate + "18", "KL1/b", "小计", rate + "20", "KL1/a", "小计", rate + "22", "KL1/c", "小计" };
+            Assert.Equal(rows.Length + 1, f.Rows.Count);
+            for (int r = 0; r < rows.Length; r++)
+                Assert.Equal(rows[r], (f[r + 1, t.Col_Name] + "" + f[r + 1, t.Col_Wffs]).Replace("1000", "").Trim());
+            Directory.Delete(save, true);
+        }
     }
 }

@@ -16,5 +16,17 @@ namespace PE.Tests.Core
             Assert.Equal(1.2, e.GetHalfGirth(), 3);
             Assert.Equal(0.7, e.GetHalfGirth_WithoutWaist(), 3);
         }
+
+        [Fact]
+        public void PlainStrip_CrossingARibbedStrip_FillsTheSlopeAndRibCorners()
+        {
+            // A 矩形条基剖面 strip (1000 wide, 600 high) meeting a 有梁条基剖面-样式1 strip, as clsCakeTJ_WN fills both.
+            PE.Shap.clsRectangle r = new PE.Shap.clsRectangle();
+            r.W = 1000; r.H = 600;
+            PE.Shap.clsEchelonWithRectangle1 e = new PE.Shap.clsEchelonWithRectangle1();
+            e.H = 1000; e.H1 = 300; e.H2 = 200; e.W_Down = 1200; e.W_Up = 400; e.W_L = 200;
+            // slope wedge 0.4*0.3/2 and the rib corner 0.4*(0.6-0.5), over the 1.0 width
+            Assert.Equal(0.1, r.GetCrossV(e), 3);
+        }
     }
 }
