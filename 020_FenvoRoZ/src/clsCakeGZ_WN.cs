@@ -78,12 +78,12 @@ namespace FenvoRo.Z
 			double mH = this.H / 1000.0;
             double mBQ = this.B_Q / 1000.0;//砌体的凸出量
             double mHQ = this.H_Q / 1000.0;//砌体的凸出量
-			double mHeixht = 0;
+			double mHeight = 0;
 			// Only "层高" uses the full Hc. Any other value deducts Hl.
 			if(p_caleKind == "层高")
-				mHeixht = this.Hc / 1000.0;
+				mHeight = this.Hc / 1000.0;
 			else
-				mHeixht = (this.Hc - this.Hl) / 1000.0;
+				mHeight = (this.Hc - this.Hl) / 1000.0;
 
             // A StyleCode from 1 to 5 replaces the shape given by Style. Any other code keeps
             // Style.
@@ -118,7 +118,7 @@ namespace FenvoRo.Z
                 mRight /= 1000;
                 double bBH = mB + mLeft / 2 + mRight / 2;
                 double bHH = mH;
-                mStr = bBH + "*" + bHH + "*" + mHeixht;
+                mStr = bBH + "*" + bHH + "*" + mHeight;
             }
             else if (mIco.Name == "构造柱型式_一A型")
             {
@@ -133,11 +133,11 @@ namespace FenvoRo.Z
                     double bHH1 = mLeft / 2;
 
                     // Only half of each wall width is counted into the column.
-                    mStr = "(" + mB + "*" + mH + "+" + bBH1 + "*" + bHH1 + ")*" + mHeixht;
+                    mStr = "(" + mB + "*" + mH + "+" + bBH1 + "*" + bHH1 + ")*" + mHeight;
                 }
                 else
                 {
-                    mStr = bBH + "*" + bHH + "*" + mHeixht;
+                    mStr = bBH + "*" + bHH + "*" + mHeight;
                 }
             }
             else if (mIco.Name == "构造柱型式_一B型")
@@ -148,7 +148,7 @@ namespace FenvoRo.Z
                 mRight /= 1000;
                 double bBH = mB + mLeft / 2 + mRight / 2;
                 double bHH = mH;
-                mStr = bBH + "*" + bHH + "*" + mHeixht;
+                mStr = bBH + "*" + bHH + "*" + mHeight;
             }
             else if (mIco.Name == "构造柱型式_L型")
             {
@@ -161,13 +161,13 @@ namespace FenvoRo.Z
                 {
                     double bBH = mB + mLeft / 2;
                     double bHH = mRight / 2;
-                    mStr = "(" + bBH + "*" + mH + "+" + mBQ + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + bBH + "*" + mH + "+" + mBQ + "*" + bHH + ")*" + mHeight;
                 }
                 else if (mHQ > 0)
                 {
                     double bBH = mH + mRight / 2;
                     double bHH = mLeft / 2;
-                    mStr = "(" + mB + "*" + bBH + "+" + mHQ + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + mB + "*" + bBH + "+" + mHQ + "*" + bHH + ")*" + mHeight;
                 }
                 else
                 {
@@ -175,7 +175,7 @@ namespace FenvoRo.Z
                     double bHH = mRight / 2;
                     // For example, B=H=240 with W1=W2=300 and height 2.8 gives
                     // "(0.39*0.24+0.24*0.15)*2.8".
-                    mStr = "(" + bBH + "*" + mH + "+" + mB + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + bBH + "*" + mH + "+" + mB + "*" + bHH + ")*" + mHeight;
                 }
             }
             else if (mIco.Name == "构造柱型式_T型")
@@ -191,19 +191,19 @@ namespace FenvoRo.Z
                 {
                     double bBH = mB + mLeft / 2 + mRight / 2;
                     double bHH = mBottom / 2;
-                    mStr = "(" + bBH + "*" + mH + "+" + mBQ + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + bBH + "*" + mH + "+" + mBQ + "*" + bHH + ")*" + mHeight;
                 }
                 else if (mHQ > 0)
                 {
                     double bBH = mH + mBottom / 2;
                     double bHH = mLeft / 2 + mRight / 2;
-                    mStr = "(" + mB + "*" + bBH + "+" + mHQ + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + mB + "*" + bBH + "+" + mHQ + "*" + bHH + ")*" + mHeight;
                 }
                 else
                 {
                     double bBH = mB + mLeft / 2 + mRight / 2;
                     double bHH = mBottom / 2;
-                    mStr = "(" + bBH + "*" + mH + "+" + mB + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + bBH + "*" + mH + "+" + mB + "*" + bHH + ")*" + mHeight;
                 }
             }
             else if (mIco.Name == "构造柱型式_十字型")
@@ -221,19 +221,19 @@ namespace FenvoRo.Z
                 {
                     double bBH = mB + mLeft / 2 + mBottom / 2;
                     double bHH = mRight / 2 + mTop / 2;
-                    mStr = "(" + bBH + "*" + mH + "+" + mBQ + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + bBH + "*" + mH + "+" + mBQ + "*" + bHH + ")*" + mHeight;
                 }
                 else if (mHQ > 0)
                 {
                     double bBH = mH + mRight / 2 + mTop / 2;
                     double bHH = mLeft / 2 + mBottom / 2;
-                    mStr = "(" + mB + "*" + bBH + "+" + mHQ + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + mB + "*" + bBH + "+" + mHQ + "*" + bHH + ")*" + mHeight;
                 }
                 else
                 {
                     double bBH = mB + mLeft / 2 + mBottom / 2;
                     double bHH = mRight / 2 + mTop / 2;
-                    mStr = "(" + bBH + "*" + mH + "+" + mB + "*" + bHH + ")*" + mHeixht;
+                    mStr = "(" + bBH + "*" + mH + "+" + mB + "*" + bHH + ")*" + mHeight;
                 }
             }
 
@@ -259,12 +259,12 @@ namespace FenvoRo.Z
 			double mH = this.H / 1000.0;
             double mBQ = this.B_Q / 1000.0;//砌体的凸出量
             double mHQ = this.H_Q / 1000.0;//砌体的凸出量
-			double mHeixht = 0;
+			double mHeight = 0;
             //层高
 			if(p_caleKind == "层高")
-				mHeixht = this.Hc / 1000.0;
+				mHeight = this.Hc / 1000.0;
             else//净高
-				mHeixht = (this.Hc - this.Hl) / 1000.0;
+				mHeight = (this.Hc - this.Hl) / 1000.0;
 
             // The shape is chosen here the same way as in GetWffs_V. Both lists must be kept in
             // step.
@@ -297,7 +297,7 @@ namespace FenvoRo.Z
                 double mRight = Project.clsPub.ToInt(mIco.GetParaValue("W2"));
                 mRight /= 1000;
                 double mHeixht3 = (mB + mLeft + mRight) * 2;
-                mStr = mHeixht3 + "*" + mHeixht;
+                mStr = mHeixht3 + "*" + mHeight;
             }
             else if (mIco.Name == "构造柱型式_一A型")
             {
@@ -309,7 +309,7 @@ namespace FenvoRo.Z
                     // The H projection lengthens the perimeter by H less the projection.
                     mHeixht3 = mHeixht3 + (mH - H_Q / 1000.0);
                 }
-                mStr = mHeixht3 + "*" + mHeixht;
+                mStr = mHeixht3 + "*" + mHeight;
             }
             else if (mIco.Name == "构造柱型式_一B型")
             {
@@ -318,7 +318,7 @@ namespace FenvoRo.Z
                 double mRight = Project.clsPub.ToInt(mIco.GetParaValue("W2"));
                 mRight /= 1000;
                 double mHeixht3 = (mB + mLeft + mRight) * 2;
-                mStr = mHeixht3 + "*" + mHeixht;
+                mStr = mHeixht3 + "*" + mHeight;
             }
             else if (mIco.Name == "构造柱型式_L型")
             {
@@ -339,7 +339,7 @@ namespace FenvoRo.Z
                 {
                     mHeixht3 = mB + mLeft + mH + mRight + mLeft + mRight;
                 }
-                mStr = mHeixht3 + "*" + mHeixht;
+                mStr = mHeixht3 + "*" + mHeight;
             }
             else if (mIco.Name == "构造柱型式_T型")
             {
@@ -365,7 +365,7 @@ namespace FenvoRo.Z
                 // Only the T shape rounds its perimeter to 3 decimals. The other shapes write the
                 // raw double.
                 bHH = Math.Round(bHH, 3);
-                mStr = bHH + "*" + mHeixht;
+                mStr = bHH + "*" + mHeight;
             }
             else if (mIco.Name == "构造柱型式_十字型")
             {
@@ -392,7 +392,7 @@ namespace FenvoRo.Z
                 {
                     bHH = mLeft * 2 + mRight * 2 + mBottom * 2 + mTop * 2;
                 }
-                mStr = bHH + "*" + mHeixht;
+                mStr = bHH + "*" + mHeight;
             }
 
 			if(this.T_Template != "")

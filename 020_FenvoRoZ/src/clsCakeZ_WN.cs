@@ -113,19 +113,19 @@ namespace FenvoRo.Z
 			double mB = this.B / 1000.0;
 			double mH = this.H / 1000.0;
 
-			double mHeighxt = 0;
+			double mHeight = 0;
 			// Any value other than "净高" uses the full Hc.
 			if(p_caleKind == "净高")
 			{
-				mHeighxt = (this.Hc - this.Hl) / 1000.0;
+				mHeight = (this.Hc - this.Hl) / 1000.0;
 			}
 			else
 			{
-				mHeighxt = this.Hc / 1000.0;
+				mHeight = this.Hc / 1000.0;
 			}
 
 			// For example, B=400, H=500, Hc=3000 gives "0.4*0.5*3".
-			mStr = mB + "*" + mH + "*" + mHeighxt;
+			mStr = mB + "*" + mH + "*" + mHeight;
 
 			if(this.T_Concrete != "")
 			{
@@ -260,7 +260,7 @@ namespace FenvoRo.Z
 			double mB = this.B / 1000.0;
 			double mH = this.H / 1000.0;
 			double mD = this.D / 1000.0;
-			double mHeighxt = this.Hc / 1000.0;
+			double mHeight = this.Hc / 1000.0;
 			double mHeixht = (this.Hc - this.Hl) / 1000.0;
 
 			ArrayList list = new ArrayList();
@@ -278,7 +278,7 @@ namespace FenvoRo.Z
 			list.Add(pa);
 			pa = new PE.Para.clsBasePara();
 			pa.Name = "Hc";
-			pa.Value = mHeighxt.ToString();
+			pa.Value = mHeight.ToString();
 			list.Add(pa);
 			pa = new PE.Para.clsBasePara();
 			pa.Name = "H0";

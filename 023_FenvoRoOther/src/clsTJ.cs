@@ -723,9 +723,9 @@ namespace FenvoRo.Other
 										// ignored.
 										if(tmp.IndexOf("*") > 0)
 										{
-											string[] ttttt = tmp.Split('*');
-											B_QL = Project.clsPub.ToInt( ttttt[0] );
-											H_QL = Project.clsPub.ToInt( ttttt[1] );
+											string[] sizeParts = tmp.Split('*');
+											B_QL = Project.clsPub.ToInt( sizeParts[0] );
+											H_QL = Project.clsPub.ToInt( sizeParts[1] );
 										}
 										string tmpJ = ico_QL.GetParaValue("J1_QL");//纵筋
 										string tmpGuJ = ico_QL.GetParaValue("GuJ1_QL");//箍筋
@@ -772,9 +772,9 @@ namespace FenvoRo.Other
 											string tmp = ico_QL.GetParaValue("H2_QL");
 											if(tmp.IndexOf("*") > 0)
 											{
-												string[] ttttt = tmp.Split('*');
-												B_QL = Project.clsPub.ToInt( ttttt[0] );
-												H_QL = Project.clsPub.ToInt( ttttt[1] );
+												string[] sizeParts = tmp.Split('*');
+												B_QL = Project.clsPub.ToInt( sizeParts[0] );
+												H_QL = Project.clsPub.ToInt( sizeParts[1] );
 											}
 
 											string tmpJ = ico_QL.GetParaValue("J2_QL");//纵筋
@@ -839,9 +839,9 @@ namespace FenvoRo.Other
 										string tmp = ico_QL.GetParaValue("H_QL");
 										if(tmp.IndexOf("*") > 0)
 										{
-											string[] ttttt = tmp.Split('*');
-											B_QL = Project.clsPub.ToInt( ttttt[0] );
-											H_QL = Project.clsPub.ToInt( ttttt[1] );
+											string[] sizeParts = tmp.Split('*');
+											B_QL = Project.clsPub.ToInt( sizeParts[0] );
+											H_QL = Project.clsPub.ToInt( sizeParts[1] );
 										}
 										string tmpJ = ico_QL.GetParaValue("J_QL");//纵筋
 										string tmpGuJ = ico_QL.GetParaValue("GuJ_QL");//箍筋

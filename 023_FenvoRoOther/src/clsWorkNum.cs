@@ -1024,10 +1024,10 @@ namespace FenvoRo.Other
 
             // Each comma-separated item is evaluated as an expression before being summed. For
             // example, "900,100" gives 1000, and "2*450,100" also gives 1000.
-            string[] XXZXXX = p_CrossLen.Split(new char[] {','});
-            for (int N = 0; N < XXZXXX.Length; N++)
+            string[] crossLens = p_CrossLen.Split(new char[] {','});
+            for (int N = 0; N < crossLens.Length; N++)
             {
-                rInt += Project.clsPub.ToInt(Project.clsPub.CalExpression(XXZXXX[N]));
+                rInt += Project.clsPub.ToInt(Project.clsPub.CalExpression(crossLens[N]));
             }
             return rInt;
         }
@@ -1044,8 +1044,8 @@ namespace FenvoRo.Other
             // "900," also gives 2.
             if (p_CrossLen == "") return 0;
 
-            string[] XXZXXX = p_CrossLen.Split(new char[] { ',' });
-            for (int N = 0; N < XXZXXX.Length; N++)
+            string[] crossLens = p_CrossLen.Split(new char[] { ',' });
+            for (int N = 0; N < crossLens.Length; N++)
             {
                 rInt++;
             }

@@ -78,15 +78,15 @@ namespace Project
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
 
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
 
-            if (MaoVlaen > 0)
+            if (MaoVerLen > 0)
             {
                 // With a positive hook the formula lists the hook, and the code picks 100 for the
                 // left end and 116 otherwise. With no hook, A is the same sum without the hook.
                 SingleJ.Wffs = p_VerMao + "+" + p_B1.ToString() + "-" + p_BHC.ToString() + "+" + p_L.ToString();
                 A = p_B1 + p_L - p_BHC;
-                B = MaoVlaen;
+                B = MaoVerLen;
                 if (p_Place == "Left")
                     SingleJ.Code = "100|A=" + A.ToString() + ",B=" + B.ToString();
                 else
@@ -131,14 +131,14 @@ namespace Project
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
 
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID,p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID,p_VerMao)));
 
-            if (MaoVlaen > 0)
+            if (MaoVerLen > 0)
             {
                 SingleJ.Wffs = p_VerMao + "+" + p_B1.ToString() + "-" + p_BHC.ToString() + "+" + p_L.ToString()
                     + "+" + p_L1.ToString();
                 A = p_B1 + p_L - p_BHC + p_L1;
-                B = MaoVlaen;
+                B = MaoVerLen;
 
                 if (p_Place == "Left")
                     SingleJ.Code = "100|A=" + A.ToString() + ",B=" + B.ToString();
@@ -874,7 +874,7 @@ namespace Project
             basepara.Name = "d";
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_Mao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_Mao)));
 
             clsSingleJ SingleJ = new clsSingleJ(p_tagJ);
             SingleJ.Name = "圈梁转角加强筋";
@@ -887,8 +887,8 @@ namespace Project
             if (p_tagJ.Len > 0)
                 retVal = p_tagJ.Len;
             A = retVal;
-            B = MaoVlaen;
-            C = MaoVlaen;
+            B = MaoVerLen;
+            C = MaoVerLen;
             SingleJ.Wffs = retVal.ToString() + "+" + p_Mao + "+" + p_Mao;
             // Both ends carry the same hook.
             if (App.clsFunction.GetJRate(SingleJ.Rate) == 1)
@@ -958,16 +958,16 @@ namespace Project
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
 
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID,p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID,p_VerMao)));
 
             // The hook formula is evaluated with d set to the diameter; a positive result gives
             // the hooked code 115 on the left or 117 otherwise, and zero gives a straight bar.
-            if (MaoVlaen > 0)
+            if (MaoVerLen > 0)
             {
                 SingleJ.Wffs = p_VerMao + "+" + p_B1.ToString() + "+" + p_B2.ToString() + "-" + p_BHC.ToString()
                     + "+" + p_L.ToString();
                 A = p_B1 + p_B2 + p_L - p_BHC;
-                B = MaoVlaen;
+                B = MaoVerLen;
 
 
                 if (p_Place == "Left")
@@ -1071,14 +1071,14 @@ namespace Project
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
 
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
 
-            if (MaoVlaen > 0)
+            if (MaoVerLen > 0)
             {
                 SingleJ.Wffs = p_VerMao + "+" + p_B1.ToString() + "-" + p_BHC.ToString() + "+" + p_L.ToString()
                     + "+" + p_B4.ToString() + "+" + p_L1.ToString();
                 A = p_B1 + p_B4 + p_L - p_BHC + p_L1;
-                B = MaoVlaen;
+                B = MaoVerLen;
 
 
                 if (p_Place == "Left")
@@ -1284,7 +1284,7 @@ namespace Project
             basepara.Name = "d";
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID,p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID,p_VerMao)));
             string wffs1 = "";
             string wffs2 = "";
             int temp;
@@ -1295,7 +1295,7 @@ namespace Project
             if (p_A1 + p_A2 == 0)
             {
                 wffs1 = "-" + p_BHC.ToString() + "+" + p_VerMao;
-                B = MaoVlaen;
+                B = MaoVerLen;
                 A = p_L - p_BHC;
             }
             else
@@ -1308,10 +1308,10 @@ namespace Project
                 if (temp < 0)
                     temp = 0;
 
-                if (MaoVlaen > temp)
+                if (MaoVerLen > temp)
                 {
                     wffs1 = "+" + p_A1.ToString() + "-" + p_BHC.ToString() + "+" + p_VerMao;
-                    B = MaoVlaen;
+                    B = MaoVerLen;
                     A = p_L + p_A1 - p_BHC;
                 }
                 else
@@ -1340,7 +1340,7 @@ namespace Project
             if (p_A3 + p_A4 == 0)
             {
                 wffs2 = "-" + p_BHC.ToString() + "+" + p_VerMao;
-                C = MaoVlaen;
+                C = MaoVerLen;
                 // Cover is taken from A here since the left branch already set A from p_L.
                 A -= p_BHC;
             }
@@ -1349,10 +1349,10 @@ namespace Project
                 temp = p_CI.MaoLen - (p_A3 + p_A4 - p_BHC);
                 if (temp < 0)
                     temp = 0;
-                if (MaoVlaen > temp)
+                if (MaoVerLen > temp)
                 {
                     wffs2 = "+" + p_A4.ToString() + "-" + p_BHC.ToString() + "+" + p_VerMao;
-                    C = MaoVlaen;
+                    C = MaoVerLen;
                     A = A + p_A4 - p_BHC;
                 }
                 else
@@ -1512,7 +1512,7 @@ namespace Project
             basepara.Name = "d";
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
             string wffs1 = "";
             string wffs2 = "";
             int temp;
@@ -1523,7 +1523,7 @@ namespace Project
             if (p_A_Left == 0)
             {
                 wffs1 = "-" + p_BHC.ToString() + "+" + p_VerMao;
-                B = MaoVlaen;
+                B = MaoVerLen;
                 A = p_L - p_BHC;
             }
             else
@@ -1532,10 +1532,10 @@ namespace Project
                 if (temp < 0)
                     temp = 0;
 
-                if (MaoVlaen > temp)
+                if (MaoVerLen > temp)
                 {
                     wffs1 = "+" + p_A_Left.ToString() + "-" + p_BHC.ToString() + "+" + p_VerMao;
-                    B = MaoVlaen;
+                    B = MaoVerLen;
                     A = p_L + p_A_Left - p_BHC;
                 }
                 else
@@ -1553,7 +1553,7 @@ namespace Project
             if (p_A_Right == 0)
             {
                 wffs2 = "-" + p_BHC.ToString() + "+" + p_VerMao;
-                C = MaoVlaen;
+                C = MaoVerLen;
                 A -= p_BHC;
             }
             else
@@ -1561,10 +1561,10 @@ namespace Project
                 temp = p_CI.MaoLen - (p_A_Right - p_BHC);
                 if (temp < 0)
                     temp = 0;
-                if (MaoVlaen > temp)
+                if (MaoVerLen > temp)
                 {
                     wffs2 = "+" + p_A_Right.ToString() + "-" + p_BHC.ToString() + "+" + p_VerMao;
-                    C = MaoVlaen;
+                    C = MaoVerLen;
                     A = A + p_A_Right - p_BHC;
                 }
                 else
@@ -1836,7 +1836,7 @@ namespace Project
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
 
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
             string wffs = "";
             // Only 45 and 60 degrees give a sloped-leg formula; any other angle leaves it empty.
             if (p_Angle == 45)
@@ -1855,15 +1855,15 @@ namespace Project
             else
                 wffs = "+" + wffs;
 
-            if (MaoVlaen > 0)
+            if (MaoVerLen > 0)
             {
                 SingleJ.Wffs = p_L.ToString() + "-2*" + p_BHC.ToString() + wffs +
                     "+2*" + p_VerMao;
                 // A is the straight span less cover at both ends plus the rounded sloped-leg
                 // length; the hook formula enters the text formula twice, once per end.
                 A = p_L - 2 * p_BHC + clsPub.ROUND(clsPub.CalExpression(wffs.Substring(1)));
-                B = MaoVlaen;
-                C = MaoVlaen;
+                B = MaoVerLen;
+                C = MaoVerLen;
 
                 if (p_Place == "Up")
                 {
@@ -1925,7 +1925,7 @@ namespace Project
             basepara.Value = p_tagJ.Dia.ToString();
             ID.Add(basepara);
 
-            int MaoVlaen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
+            int MaoVerLen = clsPub.ToInt(clsPub.CalExpression(clsPub.GetWffsBySwapPara(ID, p_VerMao)));
 
             string wffs1 = "";
             string wffs2 = "";
@@ -1937,7 +1937,7 @@ namespace Project
             if (p_A1 + p_A2 == 0)
             {
                 wffs1 = "-" + p_BHC.ToString() + "+" + p_VerMao;
-                B = MaoVlaen;
+                B = MaoVerLen;
                 A = p_L - p_BHC;
             }
             else
@@ -1946,10 +1946,10 @@ namespace Project
                 if (temp < 0)
                     temp = 0;
 
-                if (MaoVlaen > temp)
+                if (MaoVerLen > temp)
                 {
                     wffs1 = "+" + p_A1.ToString() + "-" + p_BHC.ToString() + "+" + p_VerMao;
-                    B = MaoVlaen;
+                    B = MaoVerLen;
                     A = p_L + p_A1 - p_BHC;
                 }
                 else
@@ -1967,7 +1967,7 @@ namespace Project
             if (p_A3 + p_A4 == 0)
             {
                 wffs2 = "-" + p_BHC.ToString() + "+" + p_VerMao;
-                C = MaoVlaen;
+                C = MaoVerLen;
                 A -= p_BHC;
             }
             else
@@ -1975,10 +1975,10 @@ namespace Project
                 temp = p_CI.MaoLen - (p_A3 + p_A4 - p_BHC);
                 if (temp < 0)
                     temp = 0;
-                if (MaoVlaen > temp)
+                if (MaoVerLen > temp)
                 {
                     wffs2 = "+" + p_A4.ToString() + "-" + p_BHC.ToString() + "+" + p_VerMao;
-                    C = MaoVlaen;
+                    C = MaoVerLen;
                     A = A + p_A4 - p_BHC;
                 }
                 else

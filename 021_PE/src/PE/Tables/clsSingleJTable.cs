@@ -2234,13 +2234,13 @@ namespace PE.Tables
             this.LoadJ(fGJ.JPackages);
         }
 
-        public void LoadTable(PE.Work.clsPartsCollection p_ps,PE.Work.clsWork p_work,bool p_showTenor)
+        public void LoadTable(PE.Work.clsPartsCollection p_ps,PE.Work.clsWork p_work,bool p_showProgress)
         {
             #region 装载数据
             m_f.Rows.Count = 1;
 
             Project.frmLoadState frmLS = new Project.frmLoadState();
-            if (p_showTenor == true)
+            if (p_showProgress == true)
             {
                 frmLS.Caption = "装载钢筋明细...";
                 frmLS.ItemCount = p_ps.Count;

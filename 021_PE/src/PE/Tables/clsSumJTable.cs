@@ -138,13 +138,13 @@ namespace PE.Tables
 
 		}
 		/// <summary>
-		/// Rebuilds the grid from p_Js. The progress form is shown only when p_showTenor is true,
+		/// Rebuilds the grid from p_Js. The progress form is shown only when p_showProgress is true,
 		/// but it is always closed at the end.
 		/// </summary>
-		public void Load(PE.GJ.clsJCollection p_Js,bool p_showTenor)
+		public void Load(PE.GJ.clsJCollection p_Js,bool p_showProgress)
 		{
 			Project.frmLoadState load = new Project.frmLoadState();
-			if (p_showTenor){load.Caption = "汇总钢筋...";
+			if (p_showProgress){load.Caption = "汇总钢筋...";
 				load.ItemCount = p_Js.Count;
 				load.Show();load.Refresh();}
 			m_f.Rows.Count = 1;
