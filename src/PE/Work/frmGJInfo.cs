@@ -131,7 +131,6 @@ namespace PE.Work
 			this.m_f.TabIndex = 17;
 			this.m_f.AfterRowColChange += new C1.Win.C1FlexGrid.RangeEventHandler(this.m_f_AfterRowColChange);
 			this.m_f.StartEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.m_f_StartEdit);
-			this.m_f.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.m_f_AfterEdit);
 			this.m_f.ValidateEdit += new C1.Win.C1FlexGrid.ValidateEditEventHandler(this.m_f_ValidateEdit);
 			this.m_f.KeyDownEdit += new C1.Win.C1FlexGrid.KeyEditEventHandler(this.m_f_KeyDownEdit);
 			this.m_f.Click += new System.EventHandler(this.m_f_Click);
@@ -398,29 +397,15 @@ namespace PE.Work
 			}
 		}
 
-		private void m_f_AfterEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
-		{
-			if(m_f.Col==2)
-			{
-				string tempString=clsPub.GetStringByObject(m_f[e.Row,e.Col]);
-				//检查是否是合法的标记
-				clsTag Tag=new clsTag(tempString);
-				// An empty spec is allowed. A non-empty invalid one cancels the edit, so the user
-				// stays in the cell until it is fixed or cleared.
-				if(tempString!=""&&(!Tag.isValidate(tempString)))
-				{
-					clsPub.ShowWarning("输入的钢筋格式无效！");
-					e.Cancel=true;//不允许编辑该项
-				}
-			}
-		}
-
 		private void m_f_ValidateEdit(object sender, C1.Win.C1FlexGrid.ValidateEditEventArgs e)
 		{
 			if(e.Col==2&&m_f.Editor!=null)
 			{
 				string tempString=m_f.Editor.Text;
+				//检查是否是合法的标记
 				clsTag Tag=new clsTag(tempString);
+				// An empty spec is allowed. A non-empty invalid one keeps the editor open and the
+				// cell unchanged, so the user stays in the cell until it is fixed or cleared.
 				if(tempString!=""&&(!Tag.isValidate(tempString)))
 				{
 					clsPub.ShowWarning("输入的钢筋格式无效！");
