@@ -82,19 +82,15 @@ namespace FenvoRo.L
                 int _partsNum = Project.clsPub.ToInt(strs[j]);
                 PE.Model_J.clsL _l = m_L.L;
                 int[] oldBLs = null;
-                int oldBL_Left = 0, oldBL_Right = 0;
                 if (strs[j].EndsWith("B") || strs[j].EndsWith("b"))
                 {
                     int biao = 1;
                     partsName += "(边梁)";
-                    oldBL_Left = _l.XT_Left.BL;
-                    oldBL_Right = _l.XT_Right.BL;
-                    oldBLs = new int[_l.Count];
+                    oldBLs = GetBLs(_l);
                     _l.XT_Left.BL = biao;
                     _l.XT_Right.BL = biao;
                     for (int k = 0; k < _l.Count; k++)
                     {
-                        oldBLs[k] = _l[k].BL;
                         _l[k].BL = biao;
                     }
                 }
@@ -104,14 +100,7 @@ namespace FenvoRo.L
                 PE.WorkNum.clsWorkNumPackage workNumPackage = this.GetWorkNumPackageFormOneL(_l, partsName, _partsNum * floorNum);
                 workNumPackages.Add(workNumPackage);
                 if (oldBLs != null)
-                {
-                    _l.XT_Left.BL = oldBL_Left;
-                    _l.XT_Right.BL = oldBL_Right;
-                    for (int k = 0; k < _l.Count; k++)
-                    {
-                        _l[k].BL = oldBLs[k];
-                    }
-                }
+                    SetBLs(_l, oldBLs);
             }
 
             return workNumPackages;
@@ -472,34 +461,23 @@ namespace FenvoRo.L
                         int _partsNum = Project.clsPub.ToInt(strs[idx]);
                         String _name = code;
                         int[] oldBLs = null;
-                        int oldBL_Left = 0, oldBL_Right = 0;
                         if (strs[idx].EndsWith("B") || strs[idx].EndsWith("b"))
                         {
                             int tmpa = 1;
 
                             _name += "(边梁)";
-                            oldBL_Left = m.XT_Left.BL;
-                            oldBL_Right = m.XT_Right.BL;
-                            oldBLs = new int[m.Count];
+                            oldBLs = GetBLs(m);
                             m.XT_Left.BL = tmpa;
                             m.XT_Right.BL = tmpa;
                             for (int k = 0; k < m.Count; k++)
                             {
-                                oldBLs[k] = m[k].BL;
                                 m[k].BL = tmpa;
                             }
                         }
                         PE.WorkNum.clsWorkNumPackage workNumPackage = this.GetWorkNumPackageFormOneL(m, _name, _partsNum * floorNum);
                         workNumPackages.Add(workNumPackage);
                         if (oldBLs != null)
-                        {
-                            m.XT_Left.BL = oldBL_Left;
-                            m.XT_Right.BL = oldBL_Right;
-                            for (int k = 0; k < m.Count; k++)
-                            {
-                                m[k].BL = oldBLs[k];
-                            }
-                        }
+                            SetBLs(m, oldBLs);
                     }
                     #endregion
 
@@ -585,35 +563,24 @@ namespace FenvoRo.L
                     int _partsNum = Project.clsPub.ToInt(strs[j]);
                     String _name = code;
                     int[] oldBLs = null;
-                    int oldBL_Left = 0, oldBL_Right = 0;
 
                     if (strs[j].EndsWith("B") || strs[j].EndsWith("b"))
                     {
                         int biao = 1;
 
                         _name += "(边梁)";
-                        oldBL_Left = m.XT_Left.BL;
-                        oldBL_Right = m.XT_Right.BL;
-                        oldBLs = new int[m.Count];
+                        oldBLs = GetBLs(m);
                         m.XT_Left.BL = biao;
                         m.XT_Right.BL = biao;
                         for (int k = 0; k < m.Count; k++)
                         {
-                            oldBLs[k] = m[k].BL;
                             m[k].BL = biao;
                         }
                     }
                     PE.WorkNum.clsWorkNumPackage workNumPackage = this.GetWorkNumPackageFormOneL(m, _name, _partsNum * floorNum);
                     workNumPackages.Add(workNumPackage);
                     if (oldBLs != null)
-                    {
-                        m.XT_Left.BL = oldBL_Left;
-                        m.XT_Right.BL = oldBL_Right;
-                        for (int k = 0; k < m.Count; k++)
-                        {
-                            m[k].BL = oldBLs[k];
-                        }
-                    }
+                        SetBLs(m, oldBLs);
                 }
 
                 #endregion
@@ -622,6 +589,34 @@ namespace FenvoRo.L
             }
 
             return workNumPackages;
+        }
+
+        /// <summary>
+        /// The BL values of p_L: the left cantilever, the right cantilever, then each span.
+        /// </summary>
+        private static int[] GetBLs(PE.Model_J.clsL p_L)
+        {
+            int[] bls = new int[p_L.Count + 2];
+            bls[0] = p_L.XT_Left.BL;
+            bls[1] = p_L.XT_Right.BL;
+            for (int k = 0; k < p_L.Count; k++)
+            {
+                bls[k + 2] = p_L[k].BL;
+            }
+            return bls;
+        }
+
+        /// <summary>
+        /// Puts back BL values taken by GetBLs.
+        /// </summary>
+        private static void SetBLs(PE.Model_J.clsL p_L, int[] p_BLs)
+        {
+            p_L.XT_Left.BL = p_BLs[0];
+            p_L.XT_Right.BL = p_BLs[1];
+            for (int k = 0; k < p_L.Count; k++)
+            {
+                p_L[k].BL = p_BLs[k + 2];
+            }
         }
 
         /// <summary>
