@@ -22,7 +22,7 @@ namespace PE.GDI
 		[DllImport("gdi32.dll")]
 		public static extern bool SetROP2(IntPtr hdc,int nDrawMode);
 		[DllImport("gdi32.dll")]
-		public static extern bool GetROP2(IntPtr hdc);
+		public static extern int GetROP2(IntPtr hdc);
 		[DllImport("gdi32.dll")]
 		public static extern int CreatePen(int nPenStytle,int nWidth,int crColor);
 		[DllImport("gdi32.dll", EntryPoint = "CreateSolidBrush")]
