@@ -122,6 +122,29 @@ namespace PE.Tests.Core
             Directory.Delete(save, true);
         }
 
+        // The part designer (frmPartsSetup) just opened: no component is chosen in the tree yet.
+        static PE.Form.frmPartsSetup Designer()
+        {
+            WorkTests.Start();
+            PE.Form.frmPartsSetup frm = new PE.Form.frmPartsSetup();
+            frm.Show();
+            return frm;
+        }
+
+        [Fact]
+        public void Designer_CallIcoBeforeAnyComponent_DoesNothing()
+        {
+            PE.Form.frmPartsSetup frm = Designer();
+            WorkTests.WhenShown<PE.Form.frmCallIco>(f => f.DialogResult = System.Windows.Forms.DialogResult.OK);
+            Click(frm, "btnCallIco");
+            frm.Close();
+        }
+
+        static void Click(PE.Form.frmPartsSetup p_form, string p_button)
+        {
+            ((System.Windows.Forms.ToolStrip)p_form.Controls["tlb"]).Items[p_button].PerformClick();
+        }
+
         static PE.Para.clsBasePara Para(string p_name, string p_value)
         {
             PE.Para.clsBasePara b = new PE.Para.clsBasePara(p_name);

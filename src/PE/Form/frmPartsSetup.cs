@@ -522,6 +522,7 @@ namespace PE.Form
 
         private void btnCallIco_Click(object sender, EventArgs e)
         {
+            if (m_partsCell == null) return;
             PE.Form.frmCallIco frmIco = new PE.Form.frmCallIco();
             DialogResult dlg = frmIco.ShowDialog();
             if (dlg == DialogResult.OK)
