@@ -140,6 +140,15 @@ namespace PE.Tests.Core
             frm.Close();
         }
 
+        [Fact]
+        public void Designer_IcoAndParaButtonsBeforeAnyComponent_DoNothing()
+        {
+            PE.Form.frmPartsSetup frm = Designer();
+            foreach (string b in new string[] { "btnDelIco", "btnMainPara", "btnOtherPara", "btnUp", "btnDown" })
+                Click(frm, b);
+            frm.Close();
+        }
+
         static void Click(PE.Form.frmPartsSetup p_form, string p_button)
         {
             ((System.Windows.Forms.ToolStrip)p_form.Controls["tlb"]).Items[p_button].PerformClick();

@@ -534,6 +534,7 @@ namespace PE.Form
 
         private void btnDelIco_Click(object sender, EventArgs e)
         {
+            if (m_partsCell == null) return;
             m_partsCell.DelIco();
             m_partsCell.Cell.Refresh();
         }
@@ -568,22 +569,26 @@ namespace PE.Form
 
         private void btnMainPara_Click(object sender, EventArgs e)
         {
+            if (m_partsCell == null) return;
             m_partsCell.Parts.SetupMainPara();
         }
 
         private void btnOtherPara_Click(object sender, EventArgs e)
         {
+            if (m_partsCell == null) return;
             m_partsCell.Parts.SetupOtherPara();
         }
 
         private void btnUp_Click(object sender, EventArgs e)
         {
+            if (m_partsCell == null) return;
             m_partsCell.Parts.MoveIco_Up();
             m_partsCell.Cell.Refresh();
         }
 
         private void btnDown_Click(object sender, EventArgs e)
         {
+            if (m_partsCell == null) return;
             m_partsCell.Parts.MoveIco_Down();
             m_partsCell.Cell.Refresh();
         }
