@@ -216,6 +216,21 @@ namespace PE.Tests.Core
             End(w, save);
         }
 
+        [Fact]
+        public void TempFolder_ManyOfSameCode_NewOneNotAnotherSessions()
+        {
+            Start();
+            string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string d = TestDirs.AppDir + "Temp/D" + code;
+            Directory.CreateDirectory(d);
+            for (int i = 1; i <= 12; i++) Directory.CreateDirectory(d + "_" + i);
+            PE.Work.clsWork w = new PE.Work.clsWork();
+            w.Code = code;
+            Assert.EndsWith("D" + code + "_13\\", w.SavePath);   // D<code>_3 belongs to another session
+            Directory.Delete(d, true);
+            for (int i = 1; i <= 13; i++) Directory.Delete(d + "_" + i, true);
+        }
+
         static void Swap(PE.Work.clsWork p_work, string p_from, string p_to)
         {
             WhenShown<PE.Form.frmSwapGJRate>(f =>

@@ -76,10 +76,9 @@ namespace PE.Work
                         s = savePath + "_" + i.ToString() + "\\";
                     }
                     // If more than ten numbered folders already exist, the suffix drops back by
-                    // ten. For example, with D5 through D5_12 present, i reaches 13 and becomes 3,
-                    // which gives D5_3\. That folder already exists, so it is reused rather than
-                    // created.
-                    if (i > 10)
+                    // ten only when that folder is free; a folder that exists (another session's)
+                    // is never reused, so with D5 through D5_12 present the name stays D5_13\.
+                    if (i > 10 && !System.IO.Directory.Exists(savePath + "_" + (i - 10).ToString() + "\\"))
                     {
                         i = i - 10;
                         s = savePath + "_" + i.ToString() + "\\";
