@@ -172,5 +172,30 @@ namespace PE.Tests.Calc
                 "B1=100;B2=100;B3=100;B4=100;J_X=B10@200;J_Y=B10@200;J_F_X=;Kind_X=4;J_F_Y=B8@200;Kind_Y=2;RowID=1", "");
             Assert.Contains("纵向负筋(中) B8 ", Bars(packs));
         }
+
+        // 坡屋面板(梯形板): long side A 3000, short side C 2000, rise 3000 by 4000 so the slant Y is 5000, cover 15.
+        const string Trapezoid = "Name=TB1;Num=1;A=3000;C=2000;B=3000;A1=100;A2=100;B2=100;H=4000;BH=120;J_1=;M_1=;M_2=;J_MD=;" +
+            "J_3=;Kind_3=1;L_3=0;J_4=;Kind_4=1;L_4=0;J_6=;Kind_6=1;L_6=0;";
+
+        // "rate+dia code xnum formula" of the bars named p_name, one a line.
+        static string Bars(PE.GJ.clsJPackages p_packs, string p_name)
+        {
+            string s = "";
+            PE.GJ.clsJCollection jc = p_packs[0].JCollection;
+            for (int i = 0; i < jc.Count; i++)
+                if (jc[i].Name == p_name) s += jc[i].Rate + jc[i].Dia + " " + jc[i].Code + " x" + jc[i].Num + " " + jc[i].NumWffs + "\n";
+            return s;
+        }
+
+        [Fact]
+        public void TrapezoidSlab_YBottomBars_BothEndTrianglesAndTheMiddleBand()
+        {
+            PE.GJ.clsJPackages packs = Calc("坡屋面板(梯形板)", "", Trapezoid + "J_2=B10@200;J_5=;Kind_5=1;L_5=0", "");
+            Assert.Equal(
+                // the two end triangles, over A-C less two covers: JW(970/200)+1 = 6, half the slant less two covers
+                "B10 000|A=2470 x6 JW((3000-2000-2*15)/200)+1\n" +
+                // the band under C, the whole slant less two covers: JW(2000/200)-1 = 9
+                "B10 000|A=4970 x9 JW(2000/200)-1\n", Bars(packs, "底筋2"));
+        }
     }
 }

@@ -169,7 +169,6 @@ namespace PE.Model_J
 			j.NumWffs = clsPub.GetNumWffs_WithSameNum(j.NumWffs,Num);
 			j.Name = "底筋2";
 			
-			jCollection = new clsJCollection ();
 			jCollection.Add(j);			
 
 			return jCollection;
