@@ -197,5 +197,14 @@ namespace PE.Tests.Calc
                 // the band under C, the whole slant less two covers: JW(2000/200)-1 = 9
                 "B10 000|A=4970 x9 JW(2000/200)-1\n", Bars(packs, "底筋2"));
         }
+    
+        [Fact]
+        public void TrapezoidSlab_LowerTopBarsWithNoLength_EndTrianglesAndTheMiddleBand()
+        {
+            // 负筋5 with L_5 0: split as the Y bottom bars are, each set's formula restating its own count; legs 120-30 = 90.
+            PE.GJ.clsJPackages packs = Calc("坡屋面板(梯形板)", "", Trapezoid + "J_2=;J_5=B8@200;Kind_5=1;L_5=0", "");
+            Assert.Equal("B8 265|A=2470,B=90,C=90 x6 JW((3000-2000-2*15)/200)+1\n" +
+                "B8 265|A=4970,B=90,C=90 x9 JW(2000/200)-1\n", Bars(packs, "负筋5"));
+        }
     }
 }

@@ -275,14 +275,16 @@ namespace PE.Model_J
 				int Len =GetAverageLen_Y() - 2 * BHC;
 				j = jCalc.GetSingleJ(p_Kind, Len, p_tag.TagJ, p_CI);
 				j.Num = num * Num;
+				j.NumWffs = clsPub.GetNumWffs("进位+1", A.ToString() + "-" + C.ToString()+ "-2*" + BHC.ToString(), p_tag.TagJ.JMSpace);
+				j.NumWffs = clsPub.GetNumWffs_WithSameNum(j.NumWffs,Num);
 				j.Name = "负筋5";
 				jCollection.Add(j);
 
-				num =clsPub.GetJNum("进位 - 1", C , p_tag.TagJ.JMSpace);
+				num =clsPub.GetJNum("进位-1", C , p_tag.TagJ.JMSpace);
 				Len = GetY() - 2 * BHC;
 				j = jCalc.GetSingleJ(p_Kind, Len, p_tag.TagJ, p_CI);
 				j.Num = num * Num;
-				j.NumWffs = clsPub.GetNumWffs("进位+1", A.ToString() + "-" + C.ToString()+ "-2*" + BHC.ToString(), p_tag.TagJ.JMSpace);
+				j.NumWffs = clsPub.GetNumWffs("进位-1", C.ToString(), p_tag.TagJ.JMSpace);
 				j.NumWffs = clsPub.GetNumWffs_WithSameNum(j.NumWffs,Num);
 				j.Name = "负筋5";
 				jCollection.Add(j);
