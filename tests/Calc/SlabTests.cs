@@ -97,6 +97,16 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void SingleSlab_Separate_YBottomBarsOnly_DistributionAcrossX()
+        {
+            // 分离式 with Y bottom bars and no X bottom bars: the bottom distribution bars run along X, between the supports.
+            PE.GJ.clsJPackages packs = Calc("单块板", "JKind=分离式", "", Single.Replace("JX=B10@200", "JX=") + ",JFB_DiJin=A6@250,JF1=,JF2=,JF3=,JF4=");
+            Assert.Equal("纵向底筋 B10 000|A=3000 x18\n" +
+                // 3600-125-125 long; over 3000-250-100: JW(2650/250)+1 = 12
+                "底筋分布筋 A6 001|A=3350 x12\n", Bars(packs));
+        }
+
+        [Fact]
         public void TriangleSlab_HalfLengthBottomBars_TopBarsAlongTheSlantSide()
         {
             // 三角形板1: base 3000, apex over 1500, height 3000, supports 100; top bars on the left (slant) side only.

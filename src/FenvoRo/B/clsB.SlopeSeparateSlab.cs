@@ -652,7 +652,7 @@ namespace FenvoRo.B
                 // exist.
                 if (p_singleJ_DiJin_X == "")
                 {
-                    p_lenCtrl = p_width_realJ;
+                    p_lenCtrl = p_length_X - p_slope_A2 - p_slope_A3;
 
                     String p_singleJ_FenBuJin_DiJin = m_parts.GetIcoParaValue("JFB_DiJin", "B");
                     p_npara = clsCaleJ.GetLf_String(p_length_Y, p_width_B2, p_width_B3);
