@@ -236,5 +236,15 @@ namespace PE.Tests.Calc
             Bar(jc[1], "插筋", 4, "100|A=1209,B=453", 1661);
             Assert.Equal(21, jc[2].Num);
         }
+
+        [Fact]
+        public void FlaringColumnFoot_Formwork_EachFaceSlopesWithTheOtherAxis()
+        {
+            // 400x400 widening to 1000 wide but still 400 deep over 400: the B faces stay upright, 400 high;
+            // the H faces lean out 300 over 400, slant 500. 2*((0.4+1.0)*0.4/2 + (0.4+0.4)*0.5/2)
+            FenvoRo.Z.clsCakeZD zd = new FenvoRo.Z.clsCakeZD();
+            zd.B1 = 400; zd.H1 = 400; zd.B2 = 1000; zd.H2 = 400; zd.H_D = 400;
+            Assert.Equal("2*(0.28+0.2)", zd.GetWffs_M());
+        }
     }
 }

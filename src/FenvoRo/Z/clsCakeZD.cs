@@ -208,10 +208,10 @@ namespace FenvoRo.Z
                 hh1 = H1 / 1000.0;
                 bb2 = B2 / 1000.0;
                 hh2 = H2 / 1000.0;
-                ////str_M=2*((b1+b2)*SQRT((b2-b1)*(b2-b1)/4+H*H)/2+(h1+h2)*SQRT((h2-h1)*(h2-h1)/4+H*H)/2)
-                l_Len = Math.Sqrt((bb2 - bb1) / 2 * (bb2 - bb1) / 2 + HH * HH);
-                l_Sum = (bb1 + bb2) * l_Len / 2;
+                ////str_M=2*((b1+b2)*SQRT((h2-h1)*(h2-h1)/4+H*H)/2+(h1+h2)*SQRT((b2-b1)*(b2-b1)/4+H*H)/2)
                 l_Len = Math.Sqrt((hh2 - hh1) / 2 * (hh2 - hh1) / 2 + HH * HH);
+                l_Sum = (bb1 + bb2) * l_Len / 2;
+                l_Len = Math.Sqrt((bb2 - bb1) / 2 * (bb2 - bb1) / 2 + HH * HH);
                 l_Sum_H = (hh1 + hh2) * l_Len / 2;
                 l_Sum = Math.Round(l_Sum, 3);
                 l_Sum_H = Math.Round(l_Sum_H, 3);
