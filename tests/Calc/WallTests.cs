@@ -105,6 +105,17 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void Openings_OrderedByPosition_KeepTheirOxideHeight()
+        {
+            // A 1000*2100 opening with 300 more for the oxide layer at 2000, then an 800*1000 one at 500: Order() puts the
+            // second first, and the first, moved behind it, keeps its H_LL.
+            FenvoRo.Q.clsCakeDKs dks = new FenvoRo.Q.clsCakeDKs("1000*2100+300(2000)/800*1000(500)", null);
+            dks.Order();
+            Assert.Equal("500 800 0;2000 1000 300;", dks[0].Out_X + " " + dks[0].B + " " + dks[0].H_LL + ";" +
+                dks[1].Out_X + " " + dks[1].B + " " + dks[1].H_LL + ";");
+        }
+
+        [Fact]
         public void ShearWall_Superhigh_FormworkInThreeMetreBands()
         {
             // 8000 high, slab 120, 3000 long: formwork over 3.6 m in JW(4.4/3) = 2 bands, the first a full 3 m (2 faces

@@ -39,9 +39,6 @@ namespace FenvoRo.Q
         {
         }
 
-        /// <summary>
-        /// H_LL is not copied, so a clone has H_LL = 0.
-        /// </summary>
         public clsCakeDK Clone()
         {
             clsCakeDK newObj = new clsCakeDK();
@@ -52,6 +49,7 @@ namespace FenvoRo.Q
             newObj.Out_X = Out_X;
             newObj.Out_Y = Out_Y;
             newObj.DefineOut = DefineOut;
+            newObj.H_LL = H_LL;
 
             return newObj;
         }
