@@ -54,6 +54,20 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void Trench_RingBeamBarsAndDeduction_GetTheirOwnIDs()
+        {
+            // 地沟截面-1 defaults: ring beam 2B12 and A6@200 stirrups, deck A8@150 / A6@200; 10000 in 3000 pieces, 500 off.
+            PE.GJ.clsJPackages packs = Calc("地沟", "Name=DG1", "Num=1", "Code=1", "L=10000", "L_GB=3000", "L_GB_Del=500");
+            PE.GJ.clsJPackage p = packs[0];
+            // The remainder piece's Y bars keep their own label; the deduction, the ring-beam bars and both stirrups get theirs.
+            Assert.Equal("地沟-*Y方向筋-#2-@0@0-#1", p.JCollection[3].ID);
+            Assert.Equal("地沟-*钢筋扣减-@0@0-#1", PartRun.Bar(p, "纵向筋(扣减)").ID);
+            Assert.Equal("地沟-*圈梁纵筋-@0@0-#1", PartRun.Bar(p, "圈梁纵筋").ID);
+            Assert.Equal("-*箍筋-#1-@0@0-#1", p.JCollection[6].ID);
+            Assert.Equal("-*箍筋-#2-@0@0-#1", p.JCollection[7].ID);
+        }
+
+        [Fact]
         public void KindWithoutRoutine_GivesNoBars()
         {
             Assert.Equal(0, Calc("栏板", "Name=LB1", "Num=1").Count);

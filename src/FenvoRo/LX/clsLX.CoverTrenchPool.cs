@@ -182,9 +182,7 @@ namespace FenvoRo.LX
                     int tmpLen = p_LGBDel * -1;
                     tmpj.Code = Project.clsPub.GetJCode("000", tmpLen);
                     tmpj.Name = "纵向筋(扣减)";
-                    // This call labels the last Y collection, not tmpj. tmpj is added with the
-                    // name set just above.
-                    JCollection.FillSingleID(unitName, "钢筋扣减", tag.TagJ, RowID);
+                    tmpj.SetID(unitName, "钢筋扣减", tag.TagJ, RowID);
                     m_JPackages[m_JPackages.Count - 1].Add(tmpj);
                 }
 
@@ -207,7 +205,7 @@ namespace FenvoRo.LX
                     else
                         singleJ.Code = Project.clsPub.GetJCode("000", rectLongJ_Len);
 
-                    JCollection.FillSingleID(unitName, "圈梁纵筋", tag.TagJList[j], RowID);
+                    singleJ.SetID(unitName, "圈梁纵筋", tag.TagJList[j], RowID);
                     m_JPackages[m_JPackages.Count - 1].Add(singleJ);
                 }
 
@@ -231,7 +229,7 @@ namespace FenvoRo.LX
                     // plain m_JClass bars.
                     singleJ.Class = m_JClass + "G";
 
-                    JCollection.FillSingleID("", "箍筋-#1", tag.TagJ, RowID);
+                    singleJ.SetID("", "箍筋-#1", tag.TagJ, RowID);
                     m_JPackages[m_JPackages.Count - 1].Add(singleJ);
 
                     rectLongJ_Len = Project.clsPub.GetLen_rectangleGuJ(A2, BHC_L, tag.TagJ.Dia);
@@ -244,7 +242,7 @@ namespace FenvoRo.LX
                     singleJ.Code = Project.clsPub.GetJCode("300", rectLongJ_Len, rectLongJ_LenY);
                     singleJ.Class = m_JClass + "G";
 
-                    JCollection.FillSingleID("", "箍筋-#2", tag.TagJ, RowID);
+                    singleJ.SetID("", "箍筋-#2", tag.TagJ, RowID);
                     m_JPackages[m_JPackages.Count - 1].Add(singleJ);
                 }
                 else if (ico.Name == "地沟截面-2" || ico.Name == "地沟截面-4")
@@ -260,7 +258,7 @@ namespace FenvoRo.LX
                     singleJ.Code = Project.clsPub.GetJCode("508", rectLongJ_Len, rectLongJ_LenY, tmp1, tmp2);
                     singleJ.Class = m_JClass + "G";
 
-                    JCollection.FillSingleID("", "箍筋-#1", tag.TagJ, RowID);
+                    singleJ.SetID("", "箍筋-#1", tag.TagJ, RowID);
                     m_JPackages[m_JPackages.Count - 1].Add(singleJ);
 
                     rectLongJ_Len = Project.clsPub.GetLen_rectangleGuJ(H_QL + H_B, BHC_L, tag.TagJ.Dia);
@@ -273,7 +271,7 @@ namespace FenvoRo.LX
                     singleJ.Code = Project.clsPub.GetJCode("508", rectLongJ_Len, rectLongJ_LenY, tmp1, tmp2);
                     singleJ.Class = m_JClass + "G";
 
-                    JCollection.FillSingleID("", "箍筋-#2", tag.TagJ, RowID);
+                    singleJ.SetID("", "箍筋-#2", tag.TagJ, RowID);
                     m_JPackages[m_JPackages.Count - 1].Add(singleJ);
                 }
             }
