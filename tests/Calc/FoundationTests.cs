@@ -97,6 +97,29 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void StripFooting_RingBeamStirrups_CrossFootingWidth()
+        {
+            // Three free-ended TJ-1 runs with the section's 240 x 240 ring beam, A6@200: none, a crossing footing given as
+            // a plain width 500, and the same width in brackets after a name.
+            PE.GJ.clsJPackages packs = PartRun.Run("二级抗震", PartRun.Xml("条形基础",
+                new[] { "JM1=无梁条基剖面|Code=TJ-1,B_J=1200,B1_J=400,J_J=B12@150,FBJ_J=A8@250" },
+                "Name=TJ1~TJ2~TJ3", "Num=1~1~1", "L=6000~6000~6000", "Code=TJ-1~TJ-1~TJ-1", "Kind_Left=独立端~独立端~独立端",
+                "Code_Left=~~", "Kind_Right=独立端~独立端~独立端", "Code_Right=~~", "Cross_DJ=~500~J(500)"),
+                w => new FenvoRo.Other.clsTJ("TJ", "条形基础", 1, w).GetGangJPackages());
+            Assert.Equal("32 A6 300|A=202,B=202", Stirrup(packs[0]));
+            // The footing takes its 500 and 100 more off the stirrup run and adds one stirrup, however it is written.
+            Assert.Equal("30 A6 300|A=202,B=202", Stirrup(packs[2]));
+            Assert.Equal("30 A6 300|A=202,B=202", Stirrup(packs[1]));
+        }
+
+        // The ring beam's stirrups, the last bar of a one-segment run.
+        static string Stirrup(PE.GJ.clsJPackage p_pack)
+        {
+            PE.GJ.clsSingleJ b = p_pack.JCollection[p_pack.JCollection.Count - 1];
+            return b.Num + " " + b.Rate + b.Dia + " " + b.Code;
+        }
+
+        [Fact]
         public void StripFooting_Quantities_RowWithAnUnknownSegmentCode()
         {
             // A run of two segments, TJ-1 and TJ-9, the second not yet defined.

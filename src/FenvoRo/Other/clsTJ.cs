@@ -3495,6 +3495,10 @@ namespace FenvoRo.Other
 							{
 								re += Project.clsPub.ToInt(szJXN[1]) * tmpNum;
 							}
+							else
+							{
+								re += Project.clsPub.ToInt(ee[0]) * tmpNum;
+							}
 						}
 						else 
 						{
