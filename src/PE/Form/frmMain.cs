@@ -2149,7 +2149,7 @@ namespace PE.Form
                     shell=HKeyR.CreateSubKey("shell");
                     open=shell.CreateSubKey("open");
                     command = open.CreateSubKey("command");
-                    command.SetValue("",Project.clsPub.Path + "PE.exe %1");
+                    command.SetValue("","\"" + Project.clsPub.Path + "PE.exe\" \"%1\"");
                 }
             }
             catch{}
