@@ -190,6 +190,16 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void CaleJArea_NoParts_NothingToShow()
+        {
+            // 按行计算 on a new project whose floors hold no parts yet: the run finds nothing and shows no result.
+            string save = PE.Tests.Core.WorkTests.Start();
+            PE.Work.clsWork w = PE.Tests.Core.WorkTests.NewWork(save, "M" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Call(Main(w), "CaleJ_Area");
+            PE.Tests.Core.WorkTests.End(w, save);
+        }
+
+        [Fact]
         public void StartApp_NoDongle_Trial()
         {
             // StartApp takes its folder from the running program (here the test runner's); while its trial warning is

@@ -2603,7 +2603,8 @@ namespace PE.Form
             PE.Work.clsPartsCollection PartsCollection = m_work.GetPartsCollection();
             CaleJ(PartsCollection,true);
             // Shows the result of the first part of the collection only, under its negated (area)
-            // ID. An empty collection fails here.
+            // ID. With no parts there is no result to show.
+            if(PartsCollection.Count==0)return;
             PE.Work.frmResultView frmRV=new PE.Work.frmResultView (PartsCollection[0].ID *-1,m_work);
             frmRV.Show ();
             PartsCollection=null;
