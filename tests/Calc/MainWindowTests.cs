@@ -200,6 +200,52 @@ namespace PE.Tests.Calc
         }
 
         [Fact]
+        public void CallWork_AgainOverwritten_DataFolderReplaced()
+        {
+            // 导入工程 of P.LBGJ5 (with its Data_P folder) a second time: the user picks the file, answers 是 to
+            // overwriting and 否 to opening it; the import folder 工程 is under the program's folder.
+            string app = TestDirs.NewTemp(), from = TestDirs.NewTemp();
+            Directory.CreateDirectory(app + "工程/Data_P");
+            File.WriteAllText(app + "工程/P.LBGJ5", "old");
+            File.WriteAllText(app + "工程/Data_P/DE.xml", "old");
+            Directory.CreateDirectory(from + "Data_P");
+            File.WriteAllText(from + "P.LBGJ5", "new");
+            File.WriteAllText(from + "Data_P/DE.xml", "new");
+            string path = Project.clsPub.Path;
+            Project.clsPub.Path = app;
+            int boxes = 0;
+            Timer t = new Timer();
+            t.Interval = 50;
+            t.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form o in Application.OpenForms)
+                {
+                    if (o.GetType().Name == "DialogForm" && o.Visible)
+                    {
+                        object fd = o.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                        FieldInfo name = typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance);
+                        ((ComboBox)name.GetValue(fd)).Text = from + "P.LBGJ5";
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fd)).PerformClick();
+                        return;
+                    }
+                    if (o.GetType().Name == "MessageBoxForm" && o.Visible)
+                    {
+                        o.DialogResult = ++boxes == 1 ? DialogResult.Yes : DialogResult.No;
+                        return;
+                    }
+                }
+            };
+            t.Start();
+            try { Call(Main(null), "mnuWork_CallWork_Click", this, EventArgs.Empty); }
+            finally { t.Stop(); Project.clsPub.Path = path; }
+            Assert.Equal(2, boxes);
+            Assert.Equal("new", File.ReadAllText(app + "工程/P.LBGJ5"));
+            Assert.Equal("new", File.ReadAllText(app + "工程/Data_P/DE.xml"));
+            Directory.Delete(app, true);
+            Directory.Delete(from, true);
+        }
+
+        [Fact]
         public void StartApp_NoDongle_Trial()
         {
             // StartApp takes its folder from the running program (here the test runner's); while its trial warning is

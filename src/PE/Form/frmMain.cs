@@ -3316,7 +3316,7 @@ namespace PE.Form
                     string[] files=Directory.GetFiles (template);
                     for(int i=0;i<files.Length;i++)
                     {
-                        System.IO.File.Copy (files[i],path+System.IO.Path.GetFileName (files[i]));
+                        System.IO.File.Copy (files[i],path+System.IO.Path.GetFileName (files[i]),true);
                     }
                 }
 
