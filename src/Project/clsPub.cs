@@ -1681,7 +1681,7 @@ namespace Project
         /// </summary>
         /// <param name="p_Dir">需要压缩的文件夹</param>
         /// <param name="p_ZipToFileName">保存为的文件名</param>
-        public static void ZipFile(string p_Dir, string p_ZipToFileName)     //第一个为压缩文件夹下的所有文件，第二个为压缩后文件名
+        public static bool ZipFile(string p_Dir, string p_ZipToFileName)     //第一个为压缩文件夹下的所有文件，第二个为压缩后文件名
         {
             try
             {
@@ -1714,8 +1714,9 @@ namespace Project
 
                 s.Finish();
                 s.Close();
+                return true;
             }
-            catch { }
+            catch { return false; }
         }
         /// <summary>
         /// 解压文件

@@ -231,6 +231,20 @@ namespace PE.Tests.Core
             for (int i = 1; i <= 13; i++) Directory.Delete(d + "_" + i, true);
         }
 
+        [Fact]
+        public void SaveZipFile_ReportsWhetherArchiveWritten()
+        {
+            // The .LBGJ archive goes to the project's save folder; once that folder is gone the save says so.
+            string save = Start();
+            string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            PE.Work.clsWork w = NewWork(save, code);
+            Assert.True(w.SaveZipFile());
+            Assert.True(File.Exists(save + code + ".LBGJ"));
+            w.ZipFileSavePath = save + "gone/";
+            Assert.False(w.SaveZipFile());
+            End(w, save);
+        }
+
         static void Swap(PE.Work.clsWork p_work, string p_from, string p_to)
         {
             WhenShown<PE.Form.frmSwapGJRate>(f =>

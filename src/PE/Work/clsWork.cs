@@ -637,7 +637,7 @@ namespace PE.Work
         //#endregion 
 
         //#region 保存当前工程
-        public void SaveZipFile()
+        public bool SaveZipFile()
         {
             if(OnBeforeSave != null )
                 OnBeforeSave();
@@ -647,10 +647,11 @@ namespace PE.Work
             WorkEditor.SaveActiveParts();
             // This archive uses the .LBGJ extension, which CreateTempFile treats as a zip. It is
             // separate from the .LBGJ5 database.
-            Project.clsPub.ZipFile(SavePath,ZipFileSavePath + Code + ".LBGJ");
+            bool zipped = Project.clsPub.ZipFile(SavePath,ZipFileSavePath + Code + ".LBGJ");
 
             if(OnAfterSave != null )
                 OnAfterSave();
+            return zipped;
         }
         //#endregion
 
