@@ -214,6 +214,8 @@ namespace PE.Tests.Calc
             string path = Project.clsPub.Path;
             Project.clsPub.Path = app;
             int boxes = 0;
+            // Mono's file dialog opens in the folder it last used, and stops at a message when that folder is gone.
+            typeof(FileDialog).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", from });
             Timer t = new Timer();
             t.Interval = 50;
             t.Tick += delegate
